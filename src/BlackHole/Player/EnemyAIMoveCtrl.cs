@@ -1,0 +1,18 @@
+using BlackHole.Managers;
+using QFramework;
+using UnityEngine;
+
+namespace BlackHole.Player
+{
+	/// <summary>
+	/// Holds the owning hole once InitComponent has run.
+	/// </summary>
+	public class EnemyAIMoveCtrl : MonoBehaviour, IComponent
+	{
+		private BlackHoleCtrl m_BlackHoleCtrl;
+		public void InitComponent(object obj)
+		{
+			this.m_BlackHoleCtrl = (BlackHoleCtrl)obj;
+		}
+	}
+}

@@ -1,0 +1,336 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using welvabex;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using DG.Tweening;
+using DalneNor.Base;
+
+/// <summary>
+/// Pop-up layer for transient messages. Each kind is driven by a command name registered in OnInit
+/// and removed in OnClose, so a notification sent before OnInit or after OnClose finds no handler.
+/// </summary>
+public class ShowText : UIWindowBase
+{
+    public const string SHOWHOLELEVELTITLE = "SHOWHOLELEVELTITLE";
+    public const string SHOWADDSCORE = "SHOWADDSCORE";
+    public const string SHOWKILLRECORD = "SHOWKILLRECORD";
+    public const string SHOWKILLSTREAKTITLE = "SHOWKILLSTREAKTITLE";
+    public const string SHOWSKINUNLOCK = "SHOWSKINUNLOCK";
+
+
+    private ShowTextMediator m_ShowTextMediator;
+    public GameObject Text;
+
+    public GameObject bear_icon;
+    public GameObject bigeye_icon;
+    public GameObject cat_icon;
+    public GameObject felix_icon;
+    public GameObject frog_icon;
+
+
+    public GameObject skillCase;
+
+    public GameObject One;
+    public GameObject Two;
+    public GameObject Three;
+    public GameObject Four;
+    public GameObject Five;
+    public GameObject Six;
+
+    public GameObject super;
+    public GameObject deep;
+    public GameObject noend;
+    public GameObject king;
+    List<GameObject> TestList = new List<GameObject>();
+
+    public override void OnInit()
+    {
+        // The mediator is created here but registered only in OnOpen, so commands run while the
+        // window is not open find no mediator to retrieve.
+        m_ShowTextMediator = new ShowTextMediator(typeof(ShowTextMediator).Name, this);
+        GarvedexGameKernel.Get<AppFacade>().RegisterCommand(SHOWHOLELEVELTITLE, () =>
+        {
+            return new ShowHoleLevelTitleCommand();
+        });
+
+        GarvedexGameKernel.Get<AppFacade>().RegisterCommand(SHOWADDSCORE, () =>
+        {
+            return new ShowAddScoreCommand();
+        });
+
+        GarvedexGameKernel.Get<AppFacade>().RegisterCommand(SHOWKILLRECORD, () =>
+        {
+            return new ShowKillRecordCommand();
+        });
+
+        GarvedexGameKernel.Get<AppFacade>().RegisterCommand(SHOWKILLSTREAKTITLE, () =>
+        {
+            return new ShowKillStreakTitleCommand();
+        });
+
+        GarvedexGameKernel.Get<AppFacade>().RegisterCommand(SHOWSKINUNLOCK, () =>
+        {
+            return new ShowSkinUnLockCommand();
+        });
+    }
+    /// <summary>
+    /// Whatever is dequeued stays here, and Update starts nothing new until this is set back to
+    /// null.
+    /// </summary>
+    UnityAction m_CurExcuteEvent;
+    Queue<UnityAction> ShowTopQueue = new Queue<UnityAction>();
+    /// <summary>
+    /// Runs at most one queued action per frame, and only when none is current. Nothing shown
+    /// clears m_CurExcuteEvent, so after the first action the queue is not drained again.
+    /// </summary>
+    private void Update()
+    {
+        if (m_CurExcuteEvent == null)
+        {
+            if (ShowTopQueue.Count > 0)
+            {
+                m_CurExcuteEvent = ShowTopQueue.Dequeue();
+                m_CurExcuteEvent();
+            }
+        }
+    }
+    public override void OnOpen()
+    {
+        GarvedexGameKernel.Get<AppFacade>().RegisterMediator(m_ShowTextMediator);
+    }
+
+    /// <summary>
+    /// Only values 5 to 8 map to a title, and any other value shows nothing. The scale tween is
+    /// used only as a 0.5 s timer before hiding. If the title is already at scale 1, it stays fixed
+    /// and just vanishes.
+    /// </summary>
+    public void ShowHoleLevelTitle(int value)
+    {
+        GameObject temp = null;
+        switch (value)
+        {
+            case 5:
+                temp = super;
+                break;
+            case 6:
+                temp = deep;
+                break;
+            case 7:
+                temp = noend;
+                break;
+            case 8:
+                temp = king;
+                break;
+            default:
+                break;
+        }
+
+        if (temp != null)
+        {
+            temp.SetActive(true);
+            temp.transform.DOScale(1, 0.5f).OnComplete(() =>
+                 {
+                     temp.SetActive(false);
+                 });
+        }
+    }
+
+    /// <summary>
+    /// Reuses the first inactive pooled label, or clones Text when all are busy. So the pool grows
+    /// to the largest number of scores on screen at once and never shrinks.
+    /// </summary>
+    public void ShowAddScore(int value)
+    {
+        GameObject temp = null;
+        if (TestList.Count > 0)
+        {
+            for (int i = 0; i < TestList.Count; i++)
+            {
+                if (!TestList[i].activeSelf)
+                {
+                    temp = TestList[i];
+                    break;
+                }
+            }
+        }
+
+        if (temp != null)
+        {
+            temp.SetActive(true);
+        }
+        else
+        {
+            temp = UITools.CreateGameObject(Text, this.gameObject);
+            temp.SetActive(true);
+            TestList.Add(temp);
+        }
+        Text txt = temp.GetComponent<Text>();
+        // Formats as a plus sign and the number. A value of 30 shows "+30", and a negative value
+        // shows "+-5".
+        txt.text = "+" + value + string.Empty;
+
+        // Position and scale are reset on every use because a reused label still holds where its
+        // last tween ended. Each label rises from y 200 to y 600 in 0.5 s and then hides, which
+        // returns it to the pool.
+        temp.transform.localPosition = new Vector3(0, 200, 0);
+        temp.transform.localScale = Vector3.one;
+        temp.transform.DOLocalMoveY(600, 0.5f).OnComplete(() =>
+        {
+            temp.SetActive(false);
+        });
+
+    }
+
+    public void ShowKillRecord(string value)
+    {
+        // Expects a child named "Text" directly under skillCase. Without it, Find returns null and
+        // this line throws.
+        skillCase.transform.Find("Text").GetComponent<Text>().text = value;
+        skillCase.gameObject.SetActive(true);
+        // A 2 s display timer. Calling again while it is showing replaces the text, and each
+        // pending tween hides the box when it finishes.
+        skillCase.transform.DOScale(1.0f, 2f).OnComplete(() =>
+         {
+             skillCase.gameObject.SetActive(false);
+         });
+    }
+
+    /// <summary>
+    /// Only streak counts 1 to 6 have a title, and higher or lower counts show nothing.
+    /// </summary>
+    public void ShowKillStreakTitle(EntryptInt value)
+    {
+        GameObject temp = null;
+        switch ((int)value)
+        {
+            case 1:
+                temp = One;
+                break;
+            case 2:
+                temp = Two;
+                break;
+            case 3:
+                temp = Three;
+                break;
+            case 4:
+                temp = Four;
+                break;
+            case 5:
+                temp = Five;
+                break;
+            case 6:
+                temp = Six;
+                break;
+            default:
+                break;
+        }
+
+        if (temp != null)
+        {
+            temp.SetActive(true);
+            temp.transform.DOScale(1, 0.5f).OnComplete(() =>
+            {
+                temp.SetActive(false);
+            });
+        }
+    }
+
+    /// <summary>
+    /// The keys must match FileName_UI strings, including the hyphen in "big-eye_icon". Looks
+    /// without a case here, and any other string, show nothing.
+    /// </summary>
+    public void ShowSkinUnLock(string value)
+    {
+        GameObject tempGo = null;
+        switch (value)
+        {
+            case "felix_icon":
+                tempGo = felix_icon;
+                break;
+            case "frog_icon":
+                tempGo = frog_icon;
+                break;
+            case "cat_icon":
+                tempGo = cat_icon;
+                break;
+            case "bear_icon":
+                tempGo = bear_icon;
+                break;
+            case "big-eye_icon":
+                tempGo = bigeye_icon;
+                break;
+            default:
+                break;
+        }
+
+        if (tempGo != null)
+        {
+            tempGo.SetActive(true);
+            tempGo.transform.DOScale(1, 2f).OnComplete(() =>
+            {
+                tempGo.SetActive(false);
+            });
+        }
+    }
+
+    public override void OnClose()
+    {
+        GarvedexGameKernel.Get<AppFacade>().RemoveCommand(SHOWHOLELEVELTITLE);
+        GarvedexGameKernel.Get<AppFacade>().RemoveCommand(SHOWADDSCORE);
+        GarvedexGameKernel.Get<AppFacade>().RemoveCommand(SHOWKILLRECORD);
+        GarvedexGameKernel.Get<AppFacade>().RemoveCommand(SHOWKILLSTREAKTITLE);
+        GarvedexGameKernel.Get<AppFacade>().RemoveCommand(SHOWSKINUNLOCK);
+        GarvedexGameKernel.Get<AppFacade>().RemoveMediator(typeof(ShowTextMediator).Name);
+    }
+    /// <summary>
+    /// Each command looks up the mediator by type name and casts Body without a check. A Body of
+    /// the wrong type throws, and a missing mediator gives null.
+    /// </summary>
+    public class ShowHoleLevelTitleCommand : SimpleCommand
+    {
+        public override void Execute(INotification Notification)
+        {
+            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            temp.ShowHoleLevelTitle((int)Notification.Body);
+        }
+    }
+
+    public class ShowAddScoreCommand : SimpleCommand
+    {
+        public override void Execute(INotification Notification)
+        {
+            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            temp.ShowAddScore((int)Notification.Body);
+        }
+    }
+
+    public class ShowKillRecordCommand : SimpleCommand
+    {
+        public override void Execute(INotification Notification)
+        {
+            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            temp.ShowKillRecord((string)Notification.Body);
+        }
+    }
+
+    public class ShowKillStreakTitleCommand : SimpleCommand
+    {
+        public override void Execute(INotification Notification)
+        {
+            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            // Body must be boxed as EntryptInt. A plain int fails this cast.
+            temp.ShowKillStreakTitle((EntryptInt)Notification.Body);
+        }
+    }
+
+    public class ShowSkinUnLockCommand : SimpleCommand
+    {
+        public override void Execute(INotification Notification)
+        {
+            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            temp.ShowSkinUnLock((string)Notification.Body);
+        }
+    }
+}

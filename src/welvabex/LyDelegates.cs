@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace welvabex
+{
+	/** 视频关闭回调接口 */
+	public delegate void OnAdCloseCallback (bool isReward);
+	
+}
