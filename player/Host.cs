@@ -1,0 +1,112 @@
+// What the host does for a user: clicks, toggles, sliders, typing, input, physics messages and the object listing.
+// UI and widget types are reached through their public members, so the host depends on no library.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Host
+{
+    public static void Click(GameObject go)
+    {
+        if (!go.activeInHierarchy) { Console.WriteLine("! " + go.name + " is not active"); return; }
+        var handlers = go.GetComponents<Component>().Where(c => c.GetType().GetInterface("IPointerClickHandler") != null).ToArray();
+        if (handlers.Length == 0)
+        {
+            // NGUI delivers a click as the OnClick message.
+            go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            return;
+        }
+        foreach (Component c in handlers)
+        {
+            MethodInfo m = c.GetType().GetInterface("IPointerClickHandler").GetMethods()[0];
+            object data = Activator.CreateInstance(m.GetParameters()[0].ParameterType, new object[] { null });
+            m.Invoke(c, new[] { data });
+        }
+    }
+
+    /// <summary>Sets the first of the named properties that a component on the object has, as a user's change would.</summary>
+    public static void Set(GameObject go, object value, params string[] properties)
+    {
+        foreach (string p in properties)
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                PropertyInfo pi = c.GetType().GetProperty(p, BindingFlags.Public | BindingFlags.Instance);
+                if (pi == null || !pi.CanWrite || pi.PropertyType != value.GetType()) continue;
+                pi.SetValue(c, value);
+                return;
+            }
+        Console.WriteLine("! " + go.name + " has no " + string.Join("/", properties));
+    }
+
+    public static void Type(GameObject go, string text)
+    {
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            MemberInfo endEdit = c.GetType().GetProperty("onEndEdit") ?? (MemberInfo)c.GetType().GetField("onEndEdit");
+            if (endEdit == null && c.GetType().GetField("onSubmit") == null) continue;
+            PropertyInfo pi = c.GetType().GetProperty(endEdit != null ? "text" : "value");
+            pi.SetValue(c, text);
+            object evt = endEdit is PropertyInfo ep ? ep.GetValue(c) : (endEdit as FieldInfo)?.GetValue(c);
+            evt?.GetType().GetMethod("Invoke", new[] { typeof(string) })?.Invoke(evt, new object[] { text });
+            return;
+        }
+        Console.WriteLine("! " + go.name + " has no input field");
+    }
+
+    public static void Key(KeyCode key) { Engine.QueueKey(key); }
+    public static void Touch(float x, float y) { Engine.QueuePointer(new[] { new Vector2(x, y) }); }
+    public static void Swipe(float x1, float y1, float x2, float y2)
+    {
+        const int steps = 6;
+        var path = new Vector2[steps + 1];
+        for (int i = 0; i <= steps; i++) path[i] = Vector2.Lerp(new Vector2(x1, y1), new Vector2(x2, y2), i / (float)steps);
+        Engine.QueuePointer(path);
+    }
+
+    /// <summary>The trigger message that physics sends to both objects when OTHER touches TARGET.</summary>
+    public static void Trigger(GameObject target, GameObject other, string phase)
+    {
+        string message = phase == "stay" ? "OnTriggerStay" : phase == "exit" ? "OnTriggerExit" : "OnTriggerEnter";
+        target.SendMessage(message, ColliderOf(other), SendMessageOptions.DontRequireReceiver);
+        other.SendMessage(message, ColliderOf(target), SendMessageOptions.DontRequireReceiver);
+    }
+
+    public static void Collide(GameObject target, GameObject other)
+    {
+        target.SendMessage("OnCollisionEnter", new Collision(ColliderOf(other)), SendMessageOptions.DontRequireReceiver);
+        other.SendMessage("OnCollisionEnter", new Collision(ColliderOf(target)), SendMessageOptions.DontRequireReceiver);
+    }
+
+    private static Collider ColliderOf(GameObject go)
+    {
+        return go.GetComponents<Collider>().FirstOrDefault() ?? go.AddComponent<BoxCollider>();
+    }
+
+    public static void Show(GameObject from)
+    {
+        if (from != null) Print(from.transform, 0);
+        else foreach (GameObject root in Engine.Roots) Print(root.transform, 0);
+    }
+
+    private static void Print(Transform t, int depth)
+    {
+        string line = new string(' ', depth * 2) + t.name + (t.gameObject.activeSelf ? "" : " (inactive)");
+        foreach (Component c in t.GetComponents<Component>())
+            foreach (string p in new[] { "text", "value", "isOn" })
+            {
+                PropertyInfo pi = c.GetType().GetProperty(p, BindingFlags.Public | BindingFlags.Instance);
+                if (pi == null || pi.GetIndexParameters().Length > 0 || c is Transform) continue;
+                object v = pi.GetValue(c);
+                if (v is string || v is float || v is bool || v is int) line += " " + c.GetType().Name + "." + p + "=" + Format(v);
+            }
+        Console.WriteLine(line);
+        foreach (Transform child in t) Print(child, depth + 1);
+    }
+
+    private static string Format(object v)
+    {
+        if (v is float f) return f.ToString("0.###", System.Globalization.CultureInfo.InvariantCulture);
+        return v is string ? "\"" + v + "\"" : v.ToString();
+    }
+}

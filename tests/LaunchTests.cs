@@ -1,0 +1,16 @@
+using UnityEngine;
+using Xunit;
+
+public class LaunchTests : GameTest
+{
+    [Fact]
+    public void LogoLeadsToTheMainSceneOnceItsAnimationHasPlayed()
+    {
+        Engine.LoadScene("Logo");
+        Play("send Logo ShowLogo", "frames 30");
+        Assert.Equal("Logo", ActiveScene);
+        Play("frames 31");
+        Assert.Equal("SWJMMainScence", ActiveScene);
+        Assert.DoesNotContain(Logs, l => l.StartsWith("Exception"));
+    }
+}
