@@ -10,6 +10,7 @@ using WFramework.Tools;
 using UnityEngine.Events;
 using Glow11;
 using welvabex;
+using Rect = UnityEngine.Rect;
 
 public class BrickGameCol : MonoBehaviour {
     /// <summary>

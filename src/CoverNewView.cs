@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using welvabex;
+using Rect = UnityEngine.Rect;
 
 /// <summary>
 /// Main menu. It starts the three play modes and opens the side windows, promotion buttons and

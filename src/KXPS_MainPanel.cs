@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using welvabex;
+using Rect = UnityEngine.Rect;
 using WFramework;
 
 /// <summary>

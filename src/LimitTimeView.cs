@@ -8,6 +8,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using welvabexAPIs;
 using BlackHole.Global;
+using GameRank = BlackHole.Global.GameRank;
 
 /// <summary>
 /// Window that pages through time-limited skins one at a time and unlocks the shown skin after a

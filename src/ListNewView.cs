@@ -3,6 +3,7 @@ using BlackHole.Managers;
 using DalneNor.Base;
 using welvabex;
 using BlackHole.Global;
+using GameRank = BlackHole.Global.GameRank;
 using UnityEngine;
 using UnityEngine.UI;
 

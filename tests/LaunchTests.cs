@@ -13,4 +13,12 @@ public class LaunchTests : GameTest
         Assert.Equal("SWJMMainScence", ActiveScene);
         Assert.DoesNotContain(Logs, l => l.StartsWith("Exception"));
     }
+
+    [Fact]
+    public void RefusedSignatureCheckKeepsTheLaunchSceneOpen()
+    {
+        Engine.LoadScene("Launch");
+        Play("frames 120");
+        Assert.Equal("Launch", ActiveScene);
+    }
 }

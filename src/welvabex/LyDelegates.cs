@@ -3,6 +3,6 @@ using UnityEngine;
 namespace welvabex
 {
 	/** 视频关闭回调接口 */
-	public delegate void OnAdCloseCallback (bool isReward);
+	public delegate void OnAdClosedCallback (bool isReward);
 	
 }

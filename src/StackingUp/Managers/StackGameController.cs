@@ -14,6 +14,7 @@ using Tweening;
 using welvabex;
 
 using Debug = UnityEngine.Debug;
+using Rect = UnityEngine.Rect;
 
 namespace StackingUp.Managers
 {

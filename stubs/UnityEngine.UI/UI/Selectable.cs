@@ -1,0 +1,46 @@
+// Stand-in for UnityEngine.UI.Selectable: the interactable flag and selection through the event system.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : UIBehaviour
+    {
+        private bool canInteract = true;
+
+        public bool interactable
+        {
+            get { return canInteract; }
+            set { canInteract = value; }
+        }
+
+        /// <summary>False when this or an enclosing CanvasGroup turns interaction off.</summary>
+        public virtual bool IsInteractable()
+        {
+            if (!canInteract)
+            {
+                return false;
+            }
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                foreach (CanvasGroup group in t.GetComponents<CanvasGroup>())
+                {
+                    if (group.enabled && !group.interactable)
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
+        }
+
+        /// <summary>Makes this the selected object of the current event system.</summary>
+        public virtual void Select()
+        {
+            if (EventSystem.current == null)
+            {
+                return;
+            }
+            EventSystem.current.SetSelectedGameObject(gameObject);
+        }
+    }
+}
