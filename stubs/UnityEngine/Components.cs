@@ -281,6 +281,7 @@ namespace UnityEngine
             return false;
         }
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit); }
+        public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { return Raycast(ray, out hit); }
     }
     public struct LayerMask
     {

@@ -16,7 +16,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
-        private static readonly List<KeyValuePair<Object, float>> delayedDestroy = new List<KeyValuePair<Object, float>>();
+        private static readonly List<KeyValuePair<Object, double>> delayedDestroy = new List<KeyValuePair<Object, double>>();
         internal static string pendingScene;
         internal static AsyncOperation pendingSceneOp;
         internal static bool inEndOfFrame;
@@ -24,9 +24,14 @@ namespace UnityEngine
         internal class Invocation
         {
             public readonly string method;
-            public float left;
+            public double due;
             public readonly float repeat;
-            public Invocation(string method, float time, float repeat) { this.method = method; left = time; this.repeat = repeat; }
+            public Invocation(string method, float time, float repeat)
+            {
+                this.method = method;
+                due = Time.timeAsDouble + time;
+                this.repeat = repeat;
+            }
         }
 
         // ---------------- host API ----------------
@@ -203,7 +208,10 @@ namespace UnityEngine
             }
         }
 
-        internal static void DestroyLater(Object obj, float delay) { delayedDestroy.Add(new KeyValuePair<Object, float>(obj, delay)); }
+        internal static void DestroyLater(Object obj, float delay)
+        {
+            delayedDestroy.Add(new KeyValuePair<Object, double>(obj, Time.timeAsDouble + delay));
+        }
 
         internal static void DestroyNow(Object obj)
         {
@@ -241,12 +249,11 @@ namespace UnityEngine
         private static void EndOfFrame()
         {
             for (int i = delayedDestroy.Count - 1; i >= 0; i--)
-            {
-                var d = delayedDestroy[i];
-                float left = d.Value - Time.deltaTime;
-                if (left <= 0f) { pendingDestroy.Add(d.Key); delayedDestroy.RemoveAt(i); }
-                else delayedDestroy[i] = new KeyValuePair<Object, float>(d.Key, left);
-            }
+                if (Time.timeAsDouble >= delayedDestroy[i].Value - 1e-6)
+                {
+                    pendingDestroy.Add(delayedDestroy[i].Key);
+                    delayedDestroy.RemoveAt(i);
+                }
             while (pendingDestroy.Count > 0)
             {
                 Object[] batch = pendingDestroy.ToArray();
@@ -281,9 +288,8 @@ namespace UnityEngine
                 if (mb.invokes.Count == 0 || mb.destroyed) continue;
                 foreach (Invocation inv in mb.invokes.ToArray())
                 {
-                    inv.left -= Time.deltaTime;
-                    if (inv.left > 1e-6f) continue;
-                    if (inv.repeat > 0f) inv.left += inv.repeat;
+                    if (Time.timeAsDouble < inv.due - 1e-6) continue;
+                    if (inv.repeat > 0f) inv.due += inv.repeat;
                     else mb.invokes.Remove(inv);
                     if (!CallMessage(mb, inv.method, null))
                         Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + inv.method + " couldn't be called.");
