@@ -46,9 +46,7 @@ namespace UnityEngine
         private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public Material() { }
-        public Material(Material source) { if (source != null) { colors = new Dictionary<string, Color>(source.colors); floats = new Dictionary<string, float>(source.floats); name = source.name; } }
-        public Material(Shader shader) { this.shader = shader; }
-        public Shader shader { get; set; }
+        public Material(Shader shader) { name = shader.name; }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get; set; }
         public int renderQueue { get; set; } = 2000;
@@ -56,9 +54,7 @@ namespace UnityEngine
         public Color GetColor(string prop) { return colors.TryGetValue(prop, out Color c) ? c : Color.white; }
         public void SetFloat(string prop, float value) { floats[prop] = value; }
         public float GetFloat(string prop) { return floats.TryGetValue(prop, out float f) ? f : 0f; }
-        public bool HasProperty(string prop) { return true; }
     }
-    public class Mesh : Object { }
 
     public class Renderer : Component
     {
@@ -69,14 +65,8 @@ namespace UnityEngine
             get { if (mat == null) mat = new Material { name = name }; return mat; }
             set { mat = value; }
         }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-        public Material[] materials { get { return new[] { material }; } set { if (value != null && value.Length > 0) material = value[0]; } }
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-        public int sortingOrder { get; set; }
     }
-    public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
-    public class MeshFilter : Component { public Mesh mesh { get; set; } }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
@@ -88,7 +78,6 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
     }
 
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
     public enum DepthTextureMode { None = 0, Depth = 1 }
     public class Camera : Behaviour
     {
@@ -100,14 +89,7 @@ namespace UnityEngine
                     .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
             }
         }
-        public Color backgroundColor { get; set; }
-        public CameraClearFlags clearFlags { get; set; }
         public DepthTextureMode depthTextureMode { get; set; }
-        public float orthographicSize { get; set; } = 5f;
-        public float fieldOfView { get; set; } = 60f;
-        public bool orthographic { get; set; }
-        public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
         // A plain linear view: one world unit is a hundredth of the screen height, centred on the camera.
         private float Scale { get { return Screen.height / 100f; } }
         public Vector3 WorldToScreenPoint(Vector3 p)
@@ -120,27 +102,17 @@ namespace UnityEngine
             Vector3 c = transform.position;
             return new Vector3((s.x - Screen.width / 2f) / Scale + c.x, (s.y - Screen.height / 2f) / Scale + c.y, s.z + c.z);
         }
-        public Ray ScreenPointToRay(Vector3 s) { return new Ray(ScreenToWorldPoint(s), transform.forward); }
     }
-
-    public class Light : Behaviour { public Color color { get; set; } = Color.white; public float intensity { get; set; } = 1f; }
 
     public struct AnimatorStateInfo
     {
         public float normalizedTime { get; internal set; }
-        public float length { get { return 1f; } }
-        public bool IsName(string name) { return stateName == name; }
-        internal string stateName;
     }
-    public class RuntimeAnimatorController : Object { }
     public class Animator : Behaviour
     {
         private double played;
         private double mark = Time.timeAsDouble;
         private float rate = 1f;
-        private string state = "";
-        private readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed
         {
             get { return rate; }
@@ -155,29 +127,11 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
             Sync();
-            return new AnimatorStateInfo { normalizedTime = (float)played, stateName = state };
+            return new AnimatorStateInfo { normalizedTime = (float)played };
         }
-        public void Play(string stateName) { Play(stateName, 0, 0f); }
-        public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-        public void Play(string stateName, int layer, float normalizedTime)
-        {
-            Sync();
-            state = stateName;
-            played = normalizedTime;
-        }
-        public void SetTrigger(string name) { parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters.Remove(name); }
-        public void SetBool(string name, bool value) { parameters[name] = value; }
-        public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
-        public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public void Rebind() { Play(state); }
     }
 
-    public class AudioClip : Object { public float length { get { return 1f; } } }
-    public class AudioListener : Behaviour { public static float volume { get; set; } = 1f; }
+    public class AudioClip : Object { }
     public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
@@ -185,15 +139,10 @@ namespace UnityEngine
         public float pitch { get; set; } = 1f;
         public bool mute { get; set; }
         public bool loop { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
-        public void Play(ulong delay) { Play(); }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void UnPause() { isPlaying = clip != null; }
         public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
     }
 
@@ -201,30 +150,23 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
         public bool isKinematic { get; set; }
         public bool useGravity { get; set; } = true;
         public float mass { get; set; } = 1f;
-        public float drag { get; set; }
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
         public void AddForce(Vector3 force, ForceMode mode)
         {
             if (isKinematic) return;
             velocity += mode == ForceMode.Impulse ? force / mass : mode == ForceMode.VelocityChange ? force
-                : mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime : force / mass * Time.fixedDeltaTime;
+                : mode == ForceMode.Acceleration ? force * Time.deltaTime : force / mass * Time.deltaTime;
         }
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
         public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force); }
-        public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode) { AddForce(force, mode); }
-        public void MovePosition(Vector3 position) { transform.position = position; }
-        public void Sleep() { velocity = Vector3.zero; }
     }
 
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
         public virtual Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
     }
     public class BoxCollider : Collider
@@ -247,8 +189,6 @@ namespace UnityEngine
             }
         }
     }
-    public class CapsuleCollider : Collider { public float radius { get; set; } = 0.5f; public float height { get; set; } = 2f; }
-    public class MeshCollider : Collider { public bool convex { get; set; } }
 
     /// <summary>What OnCollisionEnter receives: the other object, as the host or a test delivers it.</summary>
     public class Collision
@@ -257,7 +197,6 @@ namespace UnityEngine
         public Collider collider { get; private set; }
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public struct Ray
@@ -289,19 +228,10 @@ namespace UnityEngine
         public static int NameToLayer(string name) { return Array.IndexOf(names, name); }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-    public class Canvas : Behaviour
-    {
-        public RenderMode renderMode { get; set; }
-        public Camera worldCamera { get; set; }
-        public int sortingOrder { get; set; }
-        public float scaleFactor { get; set; } = 1f;
-    }
     public class CanvasGroup : Behaviour
     {
         public float alpha { get; set; } = 1f;
         public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
     }
 
     public static class RenderSettings
@@ -310,7 +240,6 @@ namespace UnityEngine
         public static Color ambientSkyColor { get; set; }
         public static Color ambientEquatorColor { get; set; }
         public static Color ambientGroundColor { get; set; }
-        public static Color ambientLight { get; set; }
         public static float ambientIntensity { get; set; } = 1f;
     }
     public static class DynamicGI { public static void UpdateEnvironment() { } }

@@ -135,11 +135,8 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
         public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
-        public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
         public static float smoothDeltaTime { get { return deltaTime; } }
         public static float time { get { return (float)elapsed; } }
-        public static float unscaledTime { get { return (float)unscaled; } }
-        public static float realtimeSinceStartup { get { return (float)unscaled; } }
         public static float timeSinceLevelLoad { get { return (float)(elapsed - levelLoadTime); } }
         public static int frameCount { get { return frames; } }
         internal static double timeAsDouble { get { return elapsed; } }

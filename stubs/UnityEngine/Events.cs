@@ -14,7 +14,6 @@ namespace UnityEngine.Events
     {
         [NonSerialized] internal List<Delegate> listeners = new List<Delegate>();
         public void RemoveAllListeners() { listeners.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
         protected void Raise(params object[] args)
         {
             foreach (Delegate d in listeners.ToArray())

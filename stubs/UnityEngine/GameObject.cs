@@ -47,7 +47,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        public bool isStatic { get; set; }
         public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }
 
         public void SetActive(bool value)
@@ -111,12 +110,6 @@ namespace UnityEngine
             }
             return default(T);
         }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (Transform t = transform; t != null; t = t.parent) list.AddRange(t.gameObject.components.OfType<T>());
-            return list.ToArray();
-        }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -128,17 +121,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && Engine.CallMessage(mb, methodName, value)) received = true;
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-                t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-        }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in transform.children.ToArray())
-                if (child.gameObject.activeInHierarchy) child.gameObject.BroadcastMessage(methodName, value, options);
         }
 
         /// <summary>Finds an active object by name, or by a path such as "Canvas/Panel".</summary>
@@ -158,7 +140,6 @@ namespace UnityEngine
             }
             return Engine.AllSceneObjects().FirstOrDefault(g => g.name == path && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return Engine.AllSceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
@@ -167,14 +148,5 @@ namespace UnityEngine
         {
             return Engine.AllSceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
         }
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            var go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>();
-            go.AddComponent<MeshRenderer>();
-            return go;
-        }
     }
-
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 }

@@ -5,15 +5,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideAndDontSave = 61 }
-
     public class Object
     {
         private static int nextId = 1;
         private readonly int instanceId = nextId++;
         private string objectName;
         internal bool destroyed;
-        public HideFlags hideFlags { get; set; }
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
         public int GetInstanceID() { return instanceId; }

@@ -11,21 +11,17 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        Mouse0 = 323, Mouse1, Mouse2
+        None = 0, Escape = 27, Space = 32,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Input
@@ -42,10 +38,7 @@ namespace UnityEngine
 
         public static bool multiTouchEnabled { get; set; } = true;
         public static Vector3 mousePosition { get { return lastMouse; } }
-        public static bool anyKeyDown { get { return current.keys.Except(previous.keys).Any() || GetMouseButtonDown(0); } }
-        public static bool GetKey(KeyCode key) { return current.keys.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return current.keys.Contains(key) && !previous.keys.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return !current.keys.Contains(key) && previous.keys.Contains(key); }
         public static bool GetMouseButton(int button) { return button == 0 && current.pointer.HasValue; }
         public static bool GetMouseButtonDown(int button)
         {
@@ -55,7 +48,6 @@ namespace UnityEngine
         {
             return button == 0 && !current.pointer.HasValue && previous.pointer.HasValue;
         }
-        public static float GetAxis(string axis) { return 0f; }
         public static int touchCount { get { return current.pointer.HasValue || previous.pointer.HasValue ? 1 : 0; } }
         public static Touch[] touches { get { return touchCount == 0 ? new Touch[0] : new[] { GetTouch(0) }; } }
         public static Touch GetTouch(int index)
@@ -66,7 +58,7 @@ namespace UnityEngine
             TouchPhase phase = !previous.pointer.HasValue ? TouchPhase.Began
                 : !current.pointer.HasValue ? TouchPhase.Ended
                 : prev == pos ? TouchPhase.Stationary : TouchPhase.Moved;
-            return new Touch { fingerId = 0, position = pos, deltaPosition = pos - prev, phase = phase, tapCount = 1 };
+            return new Touch { position = pos, deltaPosition = pos - prev, phase = phase };
         }
 
         internal static void BeginFrame()
@@ -90,17 +82,14 @@ namespace UnityEngine
     }
 
     public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static class Screen
     {
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
-        public static float dpi { get { return 440f; } }
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
         public static int sleepTimeout { get; set; }
-        public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
-        public static bool fullScreen { get; set; } = true;
     }
 
     public enum RuntimePlatform
@@ -117,14 +106,6 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; } = 60;
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static bool isPlaying { get { return true; } }
-        public static string version { get { return "1.0"; } }
-        public static string identifier { get { return "com.standin.game"; } }
-        public static string productName { get { return "Game"; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.Chinese; } }
-        public static bool runInBackground { get; set; }
         public static string persistentDataPath
         {
             get
@@ -136,35 +117,23 @@ namespace UnityEngine
         }
         public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Data"); } }
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-        public static bool quitRequested { get; private set; }
-        public static void Quit()
-        {
-            quitRequested = true;
-            Debug.Log("Application.Quit");
-        }
-        public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
+        public static void Quit() { Debug.Log("Application.Quit"); }
     }
-
-    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40 }
 
     public static class Debug
     {
         public static void Log(object message) { Write(message, LogType.Log); }
         public static void Log(object message, Object context) { Write(message, LogType.Log); }
-        public static void LogFormat(string format, params object[] args) { Write(string.Format(format, args), LogType.Log); }
         public static void LogWarning(object message) { Write(message, LogType.Warning); }
         public static void LogWarning(object message, Object context) { Write(message, LogType.Warning); }
         public static void LogError(object message) { Write(message, LogType.Error); }
         public static void LogError(object message, Object context) { Write(message, LogType.Error); }
-        public static void LogErrorFormat(string format, params object[] args) { Write(string.Format(format, args), LogType.Error); }
         public static void LogException(Exception e)
         {
             string text = e.GetType().Name + ": " + e.Message;
             Console.WriteLine("Exception: " + text + " " + (e.StackTrace ?? "").Split('\n').FirstOrDefault()?.Trim());
             Application.RaiseLog(text, e.StackTrace ?? "", LogType.Exception);
         }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
         private static void Write(object message, LogType type)
         {
             string text = message == null ? "Null" : message.ToString();
@@ -199,7 +168,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }

@@ -101,32 +101,25 @@ namespace UnityEngine
             Vector3 s = lossyScale;
             return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
         public void Translate(Vector3 translation, Space relativeTo)
         {
             position += relativeTo == Space.World ? translation : rotation * translation;
         }
         public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
         public void Rotate(Vector3 eulers, Space relativeTo)
         {
             Quaternion q = Quaternion.Euler(eulers);
             if (relativeTo == Space.Self) localRotation = localRotation * q;
             else rotation = q * rotation;
         }
-        public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
             Quaternion q = Quaternion.AngleAxis(angle, axis);
             position = point + q * (position - point);
             rotation = q * rotation;
         }
-        public void LookAt(Transform target) { LookAt(target.position); }
-        public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 
         public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
         public void SetSiblingIndex(int index)
@@ -136,17 +129,7 @@ namespace UnityEngine
             list.Remove(this);
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
         }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentTransform) if (t == p) return true;
-            return false;
-        }
-        public void DetachChildren()
-        {
-            foreach (Transform c in children.ToArray()) c.SetParent(null, true);
-        }
 
         /// <summary>The child at a path such as "a/b"; on a placeholder a missing child is created blank.</summary>
         public Transform Find(string path)
@@ -170,7 +153,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string path) { return Find(path); }
         internal Transform FindExisting(string path)
         {
             Transform t = this;
@@ -188,15 +170,7 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Vector2 anchoredPosition
-        {
-            get { return new Vector2(localPosition.x, localPosition.y); }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        }
-        public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 offsetMin { get; set; }
         public Vector2 offsetMax { get; set; }
