@@ -39,16 +39,16 @@ public static class Host
         Console.WriteLine("! " + go.name + " has no " + string.Join("/", properties));
     }
 
+    /// <summary>Types into an input field (uGUI InputField.text, or NGUI UIInput.value), raising its change event.</summary>
     public static void Type(GameObject go, string text)
     {
         foreach (Component c in go.GetComponents<Component>())
         {
-            MemberInfo endEdit = c.GetType().GetProperty("onEndEdit") ?? (MemberInfo)c.GetType().GetField("onEndEdit");
-            if (endEdit == null && c.GetType().GetField("onSubmit") == null) continue;
-            PropertyInfo pi = c.GetType().GetProperty(endEdit != null ? "text" : "value");
+            PropertyInfo pi = c.GetType().GetProperty("value");
+            if (pi == null || pi.PropertyType != typeof(string))
+                pi = c.GetType().GetMember("onValueChanged").Length > 0 ? c.GetType().GetProperty("text") : null;
+            if (pi == null || pi.PropertyType != typeof(string) || !pi.CanWrite) continue;
             pi.SetValue(c, text);
-            object evt = endEdit is PropertyInfo ep ? ep.GetValue(c) : (endEdit as FieldInfo)?.GetValue(c);
-            evt?.GetType().GetMethod("Invoke", new[] { typeof(string) })?.Invoke(evt, new object[] { text });
             return;
         }
         Console.WriteLine("! " + go.name + " has no input field");
