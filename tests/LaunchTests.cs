@@ -11,6 +11,7 @@ public class LaunchTests : GameTest
         Assert.Equal("Logo", ActiveScene);
         Play("frames 31");
         Assert.Equal("SWJMMainScence", ActiveScene);
+        Assert.Null(Engine.FindPath("Logo"));
         Assert.DoesNotContain(Logs, l => l.StartsWith("Exception"));
     }
 
