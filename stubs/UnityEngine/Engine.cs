@@ -96,7 +96,9 @@ namespace UnityEngine
         public static IEnumerable<GameObject> Roots { get { return roots.Where(g => !g.destroyed).ToArray(); } }
 
         /// <summary>The object at a path from a root object, such as "Canvas/Panel/okButton" (existing objects only).</summary>
-        public static GameObject FindPath(string path)
+        public static GameObject FindPath(string path) { return FindPath(path, false); }
+
+        internal static GameObject FindPath(string path, bool activeOnly)
         {
             string p = path.Trim('/');
             int slash = p.IndexOf('/');
@@ -104,9 +106,8 @@ namespace UnityEngine
             foreach (GameObject root in roots.ToArray())
             {
                 if (root.destroyed || root.name != rootName) continue;
-                if (slash < 0) return root;
-                Transform t = root.transform.FindExisting(p.Substring(slash + 1));
-                if (t != null) return t.gameObject;
+                GameObject found = slash < 0 ? root : root.transform.FindExisting(p.Substring(slash + 1))?.gameObject;
+                if (found != null && (!activeOnly || found.activeInHierarchy)) return found;
             }
             return null;
         }
@@ -191,21 +192,20 @@ namespace UnityEngine
         private static void Disable(MonoBehaviour mb)
         {
             foreach (Coroutine co in mb.coroutines.ToArray()) co.Stop();
-            if (mb.enabledCalled)
-            {
-                mb.enabledCalled = false;
-                CallMessage(mb, "OnDisable", null);
-            }
+            CallOnDisable(mb);
+        }
+        private static void CallOnDisable(MonoBehaviour mb)
+        {
+            if (!mb.enabledCalled) return;
+            mb.enabledCalled = false;
+            CallMessage(mb, "OnDisable", null);
         }
 
+        /// <summary>A script's own enabled flag: unlike deactivating its object, this leaves its coroutines running.</summary>
         internal static void EnabledChanged(MonoBehaviour mb, bool value)
         {
             if (value) Awaken(mb);
-            else if (mb.enabledCalled)
-            {
-                mb.enabledCalled = false;
-                CallMessage(mb, "OnDisable", null);
-            }
+            else CallOnDisable(mb);
         }
 
         internal static void DestroyLater(Object obj, float delay)
@@ -346,10 +346,12 @@ namespace UnityEngine
         // ---------------- types ----------------
 
         private static bool assembliesLoaded;
+        private static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
 
         /// <summary>A script or engine type by its class name, looked up in every assembly beside the program.</summary>
         internal static Type FindType(string name)
         {
+            if (typeCache.TryGetValue(name, out Type cached)) return cached;
             Type t = Search(name);
             if (t == null && !assembliesLoaded)
             {
@@ -360,6 +362,7 @@ namespace UnityEngine
                 }
                 t = Search(name);
             }
+            if (t != null) typeCache[name] = t;
             return t;
         }
         private static Type Search(string name)
@@ -377,11 +380,6 @@ namespace UnityEngine
                 }
             }
             return best;
-        }
-
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays)
-        {
-            return Cloner.Clone(original, parent, worldPositionStays);
         }
     }
 }

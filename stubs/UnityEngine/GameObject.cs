@@ -127,17 +127,7 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             string path = name.TrimStart('/');
-            int slash = path.IndexOf('/');
-            if (slash >= 0)
-            {
-                foreach (GameObject root in Engine.roots.ToArray())
-                {
-                    if (root.destroyed || root.name != path.Substring(0, slash) || !root.activeInHierarchy) continue;
-                    Transform t = root.transform.FindExisting(path.Substring(slash + 1));
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
-                return null;
-            }
+            if (path.IndexOf('/') >= 0) return Engine.FindPath(path, true);
             return Engine.AllSceneObjects().FirstOrDefault(g => g.name == path && g.activeInHierarchy);
         }
         public static GameObject FindGameObjectWithTag(string tag)

@@ -46,11 +46,11 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.dontDestroy = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, false); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, false); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, false); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent, false); }
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
-            return (T)Engine.Clone(original, parent, worldPositionStays);
+            return (T)Cloner.Clone(original, parent, worldPositionStays);
         }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
@@ -58,7 +58,7 @@ namespace UnityEngine
         }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
-            T copy = (T)Engine.Clone(original, parent, false);
+            T copy = (T)Cloner.Clone(original, parent, false);
             Transform t = (copy as GameObject)?.transform ?? (copy as Component)?.transform;
             if (t != null)
             {
@@ -67,8 +67,8 @@ namespace UnityEngine
             }
             return copy;
         }
-        public static Object Instantiate(Object original) { return Engine.Clone(original, null, false); }
-        public static Object Instantiate(Object original, Transform parent) { return Engine.Clone(original, parent, false); }
+        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false); }
+        public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, false); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             return Instantiate<Object>(original, position, rotation, null);

@@ -168,9 +168,6 @@ namespace UnityEngine
                 copy.name = source.name + "(Clone)";
                 foreach (var pair in map.ToArray())
                     if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, map, Engine.IsScriptType(from.GetType()));
-                copy.transform.localPosition = source.transform.localPosition;
-                copy.transform.localRotation = source.transform.localRotation;
-                copy.transform.localScale = source.transform.localScale;
                 if (parent != null) copy.transform.SetParent(parent, worldPositionStays);
                 else Engine.roots.Add(copy);
                 Engine.ActivateTree(copy);
@@ -206,9 +203,6 @@ namespace UnityEngine
                 GameObject cc = CopyTree(child.gameObject, map);
                 cc.transform.parentTransform = go.transform;
                 go.transform.children.Add(cc.transform);
-                cc.transform.localPosition = child.localPosition;
-                cc.transform.localRotation = child.localRotation;
-                cc.transform.localScale = child.localScale;
             }
             return go;
         }
@@ -224,14 +218,10 @@ namespace UnityEngine
                 var list = new List<FieldInfo>();
                 for (Type t = from.GetType(); t != null && !engineBases.Contains(t) && t != typeof(object); t = t.BaseType)
                     list.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                        .Where(f => !f.IsNotSerialized && !(from is Transform && (f.Name == "children" || f.Name == "parentTransform"))));
+                        .Where(f => !f.IsNotSerialized && !f.IsInitOnly && !(from is Transform && f.Name == "parentTransform")));
                 fields = list;
             }
-            foreach (FieldInfo f in fields)
-            {
-                if (f.IsInitOnly && !(from is Transform)) continue;
-                f.SetValue(to, Copy(f.GetValue(from), map, scriptRules));
-            }
+            foreach (FieldInfo f in fields) f.SetValue(to, Copy(f.GetValue(from), map, scriptRules));
         }
 
         private static object Copy(object value, Dictionary<object, object> map, bool scriptRules)
