@@ -56,12 +56,15 @@ public static class Host
 
     public static void Key(KeyCode key) { Engine.QueueKey(key); }
     public static void Touch(float x, float y) { Engine.QueuePointer(new[] { new Vector2(x, y) }); }
-    public static void Swipe(float x1, float y1, float x2, float y2)
+    public static void Swipe(float x1, float y1, float x2, float y2) { Engine.QueuePointer(Path(x1, y1, x2, y2)); }
+    /// <summary>Drags the object with finger 0 from (x1, y1) to (x2, y2), as the event system would.</summary>
+    public static void Drag(GameObject go, float x1, float y1, float x2, float y2) { Engine.QueueDrag(go, Path(x1, y1, x2, y2)); }
+    private static Vector2[] Path(float x1, float y1, float x2, float y2)
     {
         const int steps = 6;
         var path = new Vector2[steps + 1];
         for (int i = 0; i <= steps; i++) path[i] = Vector2.Lerp(new Vector2(x1, y1), new Vector2(x2, y2), i / (float)steps);
-        Engine.QueuePointer(path);
+        return path;
     }
 
     /// <summary>The trigger message that physics sends to both objects when OTHER touches TARGET.</summary>

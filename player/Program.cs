@@ -42,6 +42,7 @@ public static class Program
             case "key": Host.Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); break;
             case "touch": Host.Touch(F(w[1]), F(w[2])); break;
             case "swipe": Host.Swipe(F(w[1]), F(w[2]), F(w[3]), F(w[4])); break;
+            case "drag": Host.Drag(Need(w[1]), F(w[2]), F(w[3]), F(w[4]), F(w[5])); break;
             case "trigger": Host.Trigger(Need(w[1]), Need(w[2]), w.Length > 3 ? w[3] : "enter"); break;
             case "collide": Host.Collide(Need(w[1]), Need(w[2])); break;
             case "send": Need(w[1]).SendMessage(w[2], SendMessageOptions.RequireReceiver); break;

@@ -25,8 +25,17 @@ namespace UnityEngine
     }
     public class Texture2D : Texture
     {
+        private Func<int, int, Color> pixels = (x, y) => Color.clear;
         public Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        /// <summary>Copies the screen's pixels in source to (destX, destY) of this texture (see Engine.ScreenPixels).</summary>
+        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
+        {
+            Func<int, int, Color> screen = Engine.ScreenPixels;
+            int dx = (int)source.x - destX, dy = (int)source.y - destY;
+            pixels = (x, y) => screen(x + dx, y + dy);
+        }
+        public Color GetPixel(int x, int y) { return pixels(x, y); }
     }
     public class Sprite : Object
     {

@@ -20,6 +20,15 @@ namespace UnityEngine
         internal static string pendingScene;
         internal static AsyncOperation pendingSceneOp;
         internal static bool inEndOfFrame;
+        private static GameObject dragTarget;
+        private static bool dragging;
+
+        /// <summary>
+        /// What the screen shows, pixel by pixel, for ReadPixels (there is no renderer). A test sets the picture it
+        /// needs; until then every pixel has a colour of its own, so no two points of the screen read alike.
+        /// </summary>
+        public static Func<int, int, Color> ScreenPixels = TestPattern;
+        private static Color TestPattern(int x, int y) { return new Color((x & 1023) / 1023f, (y & 1023) / 1023f, ((x >> 10) + 4 * (y >> 10)) / 16f, 1f); }
 
         internal class Invocation
         {
@@ -47,6 +56,7 @@ namespace UnityEngine
         public static void Frame()
         {
             Input.BeginFrame();
+            if (dragTarget != null) Drag();
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (!mb.started && mb.awoken && mb.isActiveAndEnabled && !mb.destroyed)
                 {
@@ -58,6 +68,8 @@ namespace UnityEngine
             RunInvokes();
             foreach (Coroutine co in coroutines.ToArray()) if (co.Ready()) co.Step();
             Each("LateUpdate");
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+                if (mb.started && !mb.destroyed && mb.isActiveAndEnabled && mb.GetComponent<Camera>() != null) CallMessage(mb, "OnPostRender", null);
             inEndOfFrame = true;
             foreach (Coroutine co in coroutines.ToArray()) if (co.wait is WaitForEndOfFrame && co.waitFrame <= Time.frameCount) co.Step();
             inEndOfFrame = false;
@@ -76,6 +88,8 @@ namespace UnityEngine
             delayedDestroy.Clear();
             pendingScene = null;
             pendingSceneOp = null;
+            dragTarget = null;
+            ScreenPixels = TestPattern;
             Time.Reset();
             Input.Reset();
             PlayerPrefs.Reload();
@@ -93,6 +107,32 @@ namespace UnityEngine
             Input.Slot(points.Length);
         }
 
+        /// <summary>
+        /// Finger 0 drags target along the points, as the event system delivers it for the object under the finger:
+        /// OnBeginDrag and OnDrag on the first frame, OnDrag on each next one, OnEndDrag once the finger is lifted.
+        /// </summary>
+        public static void QueueDrag(GameObject target, Vector2[] points)
+        {
+            QueuePointer(points);
+            dragTarget = target;
+            dragging = false;
+        }
+        private static void Drag()
+        {
+            var data = new EventSystems.PointerEventData(null) { position = Input.mousePosition };
+            foreach (Component c in dragTarget.GetComponents<Component>())
+            {
+                if (!Input.GetMouseButton(0)) (c as EventSystems.IEndDragHandler)?.OnEndDrag(data);
+                else
+                {
+                    if (!dragging) (c as EventSystems.IBeginDragHandler)?.OnBeginDrag(data);
+                    (c as EventSystems.IDragHandler)?.OnDrag(data);
+                }
+            }
+            dragging = true;
+            if (!Input.GetMouseButton(0)) dragTarget = null;
+        }
+
         public static IEnumerable<GameObject> Roots { get { return roots.Where(g => !g.destroyed).ToArray(); } }
 
         /// <summary>The object at a path from a root object, such as "Canvas/Panel/okButton" (existing objects only).</summary>
@@ -106,10 +146,37 @@ namespace UnityEngine
             foreach (GameObject root in roots.ToArray())
             {
                 if (root.destroyed || root.name != rootName) continue;
-                GameObject found = slash < 0 ? root : root.transform.FindExisting(p.Substring(slash + 1))?.gameObject;
+                GameObject found = slash < 0 ? root : FindNumbered(root.transform, p.Substring(slash + 1))?.gameObject;
                 if (found != null && (!activeOnly || found.activeInHierarchy)) return found;
             }
             return null;
+        }
+
+        /// <summary>
+        /// Like Transform.Find; "name[n]" names the n-th child of that name (from 1), as same-named copies are. With
+        /// create (the table's rows), missing children are made blank.
+        /// </summary>
+        internal static Transform FindNumbered(Transform t, string path, bool create = false)
+        {
+            foreach (string part in path.Split('/'))
+            {
+                if (part == "..") { t = t.parentTransform; if (t == null) return null; continue; }
+                int open = part.LastIndexOf('['), n;
+                string name = part;
+                if (open > 0 && part.EndsWith("]") && int.TryParse(part.Substring(open + 1, part.Length - open - 2), out n)) name = part.Substring(0, open);
+                else n = 1;
+                Transform[] same = t.children.Where(c => !c.destroyed && c.gameObject.name == name).ToArray();
+                if (same.Length >= n) { t = same[n - 1]; continue; }
+                if (!create) return null;
+                for (int i = same.Length; i < n; i++)
+                {
+                    var go = new GameObject(name, false, t is RectTransform ? typeof(RectTransform) : null) { placeholder = true, asset = t.gameObject.asset };
+                    go.transform.parentTransform = t;
+                    t.children.Add(go.transform);
+                    if (i == n - 1) t = go.transform;
+                }
+            }
+            return t;
         }
 
         // ---------------- objects ----------------
