@@ -40,8 +40,8 @@ public class SetPageCol : MonoBehaviour
 
         // The sliders start from the saved volumes. Update then applies whatever they hold every
         // frame.
-        sldMusic.value = WFramework.WSingleton<DataManager>.Instance.GameData.musicVolume;
-        sldSoundEffect.value = WFramework.WSingleton<DataManager>.Instance.GameData.sfxVolume;
+        sldMusic.value = (float)WFramework.WSingleton<DataManager>.Instance.GameData.musicVolume;
+        sldSoundEffect.value = (float)WFramework.WSingleton<DataManager>.Instance.GameData.sfxVolume;
         LoadDataBySdk();
     }
 

@@ -1,0 +1,13 @@
+using System;
+using UnityEngine;
+
+namespace WFramework
+{
+    /// <summary>One step of the stacking game's colour gradient: the background's two colours.</summary>
+    [Serializable]
+    public class ColorData
+    {
+        public Color bgTopColor;
+        public Color bgBottomColor;
+    }
+}
