@@ -79,7 +79,7 @@ public class HintGetPanelCol : MonoBehaviour
         {
             if (isReward)
             {
-                gameObject.SetActive(false);
+                imglHintGetBg.SetActive(false);
                 GameRank.addSelfGoods(Tools.mode_id, 1002, 5);
                 LyGames.showToast("恭喜获得5个提示");
                 txtHintCount.text = GameRank.getSelfGoods(Tools.mode_id, 1002) + string.Empty;

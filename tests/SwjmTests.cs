@@ -142,6 +142,25 @@ public class SwjmTests : GameTest
     }
 
     [Fact]
+    public void AWatchedVideoGivesFiveHintsAndThePopupStillOpensWhenTheyRunOut()
+    {
+        Engine.LoadScene("BrickWorld1");
+        Play("frames 2", "send Camera Hint", "frames 1", "click Canvas/HintGet/imglHintGetBg/btnUseDiamond");
+        Assert.Equal(0, GameRank.getSelfGoods("swjm", 1002));
+        Assert.True(Active("Canvas/HintGet/imgGetHintFalse"));
+
+        LyAds.testRewardNext = true;
+        Play("send Camera Hint", "click Canvas/HintGet/imglHintGetBg/btnVideo");
+        Assert.Equal(5, GameRank.getSelfGoods("swjm", 1002));
+        Assert.Contains("[Toast] 恭喜获得5个提示", Logs);
+        Assert.False(Active("Canvas/HintGet/imglHintGetBg"));
+
+        GameRank.setSelfGoods("swjm", 1002, 0);
+        Play("send Camera Hint");
+        Assert.True(Active("Canvas/HintGet/imglHintGetBg"));
+    }
+
+    [Fact]
     public void TheBrickPauseStopsTimeAndItsButtonsGoOnRestartOrLeave()
     {
         Engine.LoadScene("BrickWorld1");
