@@ -54,14 +54,14 @@ public class SwjmTests : GameTest
     public void AWatchedVideoLendsALockedSkinForAnHour()
     {
         Engine.LoadScene("SWJMMainScence");
-        Play("frames 2", "click " + Skins + "[2]/btnMask", "click Canvas/SkinPage/imgLockTips/btnTry");
+        Play("frames 2", "click " + Skins + "#2/btnMask", "click Canvas/SkinPage/imgLockTips/btnTry");
         Assert.Equal("Default", Saved().currentSkinID);
 
         LyAds.testRewardNext = true;
-        Play("click " + Skins + "[2]/btnMask", "click Canvas/SkinPage/imgLockTips/btnTry");
+        Play("click " + Skins + "#2/btnMask", "click Canvas/SkinPage/imgLockTips/btnTry");
         Assert.Equal("Woven", Saved().currentSkinID);
         Assert.True(Saved().skinUnlockDict["Woven"]);
-        Assert.False(Active(Skins + "[2]/btnMask"));
+        Assert.False(Active(Skins + "#2/btnMask"));
         Assert.False(WSingleton<LimitTimeMgr>.Instance.CheckVideoSkin("Woven"));
     }
 
@@ -70,7 +70,7 @@ public class SwjmTests : GameTest
     {
         Engine.LoadScene("SWJMMainScence");
         LyAds.testRewardNext = true;
-        Play("frames 2", "click " + Skins + "[3]/btnMask", "click Canvas/SkinPage/imgLockTips/btnTry");
+        Play("frames 2", "click " + Skins + "#3/btnMask", "click Canvas/SkinPage/imgLockTips/btnTry");
         WSingleton<LimitTimeMgr>.Instance.SetVideoSkinDeadline("Soccer", DateTime.Now.AddMinutes(-1).ToString("o", CultureInfo.InvariantCulture));
 
         Engine.Reset();
@@ -78,7 +78,7 @@ public class SwjmTests : GameTest
         Play("frames 2");
         Assert.False(Saved().skinUnlockDict["Soccer"]);
         Assert.Equal("Default", Saved().currentSkinID);
-        Assert.True(Active(Skins + "[3]/btnMask"));
+        Assert.True(Active(Skins + "#3/btnMask"));
     }
 
     [Fact]

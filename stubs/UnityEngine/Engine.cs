@@ -146,35 +146,28 @@ namespace UnityEngine
             foreach (GameObject root in roots.ToArray())
             {
                 if (root.destroyed || root.name != rootName) continue;
-                GameObject found = slash < 0 ? root : FindNumbered(root.transform, p.Substring(slash + 1))?.gameObject;
+                GameObject found = slash < 0 ? root : root.transform.FindExisting(p.Substring(slash + 1))?.gameObject;
                 if (found != null && (!activeOnly || found.activeInHierarchy)) return found;
             }
             return null;
         }
 
-        /// <summary>
-        /// Like Transform.Find; "name[n]" names the n-th child of that name (from 1), as same-named copies are. With
-        /// create (the table's rows), missing children are made blank.
-        /// </summary>
-        internal static Transform FindNumbered(Transform t, string path, bool create = false)
+        /// <summary>The table's rows: the object at the path ("name#N" the Nth of that name), made blank where missing.</summary>
+        internal static Transform FindOrMake(Transform t, string path)
         {
             foreach (string part in path.Split('/'))
             {
-                if (part == "..") { t = t.parentTransform; if (t == null) return null; continue; }
-                int open = part.LastIndexOf('['), n;
-                string name = part;
-                if (open > 0 && part.EndsWith("]") && int.TryParse(part.Substring(open + 1, part.Length - open - 2), out n)) name = part.Substring(0, open);
-                else n = 1;
-                Transform[] same = t.children.Where(c => !c.destroyed && c.gameObject.name == name).ToArray();
-                if (same.Length >= n) { t = same[n - 1]; continue; }
-                if (!create) return null;
-                for (int i = same.Length; i < n; i++)
+                int hash = part.LastIndexOf('#'), n;
+                string name = hash > 0 && int.TryParse(part.Substring(hash + 1), out n) ? part.Substring(0, hash) : part;
+                n = name == part ? 1 : int.Parse(part.Substring(hash + 1));
+                int have = t.children.Count(c => !c.destroyed && c.gameObject.name == name);
+                for (int i = have; i < n; i++)
                 {
                     var go = new GameObject(name, false, t is RectTransform ? typeof(RectTransform) : null) { placeholder = true, asset = t.gameObject.asset };
                     go.transform.parentTransform = t;
                     t.children.Add(go.transform);
-                    if (i == n - 1) t = go.transform;
                 }
+                t = t.children.Where(c => !c.destroyed && c.gameObject.name == name).Skip(n - 1).First();
             }
             return t;
         }
