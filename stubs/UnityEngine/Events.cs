@@ -13,9 +13,22 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         [NonSerialized] internal List<Delegate> listeners = new List<Delegate>();
+        /// <summary>
+        /// The calls wired in the inspector (in the scene table, the event's field holds them), each "PATH METHOD" (a
+        /// message sent to the object at PATH) or "PATH SetActive true|false". They stay when listeners are removed.
+        /// </summary>
+        internal string[] calls = new string[0];
         public void RemoveAllListeners() { listeners.Clear(); }
         protected void Raise(params object[] args)
         {
+            foreach (string call in calls)
+            {
+                string[] w = call.Split(' ');
+                GameObject target = Engine.FindPath(w[0]);
+                if (target == null) Debug.LogError("No object at " + w[0] + " for the call " + call);
+                else if (w[1] == "SetActive") target.SetActive(w[2] == "true");
+                else target.SendMessage(w[1]);
+            }
             foreach (Delegate d in listeners.ToArray())
             {
                 try { d.DynamicInvoke(args); }
