@@ -308,12 +308,22 @@ namespace UnityEngine
         public static Rect zero { get { return new Rect(0, 0, 0, 0); } }
         public Vector2 position { get { return new Vector2(x, y); } set { x = value.x; y = value.y; } }
         public Vector2 size { get { return new Vector2(width, height); } set { width = value.x; height = value.y; } }
-        public Vector2 center { get { return new Vector2(x + width / 2, y + height / 2); } }
-        public float xMin { get { return x; } }
-        public float yMin { get { return y; } }
-        public float xMax { get { return x + width; } }
-        public float yMax { get { return y + height; } }
+        public Vector2 center
+        {
+            get { return new Vector2(x + width / 2, y + height / 2); }
+            set { x = value.x - width / 2; y = value.y - height / 2; }
+        }
+        // Setting a side keeps the opposite side where it is, as in Unity.
+        public float xMin { get { return x; } set { float max = xMax; x = value; width = max - x; } }
+        public float yMin { get { return y; } set { float max = yMax; y = value; height = max - y; } }
+        public float xMax { get { return x + width; } set { width = value - x; } }
+        public float yMax { get { return y + height; } set { height = value - y; } }
         public bool Contains(Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
+        public bool Overlaps(Rect other) { return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax; }
+        public static bool operator ==(Rect a, Rect b) { return a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height; }
+        public static bool operator !=(Rect a, Rect b) { return !(a == b); }
+        public override bool Equals(object o) { return o is Rect r && this == r; }
+        public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ width.GetHashCode() ^ height.GetHashCode(); }
         public override string ToString() { return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
     }
 
