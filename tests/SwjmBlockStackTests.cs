@@ -1,3 +1,5 @@
+using System;
+using StackingUp.Managers;
 using UnityEngine;
 using UnityEngine.UI;
 using welvabex;
@@ -121,5 +123,123 @@ public class SwjmBlockStackTests : GameTest
         Play("click Canvas/RevivePanel/voideReviveBtn", "frames 1");
         Assert.False(Active("Canvas/RevivePanel"));
         Assert.NotNull(Engine.FindPath("Cube_2"));
+    }
+
+    private static Transform TopStack()
+    {
+        Transform holder = Engine.FindPath("StackHolder").transform;
+        return holder.GetChild(holder.childCount - 1);
+    }
+
+    /// <summary>Taps once the sliding block is at offset on its axis (x, or z when alongZ), a frame after the last tap at least.</summary>
+    private void TapAt(float offset, bool alongZ)
+    {
+        for (int i = 0; i < 400; i++)
+        {
+            Play("frames 1");
+            Vector3 p = TopStack().position;
+            if (Math.Abs((alongZ ? p.z : p.x) - offset) < 0.042f) break;
+        }
+        Play("touch 500 900", "frames 1");
+    }
+
+    private void StartStacking()
+    {
+        Engine.LoadScene("StackingUp");
+        Play("frames 125");
+    }
+
+    [Fact]
+    public void APerfectDropScoresTheComboAndAnOffsetDropIsCut()
+    {
+        StartStacking();
+        Assert.True(Active("UI_StackingUp/txtGuide"));
+        TapAt(0f, false);
+        Assert.Contains("Perfect match!", Logs);
+        Assert.Equal("2", TextAt("UI_StackingUp/txtScore"));
+        Assert.False(Active("UI_StackingUp/txtGuide"));
+        Assert.True(Saved().isGuidePass);
+
+        TapAt(1f, true);
+        Assert.Contains("Matched but not perfect.", Logs);
+        Assert.Equal("3", TextAt("UI_StackingUp/txtScore"));
+        Transform cut = Engine.FindPath("StackHolder/Stack_2").transform;
+        Assert.True(new Vector3(3f, 0.5f, 2f) == cut.localScale);
+        Assert.True(new Vector3(0f, 0.5f, 0.5f) == cut.position);
+        Assert.Equal(1, Engine.FindPath("FragmentHolder").transform.childCount);
+    }
+
+    [Fact]
+    public void EightPerfectDropsGrowTheBlockBackAndSpeedItUpAndEveryFifthFloorSpeedsTheGame()
+    {
+        StartStacking();
+        StackGameController game = WMonoSingleton<StackGameController>.Instance;
+        TapAt(1f, false);
+        Assert.Equal(2f, TopStack().localScale.x, 3);
+        for (int i = 1; i <= 8; i++)
+        {
+            TapAt(i % 2 == 1 ? 0f : 0.5f, i % 2 == 1);
+            if (i == 4) Assert.Equal(1.55f, game.BaseMoveTime, 3);
+        }
+        Assert.Equal(8, game.GetComboCount());
+        Assert.Equal(1.6f * 0.9f, game.GetCurrentMoveTime(), 3);
+        Assert.Contains("Resize and Vfx!", Logs);
+        Assert.Equal(3f, Engine.FindPath("StackHolder/Stack_9").transform.localScale.x, 3);
+    }
+
+    [Fact]
+    public void AMissOffersARevivePaidInDiamondsOrByVideo()
+    {
+        StartStacking();
+        TapAt(-3.5f, false);
+        Assert.Contains("LOL, no match at all!", Logs);
+        Assert.True(Active("UI_StackingUp/revivePanel"));
+        Assert.Equal("50", TextAt("UI_StackingUp/revivePanel/txtRevivePrice"));
+        Play("click UI_StackingUp/revivePanel/btnDiamondRevive");
+        Assert.Contains("[Toast] 钻石不足", Logs);
+        Assert.True(Active("UI_StackingUp/revivePanel"));
+
+        LyAds.testRewardNext = true;
+        Play("click UI_StackingUp/revivePanel/btnVideoRevive", "frames 1");
+        Assert.False(Active("UI_StackingUp/revivePanel"));
+        TapAt(0f, false);
+        Assert.Contains("Perfect match!", Logs);
+
+        GameRank.addSelfGoods("swjm", 1001, 120);
+        TapAt(-3.5f, true);
+        Assert.DoesNotContain(Logs, l => l.StartsWith("Exception"));
+        Assert.Equal("100", TextAt("UI_StackingUp/revivePanel/txtRevivePrice"));
+        Play("click UI_StackingUp/revivePanel/btnDiamondRevive", "frames 1");
+        Assert.Equal(20, GameRank.getSelfGoods("swjm", 1001));
+        Assert.Equal("20", TextAt("UI_StackingUp/txtDiamond"));
+        Assert.False(Active("UI_StackingUp/revivePanel"));
+        TapAt(-3.5f, true);
+        Assert.Contains("Revive checked, can't revive, ran out reviveTimes.", Logs);
+    }
+
+    [Fact]
+    public void GameOverSubmitsTheScoreKeepsTheBetterBestAndRestartBlowsTheTowerUp()
+    {
+        GameRank.submitRankScore("swjm", "120", null);
+        StartStacking();
+        Assert.Contains("Skin Woven UNLOCKED!", Logs);
+        Assert.Contains("Skin Soccer UNLOCKED!", Logs);
+        Assert.False(Saved().skinUnlockDict["Retro"]);
+        Assert.Equal("Soccer", TextAt("UI_StackingUp/skinUnlockPanel/txtSkinUnlock"));
+
+        TapAt(0f, false);
+        TapAt(-3.5f, true);
+        Play("click UI_StackingUp/revivePanel/btnNoRevive", "frames 95");
+        Assert.Contains("StackingUp: Submit score SUCCESS!", Logs);
+        Assert.Equal("2", GameRank.getRankInfo("swjm", "week")[1].score);
+        Assert.Equal(120, Saved().highestScore_Stack);
+        Assert.True(Active("UI_StackingUp/gameOverPanel"));
+        Assert.Equal("2", TextAt("UI_StackingUp/gameOverPanel/txtFinalScore"));
+        Assert.Equal("120", TextAt("UI_StackingUp/gameOverPanel/txtBestScore"));
+
+        Play("click UI_StackingUp/gameOverPanel/btnRestart", "frames 215");
+        Assert.Equal(2, Engine.FindPath("StackHolder").transform.childCount);
+        TapAt(0f, false);
+        Assert.Equal("2", TextAt("UI_StackingUp/txtScore"));
     }
 }

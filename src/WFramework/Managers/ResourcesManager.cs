@@ -12,6 +12,16 @@ namespace WFramework.Managers
             return Resources.Load<GameObject>(path);
         }
 
+        public GameObject CreateParticleSystem(string name)
+        {
+            return Resources.Load<GameObject>("Particles/" + name);
+        }
+
+        public GameObject CreateUI(string name, GameController.GamePlayMode mode)
+        {
+            return Resources.Load<GameObject>("UI/" + mode + "/" + name);
+        }
+
         public Sprite CreateSpriteObj(string name)
         {
             return Resources.Load<Sprite>(IconFolder + name);

@@ -39,7 +39,23 @@ namespace WFramework.Managers
             AudioSource source = Source(type);
             source.clip = Resources.Load<AudioClip>(ClipFolder + clipName);
             source.loop = loop;
+            source.pitch = 1f;
             source.Play();
+        }
+
+        /// <summary>One clip of a list (a folder of clips), at a pitch raised by factor.</summary>
+        public void PlaySfx(AudioSourceType type, string listName, int clipIndex, float factor)
+        {
+            AudioSource source = Source(type);
+            source.clip = Resources.LoadAll<AudioClip>(ClipFolder + listName)[clipIndex];
+            source.loop = false;
+            source.pitch = factor;
+            source.Play();
+        }
+
+        public int GetClipListLength(string listName)
+        {
+            return Resources.LoadAll<AudioClip>(ClipFolder + listName).Length;
         }
 
         public void AdjustMusicVolume(float volume)
