@@ -69,7 +69,7 @@ namespace UnityEngine
             foreach (Coroutine co in coroutines.ToArray()) if (co.Ready()) co.Step();
             Each("LateUpdate");
             foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (mb.started && !mb.destroyed && mb.isActiveAndEnabled && mb.GetComponent<Camera>() != null) CallMessage(mb, "OnPostRender", null);
+                if (mb.started && !mb.destroyed && mb.isActiveAndEnabled && mb.owner.components.OfType<Camera>().Any()) CallMessage(mb, "OnPostRender", null);
             inEndOfFrame = true;
             foreach (Coroutine co in coroutines.ToArray()) if (co.wait is WaitForEndOfFrame && co.waitFrame <= Time.frameCount) co.Step();
             inEndOfFrame = false;
