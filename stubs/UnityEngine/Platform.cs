@@ -105,7 +105,14 @@ namespace UnityEngine
         internal static void RaiseLog(string text, string trace, LogType type) { logMessageReceived?.Invoke(text, trace, type); }
 
         public static int targetFrameRate { get; set; } = 60;
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        /// <summary>LinuxPlayer, or the platform named by the environment variable UNITY_PLATFORM (e.g. Android).</summary>
+        public static RuntimePlatform platform
+        {
+            get
+            {
+                return Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_PLATFORM"), out RuntimePlatform p) ? p : RuntimePlatform.LinuxPlayer;
+            }
+        }
         public static string persistentDataPath
         {
             get

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -159,8 +160,16 @@ namespace UnityEngine
             foreach (string part in path.Split('/'))
             {
                 if (part == "..") { t = t.parentTransform; if (t == null) return null; continue; }
+                // "name#N" is the Nth of the children named "name" (copies of one template share a name).
+                string name = part;
+                int nth = 1, hash = part.LastIndexOf('#');
+                if (hash > 0 && int.TryParse(part.Substring(hash + 1), out int n) && !t.children.Any(c => c.gameObject.name == part))
+                {
+                    name = part.Substring(0, hash);
+                    nth = n;
+                }
                 Transform next = null;
-                foreach (Transform c in t.children) if (!c.destroyed && c.gameObject.name == part) { next = c; break; }
+                foreach (Transform c in t.children) if (!c.destroyed && c.gameObject.name == name && --nth == 0) { next = c; break; }
                 if (next == null) return null;
                 t = next;
             }
