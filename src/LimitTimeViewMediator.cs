@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using BlackHole.Global;
+using BlackHole.Managers;
 using DalneNor.Base;
 using UnityEngine;
 using welvabex;

@@ -1,3 +1,4 @@
+using BlackHole.Managers;
 using BlackHole.Player;
 using DalneNor.Base;
 using QFramework;

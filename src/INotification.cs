@@ -1,0 +1,9 @@
+/// <summary>
+/// What AppFacade.SendNotification hands to a command.
+/// </summary>
+public interface INotification
+{
+    string Name { get; }
+
+    object Body { get; }
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// A window's go-between, registered with AppFacade under its name.
+/// </summary>
+public class Mediator
+{
+    public string MediatorName { get; private set; }
+
+    public object ViewComponent { get; private set; }
+
+    public Mediator(string mediatorName, object viewComponent = null)
+    {
+        MediatorName = mediatorName;
+        ViewComponent = viewComponent;
+    }
+}
