@@ -9,7 +9,7 @@ using Xunit;
 public class BlackHoleMenuTests : GameTest
 {
     private const string Menu = "UIManager/Normal/CoverNewView/";
-    private const string Skins = "UIManager/Normal/SkinNewView/all-background/Skin/Content/skinbackground(Clone)#";
+    private const string Skins = "UIManager/Normal/SkinNewView/all-background/Skin/Content/skinbackground(Clone)";
 
     private void Boot()
     {
@@ -128,11 +128,11 @@ public class BlackHoleMenuTests : GameTest
     {
         welvabex.GameRank.setSelfGoods("hddts", 2002, 1);
         Boot();
-        Play("click " + Menu + "ButtonLayout/Skin_Button", "click " + Skins + "2");
+        Play("click " + Menu + "ButtonLayout/Skin_Button", "click " + Skins + "[2]");
         Assert.Equal(2002, Goods(3000));
-        Assert.True(Engine.FindPath(Skins + "2/choose").GetComponent<Image>().enabled);
-        Assert.False(Engine.FindPath(Skins + "1/choose").GetComponent<Image>().enabled);
-        Play("click " + Skins + "3");
+        Assert.True(Engine.FindPath(Skins + "[2]/choose").GetComponent<Image>().enabled);
+        Assert.False(Engine.FindPath(Skins + "[1]/choose").GetComponent<Image>().enabled);
+        Play("click " + Skins + "[3]");
         Assert.Equal(2002, Goods(3000));
         Assert.Equal("经典模式获得第1名", Engine.FindPath("UIManager/PopUp/UnLockView/Text/Text").GetComponent<Text>().text);
         Play("click UIManager/PopUp/UnLockView/CloseBtn", "frames 1");
@@ -156,13 +156,13 @@ public class BlackHoleMenuTests : GameTest
 
         // Two seconds of the hour are left when the skins open; the frog is worn meanwhile.
         PlayerPrefs.SetString("2004time", DateTime.Now.AddSeconds(2).ToString());
-        Play("click " + Menu + "ButtonLayout/Skin_Button", "click " + Skins + "4");
+        Play("click " + Menu + "ButtonLayout/Skin_Button", "click " + Skins + "[4]");
         Assert.Equal(2004, Goods(3000));
-        Assert.Equal("00:01", Engine.FindPath(Skins + "4/TimeTxt").GetComponent<Text>().text);
+        Assert.Equal("00:01", Engine.FindPath(Skins + "[4]/TimeTxt").GetComponent<Text>().text);
         Play("frames 130");
         Assert.Equal(0, Goods(2004));
         Assert.Equal(2001, Goods(3000));
-        Assert.True(Engine.FindPath(Skins + "4/lock").GetComponent<Image>().enabled);
+        Assert.True(Engine.FindPath(Skins + "[4]/lock").GetComponent<Image>().enabled);
     }
 
     [Fact]
