@@ -44,7 +44,7 @@ public static class Program
             case "swipe": Host.Swipe(F(w[1]), F(w[2]), F(w[3]), F(w[4])); break;
             case "trigger": Host.Trigger(Need(w[1]), Need(w[2]), w.Length > 3 ? w[3] : "enter"); break;
             case "collide": Host.Collide(Need(w[1]), Need(w[2])); break;
-            case "send": Need(w[1]).SendMessage(w[2], SendMessageOptions.RequireReceiver); break;
+            case "send": Need(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(w[3]) : null, SendMessageOptions.RequireReceiver); break;
             case "show": Host.Show(w.Length > 1 ? Need(w[1]) : null); break;
             case "prefs": foreach (var kv in PlayerPrefs.All) Console.WriteLine(kv.Key + " = " + kv.Value); break;
             case "scene": Console.WriteLine(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name); break;
@@ -53,6 +53,15 @@ public static class Program
     }
 
     private static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    /// <summary>The argument that an inspector-wired event passes: a bool, an int, a float or a string.</summary>
+    private static object Arg(string s)
+    {
+        if (bool.TryParse(s, out bool b)) return b;
+        if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) return i;
+        if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) return f;
+        return s;
+    }
 
     private static GameObject Need(string path)
     {
