@@ -47,10 +47,14 @@ namespace welvabex
             Debug.Log("[LyGames] user agreement " + (userAgreement ? "accepted" : "refused"));
         }
 
-        /// <summary>No app is promoted on this machine.</summary>
+        /// <summary>Set only by tests: the app promoted in a slot. None is promoted on this machine.</summary>
+        public static readonly Dictionary<string, IPromoteAppData> testPromotedApps = new Dictionary<string, IPromoteAppData>();
+
         public static IPromoteAppData fetchPromoteAppData(string slot)
         {
-            return null;
+            IPromoteAppData app;
+            testPromotedApps.TryGetValue(slot, out app);
+            return app;
         }
 
         /// <summary>Video sharing is not available here: no icon, and opening it fails.</summary>
