@@ -106,7 +106,7 @@ namespace UnityEngine
             foreach (GameObject root in roots.ToArray())
             {
                 if (root.destroyed || root.name != rootName) continue;
-                GameObject found = slash < 0 ? root : root.transform.FindExisting(p.Substring(slash + 1))?.gameObject;
+                GameObject found = slash < 0 ? root : root.transform.FindExisting(p.Substring(slash + 1), !activeOnly)?.gameObject;
                 if (found != null && (!activeOnly || found.activeInHierarchy)) return found;
             }
             return null;

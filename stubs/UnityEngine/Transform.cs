@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -153,7 +154,8 @@ namespace UnityEngine
             }
             return t;
         }
-        internal Transform FindExisting(string path)
+        /// <summary>For the host (indexed), "name[N]" also names the N-th child (from 0) of that name.</summary>
+        internal Transform FindExisting(string path, bool indexed = false)
         {
             Transform t = this;
             foreach (string part in path.Split('/'))
@@ -161,6 +163,9 @@ namespace UnityEngine
                 if (part == "..") { t = t.parentTransform; if (t == null) return null; continue; }
                 Transform next = null;
                 foreach (Transform c in t.children) if (!c.destroyed && c.gameObject.name == part) { next = c; break; }
+                int open = part.LastIndexOf('[');
+                if (next == null && indexed && open > 0 && part.EndsWith("]") && int.TryParse(part.Substring(open + 1, part.Length - open - 2), out int n))
+                    next = t.children.Where(c => !c.destroyed && c.gameObject.name == part.Substring(0, open)).Skip(n).FirstOrDefault();
                 if (next == null) return null;
                 t = next;
             }
