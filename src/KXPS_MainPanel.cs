@@ -184,8 +184,8 @@ public class KXPS_MainPanel : MonoBehaviour
         if (isFirstLoad==true)
         {
             isFirstLoad = false;
-            // Unlike the OnEnable pass, an expired scene in use only resets the saved index;
-            // ActNewScence in the next OnEnable swaps the object.
+            // OnEnable has already shown the saved scene: an expired scene in use is reset to
+            // scene 0 and swapped by ActNewScence after the pass.
             for (int i = 0; i < KXPS_DataManager.GetInstance().GameData.ScenceSkinDic.Count; i++)
             {
                 if (LimitTimeMgr.Instance.CheckVideoSkin(KXPS_GameData.scenceFile[i]) == true)
@@ -200,6 +200,7 @@ public class KXPS_MainPanel : MonoBehaviour
                     }
                 }
             }
+            ActNewScence();
 
             for (int i = 0; i < KXPS_DataManager.GetInstance().GameData.GunSkinDic.Count; i++)
             {

@@ -36,8 +36,8 @@ public class KXPS_SetPanel : MonoBehaviour
     void SetPanelInfo()
     {
         nameField.text = KXPS_DataManager.GetInstance().UserInfo.userName;
-        yinYueSld.value = KXPS_DataManager.GetInstance().GameData.musicVolume;
-        yinXiaoSld.value = KXPS_DataManager.GetInstance().GameData.sfxVolume;
+        yinYueSld.value = (float)KXPS_DataManager.GetInstance().GameData.musicVolume;
+        yinXiaoSld.value = (float)KXPS_DataManager.GetInstance().GameData.sfxVolume;
         // Sex 0 selects the man avatar; any other value selects the woman avatar.
         if (KXPS_DataManager.GetInstance().UserInfo.sex==0)
         {

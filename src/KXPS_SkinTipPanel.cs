@@ -121,6 +121,8 @@ public class KXPS_SkinTipPanel : MonoBehaviour
 		// and the card in Grids at the same index is updated straight away.
 		OnAdClosedCallback remove = (isReward) =>
 		{
+			//广告退出后继续游戏
+			MonoSingleton<KXPS_MusicMgr>.Instance.StartBgMusic();
 			if (isReward)
 			{
 				if (tipSkinType == KXPS_SkinType.GunSkin)
@@ -139,8 +141,6 @@ public class KXPS_SkinTipPanel : MonoBehaviour
 					Grids.transform.GetChild(index).GetChild(3).gameObject.SetActive(false);
 					Grids.transform.GetChild(index).GetComponent<KXPS_SkinItemCol>().ChooseCurrentSceneSkin();
 				}
-				//广告退出后继续游戏
-				MonoSingleton<KXPS_MusicMgr>.Instance.StartBgMusic();
 				gameObject.SetActive(false);
 			}
 		};

@@ -127,6 +127,7 @@ public class KXPS_SliderControl : MonoBehaviour
 		mNeedMove = true;
 		print("抬起");
 		mMoveSpeed = 0f;
+		txtPages.text = currentPage + "/" + data.GetLvPages();
 	}
 	void OnButtonClick(int value)
 	{

@@ -1,0 +1,79 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// A grid that shows any number of items with the cells it holds: its cells show one window of items, the window the
+/// scroll view is at, and each cell is handed to updateChildrenCallback whenever the item it shows changes.
+/// </summary>
+public class KXPS_InfinityGridLayoutGroup : MonoBehaviour
+{
+    public delegate void UpdateChildrenCallbackDelegate(int index, Transform trans);
+
+    public UpdateChildrenCallbackDelegate updateChildrenCallback;
+
+    private int amount;
+    private int firstIndex = -1;
+    private bool started;
+    private ScrollRect scrollRect;
+
+    void Start()
+    {
+        started = true;
+        scrollRect = GetComponentInParent<ScrollRect>();
+        if (scrollRect != null)
+        {
+            scrollRect.onValueChanged.AddListener(OnScroll);
+        }
+        UpdateChildren();
+    }
+
+    public void SetAmount(int count)
+    {
+        amount = count;
+        firstIndex = -1;
+        if (started)
+        {
+            UpdateChildren();
+        }
+    }
+
+    void OnScroll(Vector2 position)
+    {
+        UpdateChildren();
+    }
+
+    void UpdateChildren()
+    {
+        int cells = transform.childCount;
+        if (cells == 0)
+        {
+            return;
+        }
+        int windows = Mathf.Max(1, (amount + cells - 1) / cells);
+        float position = scrollRect == null ? 0f : scrollRect.horizontalNormalizedPosition;
+        int first = (int)System.Math.Round(position * (windows - 1)) * cells;
+        if (first == firstIndex)
+        {
+            return;
+        }
+        firstIndex = first;
+        for (int i = 0; i < cells; i++)
+        {
+            Transform cell = transform.GetChild(i);
+            bool shown = first + i < amount;
+            cell.gameObject.SetActive(shown);
+            if (shown)
+            {
+                UpdateChild(first + i, cell);
+            }
+        }
+    }
+
+    protected virtual void UpdateChild(int index, Transform cell)
+    {
+        if (updateChildrenCallback != null)
+        {
+            updateChildrenCallback(index, cell);
+        }
+    }
+}
