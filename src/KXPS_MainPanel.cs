@@ -185,7 +185,7 @@ public class KXPS_MainPanel : MonoBehaviour
         {
             isFirstLoad = false;
             // OnEnable has already shown the saved scene: an expired scene in use is reset to
-            // scene 0 and swapped by ActNewScence after the pass.
+            // scene 0 and swapped at once by ActNewScence.
             for (int i = 0; i < KXPS_DataManager.GetInstance().GameData.ScenceSkinDic.Count; i++)
             {
                 if (LimitTimeMgr.Instance.CheckVideoSkin(KXPS_GameData.scenceFile[i]) == true)
@@ -197,10 +197,10 @@ public class KXPS_MainPanel : MonoBehaviour
                         print("切换场景");
                         KXPS_DataManager.GetInstance().GameData.defaultScence = 0;
                         KXPS_DataManager.GetInstance().SaveByJson();
+                        ActNewScence();
                     }
                 }
             }
-            ActNewScence();
 
             for (int i = 0; i < KXPS_DataManager.GetInstance().GameData.GunSkinDic.Count; i++)
             {

@@ -143,7 +143,7 @@ public class KxpsTests : GameTest
         // A locked gun skin: its tip, then a video closed early (no reward, the music comes back), then a full one.
         Play("click " + Skin + "/Grids/SkinItem(Clone)", "frames 1");
         Assert.Equal(0, KXPS_DataManager.GetInstance().GameData.defaultGunSkin);
-        Host.Click(cards.GetChild(1).gameObject);
+        Play("click " + Skin + "/Grids/SkinItem(Clone)[1]");
         Assert.Equal("5/20", TextAt(Skin + "/SkinTipPanel/txtTiaoJian"));
         Play("click " + Skin + "/SkinTipPanel/limitSkinBtn");
         Assert.False(KXPS_DataManager.GetInstance().GameData.GunSkinDic["gunSkin2"]);
@@ -158,7 +158,7 @@ public class KxpsTests : GameTest
         // The scene tab: an owned scene is put in use.
         KXPS_DataManager.GetInstance().GameData.ScenceSkinDic["xueshan"] = true;
         Play("click " + Skin + "/scenceSkinBtn");
-        Host.Click(cards.GetChild(2).gameObject);
+        Play("click " + Skin + "/Grids/SkinItem(Clone)[2]");
         Assert.Equal("xueshan", GameObject.FindGameObjectWithTag("scence").name);
 
         // The trial hour ends: on reopening the panel the skin is locked again and the cannon falls back to skin 0.
