@@ -95,7 +95,10 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Roots { get { return roots.Where(g => !g.destroyed).ToArray(); } }
 
-        /// <summary>The object at a path from a root object, such as "Canvas/Panel/okButton" (existing objects only).</summary>
+        /// <summary>
+        /// The object at a path from a root object, such as "Canvas/Panel/okButton" (existing objects only); among
+        /// children of the same name, "Item#3" is the third.
+        /// </summary>
         public static GameObject FindPath(string path) { return FindPath(path, false); }
 
         internal static GameObject FindPath(string path, bool activeOnly)
@@ -106,10 +109,22 @@ namespace UnityEngine
             foreach (GameObject root in roots.ToArray())
             {
                 if (root.destroyed || root.name != rootName) continue;
-                GameObject found = slash < 0 ? root : root.transform.FindExisting(p.Substring(slash + 1))?.gameObject;
+                GameObject found = slash < 0 ? root : Nth(root.transform, p.Substring(slash + 1).Split('/'))?.gameObject;
                 if (found != null && (!activeOnly || found.activeInHierarchy)) return found;
             }
             return null;
+        }
+
+        private static Transform Nth(Transform t, string[] parts)
+        {
+            foreach (string part in parts)
+            {
+                int hash = part.LastIndexOf('#');
+                if (hash < 0 || !int.TryParse(part.Substring(hash + 1), out int n)) { t = t.FindExisting(part); }
+                else t = t.children.Where(c => !c.destroyed && c.gameObject.name == part.Substring(0, hash)).Skip(n - 1).FirstOrDefault();
+                if (t == null) return null;
+            }
+            return t;
         }
 
         // ---------------- objects ----------------
