@@ -83,6 +83,42 @@ public static class Host
         return go.GetComponents<Collider>().FirstOrDefault() ?? go.AddComponent<BoxCollider>();
     }
 
+    /// <summary>
+    /// Runs a chain of members from a type, such as "GameControl.GetInstance.Init", with the words after it as the
+    /// last method's string arguments: the calls that a start-up branch makes, for a run that begins behind it.
+    /// </summary>
+    public static void Call(string chain, string[] args)
+    {
+        const BindingFlags flags = BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance | BindingFlags.FlattenHierarchy;
+        string[] parts = chain.Split('.');
+        int first = parts.Length - 1;
+        Type type = null;
+        while (first > 0 && (type = TypeNamed(string.Join(".", parts, 0, first))) == null) first--;
+        if (type == null) { Console.WriteLine("! no type in " + chain); return; }
+        object target = null;
+        for (int i = first; i < parts.Length; i++)
+        {
+            Type t = target == null ? type : target.GetType();
+            object[] callArgs = i == parts.Length - 1 ? args : new object[0];
+            PropertyInfo p = t.GetProperty(parts[i], flags);
+            FieldInfo f = t.GetField(parts[i], flags);
+            MethodInfo m = t.GetMethods(flags).FirstOrDefault(x => x.Name == parts[i] && x.GetParameters().Length == callArgs.Length
+                && x.GetParameters().All(a => a.ParameterType == typeof(string)));
+            if (p == null && f == null && m == null) { Console.WriteLine("! " + t.Name + " has no " + parts[i]); return; }
+            try { target = p != null ? p.GetValue(target) : f != null ? f.GetValue(target) : m.Invoke(target, callArgs); }
+            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException ?? e).Throw(); }
+        }
+    }
+
+    private static Type TypeNamed(string name)
+    {
+        // The scripts' assembly loads with the first scene that uses one of its types: load what lies beside the host.
+        foreach (string dll in System.IO.Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+            try { Assembly.LoadFrom(dll); } catch (Exception) { }
+        return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+            .FirstOrDefault(t => t.FullName == name || (t.Name == name && !t.IsNested));
+    }
+
     public static void Show(GameObject from)
     {
         if (from != null) Print(from.transform, 0);

@@ -48,6 +48,7 @@ public static class Program
             case "show": Host.Show(w.Length > 1 ? Need(w[1]) : null); break;
             case "prefs": foreach (var kv in PlayerPrefs.All) Console.WriteLine(kv.Key + " = " + kv.Value); break;
             case "scene": Console.WriteLine(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name); break;
+            case "call": Host.Call(w[1], w.Skip(2).ToArray()); break;
             default: Console.WriteLine("! unknown command: " + w[0]); break;
         }
     }
