@@ -28,7 +28,7 @@ public class NORNEREN_SignPanel : NORNEREN_UITweenPosPanel
         {
             for (int j = 0; j < signLines.Length; j++)
             {
-                if(signLines[j].m_SignDate == (NORNEREN_SignLine.SignDate)(i+1))
+                if(signLines[j].m_SignDate == (NORNEREN_SignLine.NORNEREN_SignDate)(i+1))
                 {
                     m_signeLines.Add(signLines[j]);
                     break;

@@ -73,9 +73,9 @@ public class NORNEREN_TrySkinPanel : NORNEREN_UIBase
             {
                 // Expiry is cleared before the ownership test, so an expired trial skin counts as
                 // unowned and can be offered again.
-                if (LimitTimeMgr.Instance.CheckVideoSkin("jump" + m_SkinConfig.m_SkinNameList[i].name)) //检测皮肤是否到期
+                if (LimitTimeMgr.Instance.CheckVideoSkin("jump_" + m_SkinConfig.m_SkinNameList[i].name)) //检测皮肤是否到期
                 {
-                    LimitTimeMgr.Instance.SetVideoSkinDeadline("jump" + m_SkinConfig.m_SkinNameList[i].name, string.Empty);//设置皮肤到期
+                    LimitTimeMgr.Instance.SetVideoSkinDeadline("jump_" + m_SkinConfig.m_SkinNameList[i].name, string.Empty);//设置皮肤到期
                     GameRank.setSelfGoods(NORNEREN_AppStart.norneren, GameControl.GetInstance.GetJumpSkinID(m_SkinConfig.m_SkinNameList[i].name), 0); //将皮肤数量置为0
                 }
 
