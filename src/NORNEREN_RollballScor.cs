@@ -40,7 +40,7 @@ public class NORNEREN_RollballScor : NORNEREN_UIBase
         {
             if (args.Length >= 4)
             {
-                if (((bool)args[3]))
+                if (!string.IsNullOrEmpty(args[3] as string))
                 {
                     DOTween.To(() =>
                     {
