@@ -135,7 +135,10 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Roots { get { return roots.Where(g => !g.destroyed).ToArray(); } }
 
-        /// <summary>The object at a path from a root object, such as "Canvas/Panel/okButton" (existing objects only).</summary>
+        /// <summary>
+        /// The object at a path from a root object, such as "Canvas/Panel/okButton" (existing objects only); among
+        /// children of the same name, "Item#3" is the third.
+        /// </summary>
         public static GameObject FindPath(string path) { return FindPath(path, false); }
 
         internal static GameObject FindPath(string path, bool activeOnly)
