@@ -31,6 +31,7 @@ public class NorRushTests : GameTest
     private static string Text(string path) { return Engine.FindPath(path).GetComponent<UILabel>().text; }
     private static bool Active(string path) { return Engine.FindPath(path) != null && Engine.FindPath(path).activeInHierarchy; }
     private static int Score() { return int.Parse(Text(Ui + "RushMainUI(Clone)/Score")); }
+    private static Color RoadColor() { return Engine.FindPath("Road/Generator/Create Mesh/Mesh").GetComponent<Renderer>().material.GetColor("_Color"); }
     private static float Lane() { return Engine.FindPath("Player/Control").transform.localPosition.x; }
 
     [Fact]
@@ -38,8 +39,12 @@ public class NorRushTests : GameTest
     {
         RunFromTheMenu(firstRun: true);
         int before = Score();
+        Color road = RoadColor();
+        Vector3 ball = Engine.FindPath("Player").transform.position;
         Play("frames 60");
         Assert.True(Score() > before);
+        Assert.NotEqual(road, RoadColor());
+        Assert.NotEqual(ball, Engine.FindPath("Player").transform.position);
         Assert.Equal("点击屏幕左右移动来躲避障碍物", Text(Ui + "ClickToStartGamePanel(Clone)/CountDown"));
         Assert.Equal(1, Goods(4567));
 
