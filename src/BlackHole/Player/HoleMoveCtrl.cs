@@ -5,7 +5,7 @@ namespace BlackHole.Player
 {
     /// <summary>
     /// Moves the hole on the ground at its level's speed, inside the ±210 world: by a direction (the
-    /// player's stick), to a point (the AI, called back on arrival), or after another hole.
+    /// player's stick, full speed at length 1), to a point (the AI, called back on arrival), or after another hole.
     /// </summary>
     public class HoleMoveCtrl : MonoBehaviour, IHoleMoveCtrl
     {
@@ -34,7 +34,8 @@ namespace BlackHole.Player
         public void OnHoleMove(Vector2 dir)
         {
             if (m_BlackHoleCtrl == null || dir == Vector2.zero) return;
-            MoveBy(new Vector3(dir.x, 0f, dir.y).normalized * Step);
+            Vector3 move = new Vector3(dir.x, 0f, dir.y);
+            MoveBy((move.magnitude > 1f ? move.normalized : move) * Step);
         }
 
         public void OnHoleMoveAI(Vector3 target, float distance, UnityAction onArrived)

@@ -3,11 +3,13 @@ using UnityEngine;
 namespace BlackHole.Player
 {
     /// <summary>
-    /// The local player's input: a finger dragged from where it touched down steers the hole, as the
-    /// on-screen joystick does.
+    /// The local player's input, the on-screen joystick: a finger dragged from where it touched down steers
+    /// the hole, at full speed once the drag reaches the stick's radius.
     /// </summary>
     public class PlayerMoveCtrl : MonoBehaviour
     {
+        private const float StickRadius = 100f;
+
         private BlackHoleCtrl m_BlackHoleCtrl;
         private Vector2 m_TouchStart;
 
@@ -27,7 +29,8 @@ namespace BlackHole.Player
             }
             if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
             {
-                m_BlackHoleCtrl.Move(touch.position - m_TouchStart);
+                Vector2 stick = (touch.position - m_TouchStart) / StickRadius;
+                m_BlackHoleCtrl.Move(stick.magnitude > 1f ? stick.normalized : stick);
             }
         }
     }
