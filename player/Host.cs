@@ -100,6 +100,9 @@ public static class Host
                 object v = pi.GetValue(c);
                 if (v is string || v is float || v is bool || v is int) line += " " + c.GetType().Name + "." + p + "=" + Format(v);
             }
+        // Where an object stands in the world, when it stands apart from its parent.
+        Vector3 at = t.position;
+        if (t.localPosition != Vector3.zero) line += " at (" + Format(at.x) + ", " + Format(at.y) + ", " + Format(at.z) + ")";
         Console.WriteLine(line);
         foreach (Transform child in t) Print(child, depth + 1);
     }

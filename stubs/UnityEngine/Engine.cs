@@ -103,11 +103,19 @@ namespace UnityEngine
             string p = path.Trim('/');
             int slash = p.IndexOf('/');
             string rootName = slash < 0 ? p : p.Substring(0, slash);
+            // "name#N" is the Nth of the root objects named "name", as it is for children.
+            int nth = 0, hash = rootName.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(rootName.Substring(hash + 1), out int n) && !roots.Any(r => !r.destroyed && r.name == rootName))
+            {
+                rootName = rootName.Substring(0, hash);
+                nth = n;
+            }
             foreach (GameObject root in roots.ToArray())
             {
-                if (root.destroyed || root.name != rootName) continue;
+                if (root.destroyed || root.name != rootName || (nth > 0 && --nth > 0)) continue;
                 GameObject found = slash < 0 ? root : root.transform.FindExisting(p.Substring(slash + 1))?.gameObject;
                 if (found != null && (!activeOnly || found.activeInHierarchy)) return found;
+                if (hash > 0 && rootName.Length == hash) return null;
             }
             return null;
         }
