@@ -132,6 +132,8 @@ public class BlackHoleRoundTests : GameTest
         Eat(PlayerHole, Scaler(victim));
         Assert.False(Scaler(victim).GetComponent<SphereCollider>().enabled);
         Assert.Equal("吞噬1个对手", TextAt("UIManager/Fixed/ClassicalPlayView/Eat/kill"));
+        Assert.Contains("吞噬了 <color=#f95050>" + victim.HoleData.PlayerName, TextAt("UIManager/PopUp/ShowText/skillCase/Text"));
+        Assert.True(Active("UIManager/PopUp/ShowText/One"));
         Play("frames 1");
         Assert.Equal("1", TextAt(list + "my/first"));
         Assert.True(Active("Player/SizeScaler/ColliderScaleSyncHolder/Crown"));

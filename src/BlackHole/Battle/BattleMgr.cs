@@ -20,6 +20,7 @@ namespace BlackHole.Battle
         private int startCount = 3;
         private List<BlackHoleCtrl> holes;
         private bool playing;
+        private bool over;
         private int shownLeft = -1;
         private int shownKill = -1;
 
@@ -47,6 +48,7 @@ namespace BlackHole.Battle
                 yield return new WaitForSeconds(1);
             }
             UIManager.Instance.CloseUIWindow<StartGameView>();
+            if (over) yield break;
             UIManager.Instance.OpenUIWindow<BattlePlayView>();
             MonoSingleton<SoundManager>.Instance.PlaySfx(SoundManager.HDDZZ_AudioSourceType.BgMusic, SoundManager.Clips.MusicSingleMode.ToString(), true);
             playing = true;
@@ -59,7 +61,7 @@ namespace BlackHole.Battle
 
         private void Update()
         {
-            if (!playing) return;
+            if (!playing || over) return;
             int left = holes.Count(OnField);
             if (left != shownLeft)
             {
@@ -86,7 +88,7 @@ namespace BlackHole.Battle
         /// <summary>The player is out: ranked after the holes still on the field.</summary>
         public void PlayerDead()
         {
-            if (!playing) return;
+            if (over) return;
             int rank = holes.Count(OnField) + 1;
             int points = EndRound(rank);
             UIManager.Instance.OpenUIWindow<BattleFailEndView>();
@@ -99,7 +101,7 @@ namespace BlackHole.Battle
         /// <summary>Ends the round at the rank: its points from the settlement table join the leaderboard score.</summary>
         private int EndRound(int rank)
         {
-            playing = false;
+            over = true;
             Singleton<GameController>.Instance.OnGameEnd();
             GarvedexGameKernel.Get<LocalDataMgr>().RoundRankIdx = rank;
             int points = JsonTools.LoadJsonData<GameSettlement_Survival>(rank.ToString()).Integral;
