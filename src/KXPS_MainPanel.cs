@@ -184,8 +184,8 @@ public class KXPS_MainPanel : MonoBehaviour
         if (isFirstLoad==true)
         {
             isFirstLoad = false;
-            // Unlike the OnEnable pass, an expired scene in use only resets the saved index;
-            // ActNewScence in the next OnEnable swaps the object.
+            // OnEnable has already shown the saved scene: an expired scene in use is reset to
+            // scene 0 and swapped at once by ActNewScence.
             for (int i = 0; i < KXPS_DataManager.GetInstance().GameData.ScenceSkinDic.Count; i++)
             {
                 if (LimitTimeMgr.Instance.CheckVideoSkin(KXPS_GameData.scenceFile[i]) == true)
@@ -197,6 +197,7 @@ public class KXPS_MainPanel : MonoBehaviour
                         print("切换场景");
                         KXPS_DataManager.GetInstance().GameData.defaultScence = 0;
                         KXPS_DataManager.GetInstance().SaveByJson();
+                        ActNewScence();
                     }
                 }
             }

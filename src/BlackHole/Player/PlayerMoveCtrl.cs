@@ -1,0 +1,37 @@
+using UnityEngine;
+
+namespace BlackHole.Player
+{
+    /// <summary>
+    /// The local player's input, the on-screen joystick: a finger dragged from where it touched down steers
+    /// the hole, at full speed once the drag reaches the stick's radius.
+    /// </summary>
+    public class PlayerMoveCtrl : MonoBehaviour
+    {
+        private const float StickRadius = 100f;
+
+        private BlackHoleCtrl m_BlackHoleCtrl;
+        private Vector2 m_TouchStart;
+
+        public void InitComponent(object obj)
+        {
+            m_BlackHoleCtrl = (BlackHoleCtrl)obj;
+        }
+
+        private void Update()
+        {
+            if (m_BlackHoleCtrl == null || Input.touchCount == 0) return;
+            Touch touch = Input.GetTouch(0);
+            if (touch.phase == TouchPhase.Began)
+            {
+                m_TouchStart = touch.position;
+                return;
+            }
+            if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
+            {
+                Vector2 stick = (touch.position - m_TouchStart) / StickRadius;
+                m_BlackHoleCtrl.Move(stick.magnitude > 1f ? stick.normalized : stick);
+            }
+        }
+    }
+}
