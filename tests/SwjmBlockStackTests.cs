@@ -226,6 +226,7 @@ public class SwjmBlockStackTests : GameTest
         Assert.Contains("Skin Soccer UNLOCKED!", Logs);
         Assert.False(Saved().skinUnlockDict["Retro"]);
         Assert.Equal("Soccer", TextAt("UI_StackingUp/skinUnlockPanel/txtSkinUnlock"));
+        Assert.False(Active("UI_StackingUp/skinUnlockPanel"));
 
         TapAt(0f, false);
         TapAt(-3.5f, true);

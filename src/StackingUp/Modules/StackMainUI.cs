@@ -90,6 +90,13 @@ namespace StackingUp.Modules
         {
             txtSkinUnlock.text = skinID;
             skinUnlockPanel.SetActive(true);
+            StartCoroutine(HideSkinUnlock());
+        }
+
+        private IEnumerator HideSkinUnlock()
+        {
+            yield return new WaitForSeconds(2f);
+            skinUnlockPanel.SetActive(false);
         }
 
         public void EnableReviveUI(string price)
