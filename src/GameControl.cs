@@ -486,6 +486,7 @@ public class GameControl : NORNEREN_MonoSingleton<GameControl>, NORNEREN_IInitia
             GetComponent<NORNEREN_BallJump>();
         NORNEREN_CSharpSingleton<NORNEREN_JumpController>.GetInstance.helixRot = _lxty.Find("HelixRot").
             GetComponent<NORNEREN_HelixRot>();
+        NORNEREN_CSharpSingleton<NORNEREN_JumpController>.GetInstance.helixParent = _lxty.Find("HelixRot");
         NORNEREN_CSharpSingleton<NORNEREN_JumpController>.GetInstance.helix00 = _lxty.Find("Helix00").
             gameObject;
         NORNEREN_CSharpSingleton<NORNEREN_JumpController>.GetInstance.backColor = _lxty.Find("CameraMove/back").

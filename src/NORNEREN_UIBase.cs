@@ -88,8 +88,7 @@ public abstract class NORNEREN_UIBase : MonoBehaviour, NORNEREN_IInitialize
     /// <param name="args">其他参数</param>
     public virtual void Show(bool isResident, ShowCB showCB, params object[] args)
     {
-        Show(isResident);
-        m_showCB = showCB;
+        if (showCB == null) Show(isResident); else Show(isResident, showCB);
     }
 
     /// <summary>
