@@ -70,7 +70,6 @@ public class NorJumpTests : GameTest
         Play("trigger " + Ball + " " + Level + "HelixRot/HelixNormal(Clone)#1/Diamond", "frames 1");
         Assert.Equal(1, Goods(1001));
         Assert.Equal("1", Text(Hud + "Diamond/Label"));
-        Assert.Equal("[b]最高分:[-] ", Text(Hud + "TopScore"));
 
         Land(3);
         Assert.StartsWith(Level + "HelixRot/HelixJump(Clone)", NewestHelix());
@@ -145,11 +144,13 @@ public class NorJumpTests : GameTest
             "click " + Ui + "FuHuoPanel(Clone)/close", "frames 5");
         Assert.Contains("[LyAds] openAd level_fail", Logs);
         string end = Ui + "RollballScore(Clone)/";
-        Assert.NotEqual("0", Text(end + "ScoreSprite/curScore"));
+        string best = Text(end + "ScoreSprite/curScore");
+        Assert.NotEqual("0", best);
 
         Play("click " + end + "ReplayButton", "frames 120");
         Assert.Equal("JumpyBallScene", ActiveScene);
         Assert.Equal("0", Text(Hud + "Score"));
+        Assert.Equal("[b]最高分:[-] " + best, Text(Hud + "TopScore"));
         Assert.False(Jump.IsDie);
 
         Play("collide " + Ball + " " + NewestHelix() + "/Triangle", "frames 5",
