@@ -123,14 +123,14 @@ public class LimitTimeView : UIWindowBase
             }
         };
 
-        // Runs when the ad closes; only a rewarded view saves the unlock time, restores the saved
-        // music volume and closes the window.
+        // Runs when the ad closes: the saved music volume comes back; only a rewarded view saves the
+        // unlock time and closes the window.
         welvabex.OnAdClosedCallback closeCb = (bool isReward) =>
         {
+            SoundManager.Instance.AdjustMusicVolume(PlayerPrefs.GetFloat("Setting_Music"));
             if (isReward)
             {
                 GarvedexGameKernel.Get<LocalDataMgr>().SetVideoSkinTime(_curSkinID);
-                SoundManager.Instance.AdjustMusicVolume(PlayerPrefs.GetFloat("Setting_Music"));
                 SetUnlock();
                 GameController.Instance.CheckSkinUnlock();
                 _limitTimeViewMediator.CloseBtnEvent();

@@ -169,7 +169,7 @@ public class VideoBuffView : UIWindowBase
                         if (isSucces)
                         {
                             // Music is muted while the video plays and restored from the saved
-                            // "Setting_Music" value only when the reward is granted.
+                            // "Setting_Music" value when it closes.
                             SoundManager.Instance.AdjustMusicVolume(0);
                         }
                     };
@@ -178,9 +178,9 @@ public class VideoBuffView : UIWindowBase
                     {
                         // If the video closes without a reward, the game does not start and the
                         // window stays open, so the player can choose again.
+                        SoundManager.Instance.AdjustMusicVolume(PlayerPrefs.GetFloat("Setting_Music"));
                         if (isReward)
                         {
-                            SoundManager.Instance.AdjustMusicVolume(PlayerPrefs.GetFloat("Setting_Music"));
                             // The flags are set as a pair so that only one boost is ever active.
                             GarvedexGameKernel.Get<LocalDataMgr>().HasSpeedBuff = true;
                             GarvedexGameKernel.Get<LocalDataMgr>().HasSizeBuff = false;
@@ -205,9 +205,9 @@ public class VideoBuffView : UIWindowBase
 
                     OnAdClosedCallback callback1 = (bool isReward) =>
                     {
+                        SoundManager.Instance.AdjustMusicVolume(PlayerPrefs.GetFloat("Setting_Music"));
                         if (isReward)
                         {
-                            SoundManager.Instance.AdjustMusicVolume(PlayerPrefs.GetFloat("Setting_Music"));
                             GarvedexGameKernel.Get<LocalDataMgr>().HasSpeedBuff = false;
                             GarvedexGameKernel.Get<LocalDataMgr>().HasSizeBuff = true;
                             StartBtnEvent();

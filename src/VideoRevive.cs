@@ -79,10 +79,10 @@ public class VideoRevive : UIWindowBase
 
         OnAdClosedCallback callback1 = (bool isReward) =>
         {
+            SoundManager.Instance.AdjustMusicVolume(PlayerPrefs.GetFloat("Setting_Music"));
             if (isReward)
             {
                 Time.timeScale = 1;
-                SoundManager.Instance.AdjustMusicVolume(PlayerPrefs.GetFloat("Setting_Music"));
 
                 player.GetComponentInChildren<BlackHole.Player.HoleDeathCtrl>().Revive();
                 Destroy(gameObject);

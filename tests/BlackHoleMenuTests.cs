@@ -142,9 +142,11 @@ public class BlackHoleMenuTests : GameTest
     [Fact]
     public void AWatchedVideoLendsTheSkinForAnHourAndItLocksAgainWhenTheHourIsOver()
     {
+        PlayerPrefs.SetFloat("Setting_Music", 0.8f);
         Boot();
         Play("click " + Menu + "LimitTimeBtn", "click UIManager/Normal/LimitTimeView/Win/ViewBtn");
         Assert.Equal(0, Goods(2004));
+        Assert.Equal(0.8f, Engine.FindPath("SoundManager").GetComponent<AudioSource>().volume);
         LyAds.testRewardNext = true;
         Play("click UIManager/Normal/LimitTimeView/Win/ViewBtn");
         Assert.Equal(1, Goods(2004));

@@ -75,6 +75,23 @@ public class BlackHoleRoundTests : GameTest
     }
 
     [Fact]
+    public void TheBoostOfferStartsTheRoundOnlyAfterAWatchedVideo()
+    {
+        PlayerPrefs.SetFloat("Setting_Music", 0.8f);
+        Engine.LoadScene("LoadGame");
+        Play("frames 1", "toggle LoadGame/choose on", "click LoadGame/agreeBtn", "frames 2",
+             "click " + Menu + "GameLayout/oneself_Button", "click UIManager/Normal/VideoBuffView/BG/StartBtn", "frames 2");
+        Assert.Equal("GameLoader", ActiveScene);
+        Assert.True(Active("UIManager/Normal/VideoBuffView"));
+        Assert.Equal(0.8f, Engine.FindPath("SoundManager").GetComponent<AudioSource>().volume);
+        LyAds.testRewardNext = true;
+        Play("click UIManager/Normal/VideoBuffView/BG/StartBtn", "frames 4");
+        Assert.Equal("GameScene_Single", ActiveScene);
+        Assert.False(Active("UIManager/Normal/VideoBuffView"));
+        Assert.Equal(2, PlayerHole.HoleData.CurrentHoleLevel);
+    }
+
+    [Fact]
     public void TheHoleMovesEatsScoresLevelsUpAndGrows()
     {
         StartRound("oneself_Button");
@@ -234,16 +251,17 @@ public class BlackHoleRoundTests : GameTest
     {
         StartRound("classical_Button");
         EnemyAIHoleCtrl ai = (EnemyAIHoleCtrl)AiHoles[0];
-        Vector3 born = ai.transform.position;
         Play("frames 245");
         Assert.Equal(18, ai.sharedObjBases.Count);
         Assert.Equal(8, ai.sharedBlackHoles.Count);
         Assert.Equal(new[] { "FindObjToEat", "MoveToEat" }, ai.m_bt.ExternalBehavior.tasks);
+        if (ai.m_TargetEat == null) Play("frames 1");
         Transform target = ai.m_TargetEat;
         Assert.Equal("Consumable", target.tag);
         Assert.Contains(target, ai.sharedObjBases);
+        float before = (ai.transform.position - target.position).magnitude;
         Play("frames 1");
-        Assert.True((ai.transform.position - target.position).magnitude < (born - target.position).magnitude);
+        Assert.True((ai.transform.position - target.position).magnitude < before);
     }
 
     [Fact]
