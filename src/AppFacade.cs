@@ -12,7 +12,6 @@ public class AppFacade
 
     private class Notification : INotification
     {
-        public string Name { get; set; }
         public object Body { get; set; }
     }
 
@@ -46,7 +45,7 @@ public class AppFacade
     {
         if (commands.TryGetValue(notificationName, out Func<SimpleCommand> factory))
         {
-            factory().Execute(new Notification { Name = notificationName, Body = body });
+            factory().Execute(new Notification { Body = body });
         }
     }
 }

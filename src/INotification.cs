@@ -3,7 +3,5 @@
 /// </summary>
 public interface INotification
 {
-    string Name { get; }
-
     object Body { get; }
 }

@@ -5,11 +5,8 @@ public class Mediator
 {
     public string MediatorName { get; private set; }
 
-    public object ViewComponent { get; private set; }
-
     public Mediator(string mediatorName, object viewComponent = null)
     {
         MediatorName = mediatorName;
-        ViewComponent = viewComponent;
     }
 }
