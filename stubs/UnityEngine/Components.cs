@@ -140,7 +140,11 @@ namespace UnityEngine
         }
     }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        /// <summary>Nothing to load without audio: the clip is ready.</summary>
+        public bool LoadAudioData() { return true; }
+    }
     public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
