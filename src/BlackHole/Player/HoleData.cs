@@ -32,7 +32,7 @@ namespace BlackHole.Player
 
         public int CurrentScore_Total { get; private set; }
         public int CurrentScore_ThisLife { get; private set; }
-        public int CurrentScore_ThisLevel { get; private set; }
+        private int currentScore_ThisLevel;
 
         public EntryptInt CurrentKillCount_Total { get; private set; }
         public EntryptInt CurrentKillCount_ThisLife { get; private set; }
@@ -49,7 +49,7 @@ namespace BlackHole.Player
         {
             CurrentScore_Total = 0;
             CurrentScore_ThisLife = 0;
-            CurrentScore_ThisLevel = 0;
+            currentScore_ThisLevel = 0;
             CurrentKillCount_Total = 0;
             CurrentKillCount_ThisLife = 0;
             SetLevel(1);
@@ -79,7 +79,7 @@ namespace BlackHole.Player
         public void LevelUp()
         {
             SetLevel(CurrentHoleLevel + 1);
-            CurrentScore_ThisLevel = 0;
+            currentScore_ThisLevel = 0;
             if (LevelUpEvent != null) LevelUpEvent(CurrentHoleData, NextHoleLevelData);
         }
 
@@ -87,8 +87,8 @@ namespace BlackHole.Player
         {
             CurrentScore_Total += score;
             CurrentScore_ThisLife += score;
-            CurrentScore_ThisLevel += score;
-            if (AddScoreEvent != null) AddScoreEvent(score, CurrentScore_ThisLevel, CurrentScore_Total);
+            currentScore_ThisLevel += score;
+            if (AddScoreEvent != null) AddScoreEvent(score, currentScore_ThisLevel, CurrentScore_Total);
         }
 
         public void AddKillCount(int count)

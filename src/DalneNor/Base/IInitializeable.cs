@@ -6,7 +6,5 @@ namespace DalneNor.Base
     public interface IInitializeable
     {
         void Initialize();
-
-        void UnInitialize();
     }
 }
