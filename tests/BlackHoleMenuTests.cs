@@ -175,12 +175,12 @@ public class BlackHoleMenuTests : GameTest
         Play("click " + Menu + "ButtonLayout/Setting_Button", "type " + set + "name/name_Input shit", "click " + set + "sure_Button");
         Assert.Contains("[Toast] 名字中含有非法字符,请重新输入", Logs);
         Assert.True(Active("UIManager/Normal/SetNewView"));
-        Play("type " + set + "name/name_Input 洞主", "toggle " + set + "sex/mansexcase_Toggle on",
+        Play("type " + set + "name/name_Input 洞主", "toggle " + set + "sex/mansexcase_Toggle on", "toggle " + set + "sex/womansexcase_Toggle on",
              "slide " + set + "Music_Slider 0.25", "slide " + set + "Audio_Slider 0.5", "click " + set + "sure_Button");
         Assert.False(Active("UIManager/Normal/SetNewView"));
         UserInfo user = welvabex.GameRank.getSelfInfo("hddts");
         Assert.Equal("洞主", user.userName);
-        Assert.Equal(1, user.sex);
+        Assert.Equal(2, user.sex);
         Assert.Equal(0.25f, PlayerPrefs.GetFloat("Setting_Music"));
         Assert.Equal(0.5f, PlayerPrefs.GetFloat("Setting_Sfx"));
         Assert.Equal(0.25f, Engine.FindPath("SoundManager").GetComponent<AudioSource>().volume);
