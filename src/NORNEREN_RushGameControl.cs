@@ -68,6 +68,8 @@ public class NORNEREN_RushGameControl : MonoBehaviour
         // Set before anything else so the pause panel can reach this instance through the static
         // field.
         inistace = this;
+        // A loaded RushScene is a new run: a restart or a return from the pause skips the end screen's reset.
+        NORNEREN_MonoSingleton<GameControl>.GetInstance.ResetRushScroe();
 
         if (!isTest)
         {

@@ -134,10 +134,10 @@ public class NorRushTests : GameTest
     }
 
     [Fact]
-    public void PauseFreezesTheRunAndContinueResumesAfterTheCountdown()
+    public void PauseFreezesTheRunAndContinueRestartAndMenuWork()
     {
         RunFromTheMenu();
-        Play("frames 60", "click " + Ui + "RushMainUI(Clone)/StopBtn", "frames 1");
+        Play("frames 60", "trigger Road/Barriers/0/Row/Pass " + Ball + " exit", "click " + Ui + "RushMainUI(Clone)/StopBtn", "frames 1");
         Assert.True(Active(Ui + "RushStopPanel(Clone)"));
         int score = Score();
         Play("frames 120");
@@ -146,7 +146,11 @@ public class NorRushTests : GameTest
         Play("click " + Ui + "RushStopPanel(Clone)/ContinueButton", "frames 250");
         Assert.True(Score() > score);
 
-        Play("click " + Ui + "RushMainUI(Clone)/StopBtn", "frames 1", "click " + Ui + "RushStopPanel(Clone)/MainButton", "frames 60");
+        Play("click " + Ui + "RushMainUI(Clone)/StopBtn", "frames 1", "click " + Ui + "RushStopPanel(Clone)/ResetButton", "frames 60");
+        Assert.Equal(0, Score());
+
+        Play("click " + Ui + "ClickToStartGamePanel(Clone)/bg", "frames 250",
+            "click " + Ui + "RushMainUI(Clone)/StopBtn", "frames 1", "click " + Ui + "RushStopPanel(Clone)/MainButton", "frames 60");
         Assert.Equal("StartScene", ActiveScene);
     }
 }
