@@ -140,11 +140,12 @@ public class NORNEREN_TrySkinPanel : NORNEREN_UIBase
 
     public void StartWithLimitSkin(GameObject tryBtn)
     {
-        // The last checked toggle wins; with none checked, the first skin is used.
+        // The last checked toggle of an offered skin wins (an empty slot or the hidden grid of the
+        // one-skin layout does not count); with none checked, the first skin is used.
         int index = 0;
         for (int i = 0; i < skinItems.Length; i++)
         {
-            if (skinItems[i].GetComponent<UIToggle>().value)
+            if (i < skinName.Count && skinItems[i].GetComponent<UIToggle>().value)
             {
                 index = i;
             }

@@ -154,6 +154,17 @@ public class NorMenuTests : GameTest
     }
 
     [Fact]
+    public void AnEmptySlotChosenStillLendsTheFirstOfferedSkin()
+    {
+        for (int id = 3000; id <= 3005; id++) GameRank.setSelfGoods("norneren", id, 1);
+        StartBehindTheCheck();
+        Play("click " + Menu + "StartPanel/RushBtn", "frames 1", "toggle " + TrySkin + "SkinTipsPanel/bg/rushSkinItems/item3 on");
+        LyAds.testRewardNext = true;
+        Play("click " + TrySkin + "trySkinBtn");
+        Assert.Equal(1, Goods(3006));
+    }
+
+    [Fact]
     public void AnExpiredJumpTrialIsLockedAgainBeforeTheModeAndOfferedOnceMore()
     {
         for (int id = 2000; id <= 2005; id++) GameRank.setSelfGoods("norneren", id, 1);
