@@ -13,12 +13,10 @@ public class KXPS_InfinityGridLayoutGroup : MonoBehaviour
 
     private int amount;
     private int firstIndex = -1;
-    private bool started;
     private ScrollRect scrollRect;
 
     void Start()
     {
-        started = true;
         scrollRect = GetComponentInParent<ScrollRect>();
         if (scrollRect != null)
         {
@@ -30,11 +28,6 @@ public class KXPS_InfinityGridLayoutGroup : MonoBehaviour
     public void SetAmount(int count)
     {
         amount = count;
-        firstIndex = -1;
-        if (started)
-        {
-            UpdateChildren();
-        }
     }
 
     void OnScroll(Vector2 position)
@@ -45,10 +38,6 @@ public class KXPS_InfinityGridLayoutGroup : MonoBehaviour
     void UpdateChildren()
     {
         int cells = transform.childCount;
-        if (cells == 0)
-        {
-            return;
-        }
         int windows = Mathf.Max(1, (amount + cells - 1) / cells);
         float position = scrollRect == null ? 0f : scrollRect.horizontalNormalizedPosition;
         int first = (int)System.Math.Round(position * (windows - 1)) * cells;

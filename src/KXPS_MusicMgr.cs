@@ -16,13 +16,11 @@ public class KXPS_MusicMgr : MonoSingleton<KXPS_MusicMgr>
 
     public double BgVolume
     {
-        get { return bgSource.volume; }
         set { bgSource.volume = (float)value; }
     }
 
     public double EffectVolmue
     {
-        get { return effectSource.volume; }
         set { effectSource.volume = (float)value; }
     }
 

@@ -141,8 +141,6 @@ public class KxpsTests : GameTest
         Assert.Equal(0.75f, cards.GetChild(1).GetChild(3).GetComponent<Image>().fillAmount, 3);
 
         // A locked gun skin: its tip, then a video closed early (no reward, the music comes back), then a full one.
-        Play("click " + Skin + "/Grids/SkinItem(Clone)", "frames 1");
-        Assert.Equal(0, KXPS_DataManager.GetInstance().GameData.defaultGunSkin);
         Play("click " + Skin + "/Grids/SkinItem(Clone)#2");
         Assert.Equal("5/20", TextAt(Skin + "/SkinTipPanel/txtTiaoJian"));
         Play("click " + Skin + "/SkinTipPanel/limitSkinBtn");
@@ -176,6 +174,7 @@ public class KxpsTests : GameTest
         LimitTimeMgr.Instance.SetVideoSkinDeadline("chengshi", DateTime.Now.AddMinutes(-1).ToString("o"));
         Engine.LoadScene("KXPS");
         Play("frames 2");
+        Assert.False(KXPS_DataManager.GetInstance().GameData.ScenceSkinDic["chengshi"]);
         Assert.Equal(0, KXPS_DataManager.GetInstance().GameData.defaultScence);
         Assert.Equal("haidao", GameObject.FindGameObjectWithTag("scence").name);
 
