@@ -51,7 +51,7 @@ public class SwjmTests : GameTest
     }
 
     [Fact]
-    public void AWatchedVideoLendsALockedSkinForAnHour()
+    public void AWatchedVideoLendsALockedSkinForAnHourAndAClickChoosesAnOpenSkin()
     {
         Engine.LoadScene("SWJMMainScence");
         Play("frames 2", "click " + Skins + "#2/btnMask", "click Canvas/SkinPage/imgLockTips/btnTry");
@@ -63,6 +63,9 @@ public class SwjmTests : GameTest
         Assert.True(Saved().skinUnlockDict["Woven"]);
         Assert.False(Active(Skins + "#2/btnMask"));
         Assert.False(WSingleton<LimitTimeMgr>.Instance.CheckVideoSkin("Woven"));
+
+        Play("click " + Skins + "#1");
+        Assert.Equal("Default", Saved().currentSkinID);
     }
 
     [Fact]

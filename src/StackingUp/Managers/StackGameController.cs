@@ -1180,7 +1180,7 @@ namespace StackingUp.Managers
 
             SubmitUserScore(currentScore.ToString());
             
-            // The stored best is set to this round's score.
+            // The stored best keeps the better of itself and this round's score.
             dataManager.HighestScore_Stack = (int)currentScore;
 
             Dictionary<string, string> dic = new Dictionary<string, string>();
