@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.UI.ScrollRect: a normalized position that raises onValueChanged when it changes, and
-// follows the horizontal scrollbar that the scene links to it (nothing is drawn or dragged).
+// follows the horizontal and vertical scrollbars that the scene links to it (nothing is drawn or dragged). As in Unity,
+// a vertical position of 1 is the top, where the content starts.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -15,7 +16,10 @@ namespace UnityEngine.UI
 
         // Set by the scene (the table names it as m_HorizontalScrollbar).
         private Scrollbar m_HorizontalScrollbar;
-        private Vector2 position;
+        private Scrollbar m_VerticalScrollbar;
+        private bool m_Horizontal = true;
+        private bool m_Vertical = true;
+        private Vector2 position = new Vector2(0f, 1f);
         private ScrollRectEvent changed = new ScrollRectEvent();
 
         public ScrollRectEvent onValueChanged
@@ -38,6 +42,24 @@ namespace UnityEngine.UI
             }
         }
 
+        public bool horizontal
+        {
+            get { return m_Horizontal; }
+            set { m_Horizontal = value; }
+        }
+
+        public bool vertical
+        {
+            get { return m_Vertical; }
+            set { m_Vertical = value; }
+        }
+
+        public float verticalNormalizedPosition
+        {
+            get { return position.y; }
+            set { normalizedPosition = new Vector2(position.x, value); }
+        }
+
         public float horizontalNormalizedPosition
         {
             get { return position.x; }
@@ -50,6 +72,11 @@ namespace UnityEngine.UI
             {
                 m_HorizontalScrollbar.onValueChanged.AddListener(SetHorizontal);
             }
+            if (m_VerticalScrollbar != null)
+            {
+                m_VerticalScrollbar.value = position.y;
+                m_VerticalScrollbar.onValueChanged.AddListener(SetVertical);
+            }
         }
 
         protected override void OnDisable()
@@ -58,11 +85,20 @@ namespace UnityEngine.UI
             {
                 m_HorizontalScrollbar.onValueChanged.RemoveListener(SetHorizontal);
             }
+            if (m_VerticalScrollbar != null)
+            {
+                m_VerticalScrollbar.onValueChanged.RemoveListener(SetVertical);
+            }
         }
 
         private void SetHorizontal(float value)
         {
             horizontalNormalizedPosition = value;
+        }
+
+        private void SetVertical(float value)
+        {
+            verticalNormalizedPosition = value;
         }
     }
 }
