@@ -39,7 +39,12 @@ public class KXPS_InfinityGridLayoutGroup : MonoBehaviour
     {
         int cells = transform.childCount;
         int windows = Mathf.Max(1, (amount + cells - 1) / cells);
-        float position = scrollRect == null ? 0f : scrollRect.horizontalNormalizedPosition;
+        float position = 0f;
+        if (scrollRect != null)
+        {
+            // A view that scrolls only vertically starts at its top (position 1).
+            position = scrollRect.vertical && !scrollRect.horizontal ? 1f - scrollRect.verticalNormalizedPosition : scrollRect.horizontalNormalizedPosition;
+        }
         int first = (int)System.Math.Round(position * (windows - 1)) * cells;
         if (first == firstIndex)
         {

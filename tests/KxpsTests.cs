@@ -117,7 +117,7 @@ public class KxpsTests : GameTest
     public void LeaderboardListsTheScoresWithMedalsAndThePlayersOwnRow()
     {
         GameRank.submitUserInfo("kxps", new UserInfo { userName = "Ace" }, null);
-        foreach (string score in new[] { "30", "20", "10", "5" }) GameRank.submitRankScore("kxps", score, null);
+        foreach (string score in new[] { "30", "20", "10", "5" }.Concat(Enumerable.Repeat("1", 8))) GameRank.submitRankScore("kxps", score, null);
         Engine.LoadScene("KXPS");
         Play("frames 2", "click " + Main + "/rankBtn", "frames 1");
         const string rows = Main + "/rankPanel/grids/";
@@ -126,8 +126,13 @@ public class KxpsTests : GameTest
         Assert.Equal("30", TextAt(rows + "RankItem1/txtScore"));
         Assert.False(Shown(rows + "RankItem4/imgMedal"));
         Assert.Equal("4", TextAt(rows + "RankItem4/rank/txtRank"));
-        Assert.False(Shown(rows + "RankItem5"));
         Assert.Equal(new[] { "Ace", "1", "30" }, new[] { "txtMyName", "txtMyRank", "txtMyScore" }.Select(t => TextAt(Main + "/rankPanel/" + t)));
+
+        // Twelve scores: scrolled to the bottom, the cells show rows 11 and 12 with their ranks.
+        Play("slide " + Main + "/rankPanel/rankScrollbar 0", "frames 1");
+        Assert.Equal("11", TextAt(rows + "RankItem1/rank/txtRank"));
+        Assert.Equal("12", TextAt(rows + "RankItem2/rank/txtRank"));
+        Assert.False(Shown(rows + "RankItem3"));
     }
 
     [Fact]
