@@ -146,19 +146,15 @@ namespace UnityEngine
             string p = path.Trim('/');
             int slash = p.IndexOf('/');
             string rootName = slash < 0 ? p : p.Substring(0, slash);
-            // "name#N" is the Nth of the root objects named "name", as it is for children.
-            int nth = 0, hash = rootName.LastIndexOf('#');
-            if (hash > 0 && int.TryParse(rootName.Substring(hash + 1), out int n) && !roots.Any(r => !r.destroyed && r.name == rootName))
-            {
-                rootName = rootName.Substring(0, hash);
-                nth = n;
-            }
+            // "name#N" is the Nth of the root objects named "name", as it is for children; a plain name tries each.
+            string name = Transform.Numbered(rootName, roots.Where(r => !r.destroyed), out int nth);
+            bool numbered = name != rootName;
             foreach (GameObject root in roots.ToArray())
             {
-                if (root.destroyed || root.name != rootName || (nth > 0 && --nth > 0)) continue;
+                if (root.destroyed || root.name != name || (numbered && --nth > 0)) continue;
                 GameObject found = slash < 0 ? root : root.transform.FindExisting(p.Substring(slash + 1))?.gameObject;
                 if (found != null && (!activeOnly || found.activeInHierarchy)) return found;
-                if (hash > 0 && rootName.Length == hash) return null;
+                if (numbered) return null;
             }
             return null;
         }
@@ -168,9 +164,7 @@ namespace UnityEngine
         {
             foreach (string part in path.Split('/'))
             {
-                int hash = part.LastIndexOf('#'), n;
-                string name = hash > 0 && int.TryParse(part.Substring(hash + 1), out n) ? part.Substring(0, hash) : part;
-                n = name == part ? 1 : int.Parse(part.Substring(hash + 1));
+                string name = Transform.Numbered(part, t.children.Where(c => !c.destroyed).Select(c => c.gameObject), out int n);
                 int have = t.children.Count(c => !c.destroyed && c.gameObject.name == name);
                 for (int i = have; i < n; i++)
                 {

@@ -154,20 +154,26 @@ namespace UnityEngine
             }
             return t;
         }
+        /// <summary>
+        /// "name#N" is the Nth (from 1) of the objects named "name" among these (copies of one template share a
+        /// name), unless one of them is named "name#N" itself; any other name is the first of that name.
+        /// </summary>
+        internal static string Numbered(string part, IEnumerable<GameObject> among, out int nth)
+        {
+            nth = 1;
+            int hash = part.LastIndexOf('#');
+            if (hash <= 0 || !int.TryParse(part.Substring(hash + 1), out int n) || among.Any(g => g.name == part)) return part;
+            nth = n;
+            return part.Substring(0, hash);
+        }
+
         internal Transform FindExisting(string path)
         {
             Transform t = this;
             foreach (string part in path.Split('/'))
             {
                 if (part == "..") { t = t.parentTransform; if (t == null) return null; continue; }
-                // "name#N" is the Nth of the children named "name" (copies of one template share a name).
-                string name = part;
-                int nth = 1, hash = part.LastIndexOf('#');
-                if (hash > 0 && int.TryParse(part.Substring(hash + 1), out int n) && !t.children.Any(c => c.gameObject.name == part))
-                {
-                    name = part.Substring(0, hash);
-                    nth = n;
-                }
+                string name = Numbered(part, t.children.Select(c => c.gameObject), out int nth);
                 Transform next = null;
                 foreach (Transform c in t.children) if (!c.destroyed && c.gameObject.name == name && --nth == 0) { next = c; break; }
                 if (next == null) return null;
