@@ -32,6 +32,17 @@ public class BlackHoleRoundTests : GameTest
 
     private static GameObject Scaler(BlackHoleCtrl hole) { return hole.transform.Find("SizeScaler").gameObject; }
 
+    /// <summary>The AI hole nearest the player eats the props where it stands, grows, and eats the player, who walks onto it.</summary>
+    private BlackHoleCtrl PlayerEatenByTheNearestHole()
+    {
+        BlackHoleCtrl hunter = AiHoles.OrderBy(a => (a.transform.position - Go("Player").transform.position).magnitude).First();
+        foreach (Transform box in Go("Props").transform.Cast<Transform>().Where(t => (t.position - hunter.transform.position).magnitude < 0.5f).ToArray())
+            Eat(hunter, box.gameObject);
+        MoveTo(hunter.transform.position);
+        Eat(hunter, Scaler(PlayerHole));
+        return hunter;
+    }
+
     /// <summary>Drags the joystick until the player's hole stands on the point.</summary>
     private void MoveTo(Vector3 target)
     {
@@ -169,11 +180,7 @@ public class BlackHoleRoundTests : GameTest
     public void AnEatenPlayerComesBackAfterTheCountdownOutsideBattle()
     {
         StartRound("classical_Button");
-        BlackHoleCtrl hunter = AiHoles.OrderBy(a => (a.transform.position - Go("Player").transform.position).magnitude).First();
-        foreach (Transform box in Go("Props").transform.Cast<Transform>().Where(t => (t.position - hunter.transform.position).magnitude < 0.5f).ToArray())
-            Eat(hunter, box.gameObject);
-        MoveTo(hunter.transform.position);
-        Eat(hunter, Scaler(PlayerHole));
+        BlackHoleCtrl hunter = PlayerEatenByTheNearestHole();
         Assert.True(Active("UIManager/Normal/ResumeView"));
         Assert.Equal("3", TextAt("UIManager/Normal/ResumeView/time"));
         Assert.Contains(hunter.HoleData.PlayerName, TextAt("UIManager/Normal/ResumeView/tip"));
@@ -192,11 +199,7 @@ public class BlackHoleRoundTests : GameTest
         StartRound("survive_Button");
         Play("frames 190");
         Assert.Equal("剩余8个黑洞", TextAt("UIManager/GameUI/BattlePlayView/Other/other"));
-        BlackHoleCtrl hunter = AiHoles.OrderBy(a => (a.transform.position - Go("Player").transform.position).magnitude).First();
-        foreach (Transform box in Go("Props").transform.Cast<Transform>().Where(t => (t.position - hunter.transform.position).magnitude < 0.5f).ToArray())
-            Eat(hunter, box.gameObject);
-        MoveTo(hunter.transform.position);
-        Eat(hunter, Scaler(PlayerHole));
+        BlackHoleCtrl hunter = PlayerEatenByTheNearestHole();
         Assert.True(Active("UIManager/PopUp/VideoRevive"));
         Play("click UIManager/PopUp/VideoRevive/voideReviveBtn", "frames 1");
         Assert.True(Active("UIManager/PopUp/VideoRevive"));
@@ -212,11 +215,7 @@ public class BlackHoleRoundTests : GameTest
     public void InBattleAWatchedVideoBringsThePlayerBack()
     {
         StartRound("survive_Button");
-        BlackHoleCtrl hunter = AiHoles.OrderBy(a => (a.transform.position - Go("Player").transform.position).magnitude).First();
-        foreach (Transform box in Go("Props").transform.Cast<Transform>().Where(t => (t.position - hunter.transform.position).magnitude < 0.5f).ToArray())
-            Eat(hunter, box.gameObject);
-        MoveTo(hunter.transform.position);
-        Eat(hunter, Scaler(PlayerHole));
+        BlackHoleCtrl hunter = PlayerEatenByTheNearestHole();
         LyAds.testRewardNext = true;
         Play("click UIManager/PopUp/VideoRevive/voideReviveBtn", "frames 1");
         Assert.Null(Go("UIManager/PopUp/VideoRevive"));
