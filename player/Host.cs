@@ -115,9 +115,7 @@ public static class Host
 
     private static Type TypeNamed(string name)
     {
-        // The scripts' assembly loads with the first scene that uses one of its types: load what lies beside the host.
-        foreach (string dll in System.IO.Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
-            try { Assembly.LoadFrom(dll); } catch (Exception) { }
+        Engine.LoadAssemblies();
         return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
             .FirstOrDefault(t => t.FullName == name || (t.Name == name && !t.IsNested));
     }

@@ -414,17 +414,24 @@ namespace UnityEngine
         private static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
 
         /// <summary>A script or engine type by its class name, looked up in every assembly beside the program.</summary>
+        /// <summary>Loads the assemblies beside the program, once: the scripts' own loads only when one of its types is first used.</summary>
+        public static void LoadAssemblies()
+        {
+            if (assembliesLoaded) return;
+            assembliesLoaded = true;
+            foreach (string dll in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+            {
+                try { Assembly.LoadFrom(dll); } catch (Exception) { }
+            }
+        }
+
         internal static Type FindType(string name)
         {
             if (typeCache.TryGetValue(name, out Type cached)) return cached;
             Type t = Search(name);
             if (t == null && !assembliesLoaded)
             {
-                assembliesLoaded = true;
-                foreach (string dll in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
-                {
-                    try { Assembly.LoadFrom(dll); } catch (Exception) { }
-                }
+                LoadAssemblies();
                 t = Search(name);
             }
             if (t != null) typeCache[name] = t;
