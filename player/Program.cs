@@ -32,6 +32,7 @@ public static class Program
     public static void Run(string line)
     {
         string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        Engine.RunPendingStarts();
         switch (w[0])
         {
             case "frames": Engine.Frames(int.Parse(w[1])); break;

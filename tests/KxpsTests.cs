@@ -95,10 +95,11 @@ public class KxpsTests : GameTest
     {
         const string set = Main + "/setPanel";
         Engine.LoadScene("KXPS");
-        Play("frames 2", "click " + Main + "/setBtn", "frames 1", "slide " + set + "/yinYueSld 0.2", "frames 1");
+        // A button of the panel answers at once after the click that opened it.
+        Play("frames 2", "click " + Main + "/setBtn", "type " + set + "/nameField shit", "click " + set + "/CloseBtn");
+        Play("slide " + set + "/yinYueSld 0.2", "frames 1");
         Assert.Equal(0.2f, At("KXPS_MusicMgr").GetComponents<AudioSource>()[0].volume, 3);
 
-        Play("type " + set + "/nameField shit", "click " + set + "/CloseBtn");
         Play("type " + set + "/nameField", "click " + set + "/CloseBtn");
         Assert.Equal(new[] { "昵称包含非法字符", "昵称不能为空" }, LyGames.toasts.Skip(LyGames.toasts.Count - 2));
         Assert.True(Shown(set));

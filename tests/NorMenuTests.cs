@@ -176,6 +176,16 @@ public class NorMenuTests : GameTest
     }
 
     [Fact]
+    public void WithEveryRushSkinOwnedRushLoadsWithoutTheTrial()
+    {
+        for (int id = 3000; id <= 3007; id++) GameRank.setSelfGoods("norneren", id, 1);
+        Play("call NORNEREN_EventCenter.Cleanup"); // drops what earlier tests' Rush screens left, as at a fresh start
+        StartBehindTheCheck();
+        Play("click " + Menu + "StartPanel/RushBtn", "frames 400");
+        Assert.Equal("RushScene", ActiveScene);
+    }
+
+    [Fact]
     public void SkippingTheTrialLoadsRushThroughTheLoadingPanel()
     {
         StartBehindTheCheck();

@@ -57,12 +57,7 @@ namespace UnityEngine
         {
             Input.BeginFrame();
             if (dragTarget != null) Drag();
-            foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (!mb.started && mb.awoken && mb.isActiveAndEnabled && !mb.destroyed)
-                {
-                    mb.started = true;
-                    CallMessage(mb, "Start", null);
-                }
+            RunPendingStarts();
             Each("FixedUpdate");
             Each("Update");
             RunInvokes();
@@ -75,6 +70,17 @@ namespace UnityEngine
             inEndOfFrame = false;
             EndOfFrame();
             Time.Advance();
+        }
+
+        /// <summary>Start for every active script that has not had it, as Unity runs them before the frame's input.</summary>
+        public static void RunPendingStarts()
+        {
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+                if (!mb.started && mb.awoken && mb.isActiveAndEnabled && !mb.destroyed)
+                {
+                    mb.started = true;
+                    CallMessage(mb, "Start", null);
+                }
         }
 
         /// <summary>Clears every object and all state: a fresh start for a test.</summary>
