@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -28,6 +29,19 @@ public abstract class GameTest : IDisposable
     protected void Play(params string[] commands)
     {
         foreach (string c in commands) Program.Run(c);
+    }
+
+    /// <summary>Other players' rows ("P1", "P2", ...) on a mode's board, written into the rank server's file.</summary>
+    protected static void OtherPlayers(string mode, params int[] scores)
+    {
+        string file = Path.Combine(Application.persistentDataPath, "lysdk_server.json");
+        JsonNode server = JsonNode.Parse(File.Exists(file) ? File.ReadAllText(file) : "{\"modes\":{}}");
+        server["modes"][mode] ??= new JsonObject { ["scores"] = new JsonArray() };
+        JsonArray rows = server["modes"][mode]["scores"].AsArray();
+        for (int i = 0; i < scores.Length; i++)
+            rows.Add(new JsonObject { ["score"] = scores[i], ["time"] = DateTime.Now, ["userName"] = "P" + (i + 1), ["headImgUrl"] = "0" });
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.WriteAllText(file, server.ToJsonString());
     }
 
     protected static string ActiveScene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }

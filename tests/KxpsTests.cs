@@ -118,7 +118,8 @@ public class KxpsTests : GameTest
     public void LeaderboardListsTheScoresWithMedalsAndThePlayersOwnRow()
     {
         GameRank.submitUserInfo("kxps", new UserInfo { userName = "Ace" }, null);
-        foreach (string score in new[] { "30", "20", "10", "5" }.Concat(Enumerable.Repeat("1", 8))) GameRank.submitRankScore("kxps", score, null);
+        GameRank.submitRankScore("kxps", "30", null);
+        OtherPlayers("kxps", new[] { 20, 10, 5 }.Concat(Enumerable.Repeat(1, 8)).ToArray());
         Engine.LoadScene("KXPS");
         Play("frames 2", "click " + Main + "/rankBtn", "frames 1");
         const string rows = Main + "/rankPanel/grids/";

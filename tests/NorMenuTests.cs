@@ -98,16 +98,20 @@ public class NorMenuTests : GameTest
     }
 
     [Fact]
-    public void LeaderboardsListTheWeeksScoresAndThePlayersOwnRow()
+    public void LeaderboardsListEachPlayersBestOfTheWeekAndThePlayersOwnRow()
     {
         GameRank.submitRankScore("norneren_gdqq", "800", null);
-        GameRank.submitRankScore("norneren_gdqq", "1200", null);
+        GameRank.submitRankScore("norneren_gdqq", "500", null);
+        OtherPlayers("norneren_gdqq", 1200);
+        OtherPlayers("norneren_lxty", 77);
         StartBehindTheCheck();
         Play("click " + Menu + "TabList/RankingsBtn", "frames 30");
         string r = Ui + "RankingsPanel(Clone)/";
-        Assert.Equal("1200", Text(r + "RushRank/Tab/Grid/0/Score"));
+        Assert.Equal("P1", Text(r + "RushRank/Tab/Grid/0/Name"));
         Assert.Equal("800", Text(r + "RushRank/Tab/Grid/1/Score"));
-        Assert.True(Active(r + "RushRank/Self/OneRabking"));
+        Assert.Null(Engine.FindPath(r + "RushRank/Tab/Grid/2"));
+        Assert.True(Active(r + "RushRank/Self/TwoRabking"));
+        Assert.Equal("77", Text(r + "JumpRank/Tab/Grid/0/Score"));
         Assert.Equal("未上榜", Text(r + "JumpRank/Self/Index"));
     }
 

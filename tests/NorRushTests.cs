@@ -118,6 +118,7 @@ public class NorRushTests : GameTest
         Assert.Equal(score, Text(end + "ScoreSprite/curScore"));
         Assert.Equal("历史最高分 " + score, Text(end + "highScore"));
         Assert.Equal(score, Engine.FindPath(end + "Rankback/rankItem (0)/score").GetComponent<UILabel>().text);
+        Assert.Equal("0", Text(end + "Rankback/rankItem (1)/score"));
         Assert.Equal(0.8f, Engine.FindPath(end + "bg").GetComponent<UISprite>().color.a, 3);
 
         Play("click " + Ui + "CommentsToUnlockPanel(Clone)/GoToMask");

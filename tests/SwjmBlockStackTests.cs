@@ -80,7 +80,7 @@ public class SwjmBlockStackTests : GameTest
     public void ACubeAboveTheLineOffersARevivePaidInDiamondsThenEndsTheRoundWithTheWeeksTopThree()
     {
         GameRank.addSelfGoods("swjm", 1001, 60);
-        GameRank.submitRankScore("sdels", "5", null);
+        OtherPlayers("sdels", 5);
         StartBlockGame();
         LandLow("Cube_1");
         Play("collide Cube_2 Base/Cube_1", "frames 1");
@@ -232,7 +232,6 @@ public class SwjmBlockStackTests : GameTest
         TapAt(-3.5f, true);
         Play("click UI_StackingUp/revivePanel/btnNoRevive", "frames 95");
         Assert.Contains("StackingUp: Submit score SUCCESS!", Logs);
-        Assert.Equal("2", GameRank.getRankInfo("swjm", "week")[1].score);
         Assert.Equal(120, Saved().highestScore_Stack);
         Assert.True(Active("UI_StackingUp/gameOverPanel"));
         Assert.Equal("2", TextAt("UI_StackingUp/gameOverPanel/txtFinalScore"));

@@ -88,7 +88,7 @@ public class SwjmTests : GameTest
     public void TheLeaderboardShowsEachBoardsWeekAndThePlayersOwnRow()
     {
         GameRank.submitRankScore("swjm", "30", null);
-        GameRank.submitRankScore("swjm", "12", null);
+        OtherPlayers("swjm", 12);
         GameRank.submitRankScore("sdels", "7", null);
         Engine.LoadScene("SWJMMainScence");
         Play("frames 2");

@@ -150,7 +150,7 @@ namespace welvabex
             }
         }
 
-        /// <summary>The scores submitted in the date mode's period, highest first, numbered from 1 (at most 100 rows).</summary>
+        /// <summary>One row per player, its best score in the date mode's period, highest first, numbered from 1 (at most 100 rows).</summary>
         public static List<RankItem> getRankInfo(string mode, string dateMode)
         {
             LyServerData data = LyServer.Load();
@@ -164,18 +164,19 @@ namespace welvabex
             List<LyScore> scores = Ranked(modeData, dateMode);
             for (int i = 0; i < scores.Count && i < MaxRankRows; i++)
             {
+                bool own = scores[i].userName == null;
                 list.Add(new RankItem
                 {
                     rankId = i + 1,
-                    userName = profile.userName,
-                    headImgUrl = profile.headImgUrl,
+                    userName = own ? profile.userName : scores[i].userName,
+                    headImgUrl = own ? profile.headImgUrl : scores[i].headImgUrl,
                     score = scores[i].score.ToString(),
                 });
             }
             return list;
         }
 
-        /// <summary>The row of the player's best score in that list, or -1 when not on it.</summary>
+        /// <summary>The place of the player's row in that list, or -1 when not on it.</summary>
         public static int getSelfRankId(string mode, string dateMode)
         {
             LyModeData modeData = LyServer.Load().Find(mode);
@@ -224,14 +225,15 @@ namespace welvabex
         private static List<LyScore> Ranked(LyModeData modeData, string dateMode)
         {
             System.DateTime start = LyServer.PeriodStart(dateMode);
-            // Highest first; OrderByDescending keeps equal scores in submission order.
-            return modeData.scores.Where(s => s.time >= start).OrderByDescending(s => s.score).ToList();
+            // Each player's best (the player's own rows have no userName), highest first; OrderByDescending keeps
+            // equal scores in submission order.
+            return modeData.scores.Where(s => s.time >= start).GroupBy(s => s.userName)
+                .Select(g => g.OrderByDescending(s => s.score).First()).OrderByDescending(s => s.score).ToList();
         }
 
         private static LyScore Best(LyModeData modeData, string dateMode)
         {
-            List<LyScore> ranked = Ranked(modeData, dateMode);
-            return ranked.Count == 0 ? null : ranked[0];
+            return Ranked(modeData, dateMode).FirstOrDefault(s => s.userName == null);
         }
 
         private static LyProfile SelfProfile(LyServerData data, string mode)

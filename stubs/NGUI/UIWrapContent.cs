@@ -1,6 +1,6 @@
 // Stand-in for NGUI's UIWrapContent: a recycled list. Each child row is handed to onInitializeItem
-// with its row number and the data index it shows (0, -1, -2, ... down the list), when that index lies
-// within minIndex..maxIndex (any index when the two are equal).
+// with its row number and the data index it shows (0, -1, -2, ... down the list); minIndex..maxIndex
+// only limits scrolling, which this stand-in does not do.
 using UnityEngine;
 
 public class UIWrapContent : MonoBehaviour
@@ -32,11 +32,7 @@ public class UIWrapContent : MonoBehaviour
         }
         for (int i = 0; i < transform.childCount; i++)
         {
-            int realIndex = -i;
-            if (minIndex == maxIndex || (minIndex <= realIndex && realIndex <= maxIndex))
-            {
-                onInitializeItem(transform.GetChild(i).gameObject, i, realIndex);
-            }
+            onInitializeItem(transform.GetChild(i).gameObject, i, -i);
         }
     }
 }
