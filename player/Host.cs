@@ -88,7 +88,8 @@ public static class Host
 
     /// <summary>
     /// Runs a chain of members from a type, such as "GameControl.GetInstance.Init", with the words after it as the
-    /// last method's string arguments: the calls that a start-up branch makes, for a run that begins behind it.
+    /// last method's arguments, each turned into its parameter's type: the calls that a start-up branch makes, for a
+    /// run that begins behind it.
     /// </summary>
     public static void Call(string chain, string[] args)
     {
@@ -102,15 +103,23 @@ public static class Host
         for (int i = first; i < parts.Length; i++)
         {
             Type t = target == null ? type : target.GetType();
-            object[] callArgs = i == parts.Length - 1 ? args : new object[0];
+            string[] words = i == parts.Length - 1 ? args : new string[0];
             PropertyInfo p = t.GetProperty(parts[i], flags);
             FieldInfo f = t.GetField(parts[i], flags);
-            MethodInfo m = t.GetMethods(flags).FirstOrDefault(x => x.Name == parts[i] && x.GetParameters().Length == callArgs.Length
-                && x.GetParameters().All(a => a.ParameterType == typeof(string)));
+            MethodInfo m = t.GetMethods(flags).FirstOrDefault(x => x.Name == parts[i] && x.GetParameters().Length == words.Length);
             if (p == null && f == null && m == null) { Console.WriteLine("! " + t.Name + " has no " + parts[i]); return; }
-            try { target = p != null ? p.GetValue(target) : f != null ? f.GetValue(target) : m.Invoke(target, callArgs); }
+            try { target = p != null ? p.GetValue(target) : f != null ? f.GetValue(target)
+                    : m.Invoke(target, m.GetParameters().Select((a, k) => Word(words[k], a.ParameterType)).ToArray()); }
             catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException ?? e).Throw(); }
         }
+    }
+
+    /// <summary>A word as a value of the type: "null" for a reference, an enum's name, a number, a bool or the word itself.</summary>
+    private static object Word(string word, Type type)
+    {
+        if (word == "null" && !type.IsValueType) return null;
+        if (type.IsEnum) return Enum.Parse(type, word, true);
+        return Convert.ChangeType(word, type, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     private static Type TypeNamed(string name)

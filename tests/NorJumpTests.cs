@@ -19,8 +19,8 @@ public class NorJumpTests : GameTest
     {
         GameRank.setSelfGoods("norneren", 1001, diamonds);
         Engine.LoadScene("MainScene");
-        Play("call NORNEREN_UIManager.GetInstance.Init", "call GameControl.GetInstance.Init",
-            "call UnityEngine.SceneManagement.SceneManager.LoadScene StartScene", "frames 1",
+        Play(NorMenuTests.WayIn);
+        Play("frames 1",
             "click " + Ui + "BackgroundPanel(Clone)/StartPanel/JumpBtn", "frames 1",
             "click " + Ui + "BackgroundPanel(Clone)/TrySkinPanel/jumpOverBtn", "frames 120");
         Assert.Equal("JumpyBallScene", ActiveScene);

@@ -14,11 +14,14 @@ public class NorMenuTests : GameTest
     private const string Menu = Ui + "BackgroundPanel(Clone)/";
     private const string TrySkin = Menu + "TrySkinPanel/";
 
+    /// <summary>The calls of the check's success branch, host commands shared with the README.</summary>
+    internal static readonly string[] WayIn = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "NorWayIn.txt"));
+
     private void StartBehindTheCheck()
     {
         Engine.LoadScene("MainScene");
-        Play("call NORNEREN_UIManager.GetInstance.Init", "call GameControl.GetInstance.Init",
-            "call UnityEngine.SceneManagement.SceneManager.LoadScene StartScene", "frames 1");
+        Play(WayIn);
+        Play("frames 1");
     }
 
     private static int Goods(int id) { return GameRank.getSelfGoods("norneren", id, 0); }
@@ -74,7 +77,7 @@ public class NorMenuTests : GameTest
     {
         StartBehindTheCheck();
         Play("click " + Menu + "TabList/SignBtn", "frames 30", "click " + Ui + "SignPanel(Clone)/signBtn", "frames 1");
-        Assert.Equal(0, Goods(1001));
+        Assert.Equal(50, Goods(1001));
         Assert.True(Active(Ui + "SignPanel(Clone)/signBtn"));
     }
 
@@ -142,7 +145,7 @@ public class NorMenuTests : GameTest
     public void AWatchedVideoLendsTheChosenJumpSkinForAnHourAndJumpLoadsBehindTheMask()
     {
         StartBehindTheCheck();
-        Play("click " + Menu + "StartPanel/JumpBtn", "frames 1", "toggle " + TrySkin + "SkinTipsPanel/bg/rushSkinItems/item2 on");
+        Play("click " + Menu + "StartPanel/JumpBtn", "frames 1", "toggle " + TrySkin + "SkinTipsPanel/bg/rushSkinItems/item1 on");
         LyAds.testRewardNext = true;
         Play("click " + TrySkin + "trySkinBtn");
         Assert.Equal(1, Goods(2002));

@@ -19,8 +19,8 @@ public class NorRushTests : GameTest
         GameRank.setSelfGoods("norneren", 1001, diamonds);
         if (!firstRun) GameRank.setSelfGoods("norneren", 4567, 1);
         Engine.LoadScene("MainScene");
-        Play("call NORNEREN_UIManager.GetInstance.Init", "call GameControl.GetInstance.Init",
-            "call UnityEngine.SceneManagement.SceneManager.LoadScene StartScene", "frames 1",
+        Play(NorMenuTests.WayIn);
+        Play("frames 1",
             "click " + Ui + "BackgroundPanel(Clone)/StartPanel/RushBtn", "frames 1",
             "click " + Ui + "BackgroundPanel(Clone)/TrySkinPanel/jumpOverBtn", "frames 400");
         Assert.Equal("RushScene", ActiveScene);
