@@ -89,7 +89,7 @@ public class NorRushTests : GameTest
         Play("frames 60");
         Assert.True(Score() > score);
 
-        Play(Crash, "frames 130");
+        Play(Crash.Replace("cone_L", "cone_R"), "frames 130");
         Assert.False(Active(Ui + "FuHuoPanel(Clone)"));
         Assert.True(Active(Ui + "RollballScore(Clone)"));
     }
