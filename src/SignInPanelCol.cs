@@ -66,6 +66,12 @@ public class SignInPanelCol : MonoBehaviour {
             GameSign.resetSignNum(Tools.mode_id);
         }
         int signday = GameSign.getSignNum(Tools.mode_id); //已签天数
+        // After a finished seven-day streak with a new sign-in due, the count starts over at day one.
+        if (GameSign.isNeedSign(Tools.mode_id) && signday == 7)
+        {
+            GameSign.resetSignNum(Tools.mode_id);
+            signday = 0;
+        }
 
         // Expects exactly seven children under SignInDay, each with the reward text as child 0 and
         // the done mark as child 1.
@@ -75,13 +81,7 @@ public class SignInPanelCol : MonoBehaviour {
             Text dayDiamondNum = day.GetChild(0).GetComponent<Text>();
             Debug.Log( WSingleton<DataSetter>.Instance.signInDiamondRewards[i]);
             dayDiamondNum.text = string.Empty+WSingleton<DataSetter>.Instance.signInDiamondRewards[i];
-            // After a finished seven-day streak with a new sign-in due, the count is reset; on
-            // that pass the day is not styled.
-            if (GameSign.isNeedSign(Tools.mode_id) && signday == 7)
-            {
-                GameSign.resetSignNum(Tools.mode_id);
-            }
-            else if (i < signday)//已签到
+            if (i < signday)//已签到
             {
                 day.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/sign_done", typeof(Sprite)) as Sprite; ;
                 day.GetChild(0).gameObject.SetActive(false);

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,10 +19,16 @@ public class SwjmTests : GameTest
     private static Data Saved() { return WSingleton<DataManager>.Instance.GameData; }
 
     [Fact]
-    public void SignInPaysTheDaysDiamondsDoubledOnlyByAWatchedVideo()
+    public void SignInPaysTheDaysDiamondsDoubledOnlyByAWatchedVideoAndAFullStreakStartsOver()
     {
+        Directory.CreateDirectory(Application.persistentDataPath);
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, "lysdk_server.json"), "{\"modes\":{\"swjm\":"
+            + "{\"signNum\":7,\"lastSignDate\":\"" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd") + "\"}}}");
         Engine.LoadScene("SWJMMainScence");
-        Play("frames 2", "click Canvas/SignInPanel/btnSginInDay", "frames 130");
+        Play("frames 2");
+        Assert.Equal("sign_today", Engine.FindPath("Canvas/SignInPanel/SignInDay/day1").GetComponent<Image>().sprite.name);
+        Assert.False(Active("Canvas/SignInPanel/SignInDay/day7/imgDone"));
+        Play("click Canvas/SignInPanel/btnSginInDay", "frames 130");
         Assert.True(GameSign.isNeedSign("swjm"));
         Assert.Equal(0, GameRank.getSelfGoods("swjm", 1001));
 
