@@ -54,6 +54,7 @@ public class SkinPageCol : MonoBehaviour
                     // Falls back to "Default" only when the expired skin was the one in use.
                     globalManager.dataManager.GameData.currentSkinID = "Default";
                 }
+                DataManager.SaveByJson();
             }
             Debug.Log(dataSetter.skinDataList[i].skinID);
             item.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/skin_" + dataSetter.skinDataList[i].skinID, typeof(Sprite)) as Sprite;

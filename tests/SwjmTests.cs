@@ -76,16 +76,19 @@ public class SwjmTests : GameTest
     }
 
     [Fact]
-    public void AnExpiredTrialSkinIsLockedAgainAndTheDefaultChosen()
+    public void AnExpiredTrialSkinIsLockedAgainAndTheDefaultChosenForGood()
     {
         Engine.LoadScene("SWJMMainScence");
         LyAds.testRewardNext = true;
         Play("frames 2", "click " + Skins + "#3/btnMask", "click Canvas/SkinPage/imgLockTips/btnTry");
         WSingleton<LimitTimeMgr>.Instance.SetVideoSkinDeadline("Soccer", DateTime.Now.AddMinutes(-1).ToString("o", CultureInfo.InvariantCulture));
 
-        Engine.Reset();
-        Engine.LoadScene("SWJMMainScence");
-        Play("frames 2");
+        for (int launch = 0; launch < 2; launch++)
+        {
+            Engine.Reset();
+            Engine.LoadScene("SWJMMainScence");
+            Play("frames 2");
+        }
         Assert.False(Saved().skinUnlockDict["Soccer"]);
         Assert.Equal("Default", Saved().currentSkinID);
         Assert.True(Active(Skins + "#3/btnMask"));
