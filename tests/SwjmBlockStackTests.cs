@@ -222,6 +222,7 @@ public class SwjmBlockStackTests : GameTest
     {
         GameRank.submitRankScore("swjm", "120", null);
         StartStacking();
+        Assert.Equal("0", TextAt("UI_StackingUp/txtScore"));
         Assert.Contains("Skin Woven UNLOCKED!", Logs);
         Assert.Contains("Skin Soccer UNLOCKED!", Logs);
         Assert.False(Saved().skinUnlockDict["Retro"]);
@@ -240,6 +241,7 @@ public class SwjmBlockStackTests : GameTest
 
         Play("click UI_StackingUp/gameOverPanel/btnRestart", "frames 215");
         Assert.Equal(2, Engine.FindPath("StackHolder").transform.childCount);
+        Assert.Equal("0", TextAt("UI_StackingUp/txtScore"));
         TapAt(0f, false);
         Assert.Equal("2", TextAt("UI_StackingUp/txtScore"));
     }

@@ -1230,6 +1230,7 @@ namespace StackingUp.Managers
             RecycleAllStacks();
 
             InitializeGamePlayData();
+            stackUiScript.txtScore.text = currentScore.ToString();
 
             // 我们需要先赋予好新的颜色数据矩阵，然后再进行背景色的初始化，否则可能会造成截取矩阵数据长度与梯度颜色数据
             // 矩阵数据长度不同步，进而导致程序内部报错
