@@ -173,12 +173,13 @@ public class KxpsTests : GameTest
     }
 
     [Fact]
-    public void ExpiredSkinsFallBackToSkinZeroWhenTheMenuStartsAndWhenItReturns()
+    public void TheSavedGunSkinIsWornAndExpiredSkinsFallBackToSkinZeroWhenTheMenuStartsAndWhenItReturns()
     {
-        Saved(d => { d.ScenceSkinDic["chengshi"] = true; d.defaultScence = 1; });
+        Saved(d => { d.ScenceSkinDic["chengshi"] = true; d.defaultScence = 1; d.GunSkinDic["gunSkin2"] = true; d.defaultGunSkin = 1; });
         LimitTimeMgr.Instance.SetVideoSkinDeadline("chengshi", DateTime.Now.AddMinutes(-1).ToString("o"));
         Engine.LoadScene("KXPS");
         Play("frames 2");
+        Assert.Equal("gunSkin2", At("Player").GetComponent<Renderer>().material.name);
         Assert.False(KXPS_DataManager.GetInstance().GameData.ScenceSkinDic["chengshi"]);
         Assert.Equal(0, KXPS_DataManager.GetInstance().GameData.defaultScence);
         Assert.Equal("haidao", GameObject.FindGameObjectWithTag("scence").name);
