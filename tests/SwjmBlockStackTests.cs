@@ -72,6 +72,11 @@ public class SwjmBlockStackTests : GameTest
         Play("frames 10");
         Assert.True(BaseRotate.isClick);
         Assert.True(BaseRotate.isLuo);
+        LandLow("Cube_1");
+        Play("click Canvas/btnPause", "frames 1", "click Canvas/PausePanel/btnAgain", "frames 2");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0f, BuildingBlockGameCol.score);
+        Assert.Null(Engine.FindPath("Cube_2"));
         Play("click Canvas/btnPause", "frames 1", "click Canvas/PausePanel/btnMainScence", "frames 1");
         Assert.Equal("SWJMMainScence", ActiveScene);
     }
