@@ -72,6 +72,11 @@ public class SwjmBlockStackTests : GameTest
         Play("frames 10");
         Assert.True(BaseRotate.isClick);
         Assert.True(BaseRotate.isLuo);
+        LandLow("Cube_1");
+        Play("click Canvas/btnPause", "frames 1", "click Canvas/PausePanel/btnAgain", "frames 2");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0f, BuildingBlockGameCol.score);
+        Assert.Null(Engine.FindPath("Cube_2"));
         Play("click Canvas/btnPause", "frames 1", "click Canvas/PausePanel/btnMainScence", "frames 1");
         Assert.Equal("SWJMMainScence", ActiveScene);
     }
@@ -222,6 +227,7 @@ public class SwjmBlockStackTests : GameTest
     {
         GameRank.submitRankScore("swjm", "120", null);
         StartStacking();
+        Assert.Equal("0", TextAt("UI_StackingUp/txtScore"));
         Assert.Contains("Skin Woven UNLOCKED!", Logs);
         Assert.Contains("Skin Soccer UNLOCKED!", Logs);
         Assert.False(Saved().skinUnlockDict["Retro"]);
@@ -239,6 +245,7 @@ public class SwjmBlockStackTests : GameTest
 
         Play("click UI_StackingUp/gameOverPanel/btnRestart", "frames 215");
         Assert.Equal(2, Engine.FindPath("StackHolder").transform.childCount);
+        Assert.Equal("0", TextAt("UI_StackingUp/txtScore"));
         TapAt(0f, false);
         Assert.Equal("2", TextAt("UI_StackingUp/txtScore"));
     }
