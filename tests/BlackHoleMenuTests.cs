@@ -118,6 +118,9 @@ public class BlackHoleMenuTests : GameTest
         string mine = "UIManager/Normal/ListNewView/mine-case/";
         Assert.Equal("120", Engine.FindPath(mine + "cord").GetComponent<Text>().text);
         Assert.True(Engine.FindPath(mine + "first").GetComponent<Image>().enabled);
+        Assert.True(Active(mine + "photo-case/photo-size/woman"));
+        Assert.False(Active(mine + "photo-case/photo-size/man"));
+        Assert.False(Active("UIManager/Normal/ListNewView/ScrollView/Viewport/Content/case(Clone)/photo-case/photo-size/man"));
         Assert.Equal("120", Engine.FindPath("UIManager/Normal/ListNewView/ScrollView/Viewport/Content/case(Clone)/cord").GetComponent<Text>().text);
         Play("click UIManager/Normal/ListNewView/allclose_Button");
         Assert.False(Active("UIManager/Normal/ListNewView"));
@@ -135,6 +138,7 @@ public class BlackHoleMenuTests : GameTest
         Play("click " + Skins + "3");
         Assert.Equal(2002, Goods(3000));
         Assert.Equal("经典模式获得第1名", Engine.FindPath("UIManager/PopUp/UnLockView/Text/Text").GetComponent<Text>().text);
+        Assert.False(Active("UIManager/PopUp/UnLockView/Get"));
         Play("click UIManager/PopUp/UnLockView/CloseBtn", "frames 1");
         Assert.Null(Engine.FindPath("UIManager/PopUp/UnLockView"));
     }
@@ -195,6 +199,7 @@ public class BlackHoleMenuTests : GameTest
         Play("click " + Menu + "LimitTimeBtn", "click UIManager/Normal/LimitTimeView/Win/ViewBtn");
         Assert.True(Active("UIManager/TopBar/ShowNewComment"));
         Assert.Equal(0, Goods(2005));
+        Assert.False(Active("UIManager/PopUp/ShowText/bigeye_icon"));
         Play("click UIManager/TopBar/ShowNewComment/Go");
         Assert.Equal(1, Goods(2005));
         Assert.False(Active("UIManager/TopBar/ShowNewComment"));

@@ -157,6 +157,7 @@ public class BlackHoleRoundTests : GameTest
         Assert.True(leader.transform.Find("SizeScaler/ColliderScaleSyncHolder/Crown").gameObject.activeSelf);
         EatOwnBoxes();
         MoveTo(victim.transform.position);
+        Assert.False(Active("UIManager/PopUp/ShowText/One"));
         Eat(PlayerHole, Scaler(victim));
         Assert.False(Scaler(victim).GetComponent<SphereCollider>().enabled);
         Assert.Equal("吞噬1个对手", TextAt("UIManager/Fixed/ClassicalPlayView/Eat/kill"));
@@ -167,6 +168,7 @@ public class BlackHoleRoundTests : GameTest
         Assert.True(Active("Player/SizeScaler/ColliderScaleSyncHolder/Crown"));
         Assert.False(leader.transform.Find("SizeScaler/ColliderScaleSyncHolder/Crown").gameObject.activeSelf);
 
+        Assert.False(Active("UIManager/PopUp/ShowText/bear_icon"));
         Play("frames " + 181 * 60);
         Assert.True(Active("UIManager/Normal/ClassicalNewEndView"));
         Assert.Equal("积分 +100", TextAt("UIManager/Normal/ClassicalNewEndView/GridParent/Grid(Clone)/OtherScore"));
