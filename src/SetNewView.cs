@@ -57,15 +57,13 @@ public class SetNewView : UIWindowBase
         {
             man.SetActive(true);
             woman.SetActive(false);
-            // Select only gives the toggle UI focus; it does not set isOn, so the toggle state may
-            // differ from the stored sex.
-            mansexcase_Toggle.Select();
+            mansexcase_Toggle.isOn = true;
         }
         else
         {
             man.SetActive(false);
             woman.SetActive(true);
-            womansexcase_Toggle.Select();
+            womansexcase_Toggle.isOn = true;
         }
         // Setting the sliders after their listeners fire them, which seeds the mediator's pending
         // volumes; if a value is unchanged no event fires and the pending volume stays at its old

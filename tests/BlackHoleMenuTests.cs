@@ -174,17 +174,20 @@ public class BlackHoleMenuTests : GameTest
     [Fact]
     public void SettingsCheckTheNameAndKeepProfileAndVolumes()
     {
+        welvabex.GameRank.submitUserInfo("hddts", new UserInfo { userName = "洞主", sex = 1, headImgUrl = "1" }, null);
         Boot();
         string set = "UIManager/Normal/SetNewView/";
         Play("click " + Menu + "ButtonLayout/Setting_Button", "type " + set + "name/name_Input shit", "click " + set + "sure_Button");
         Assert.Contains("[Toast] 名字中含有非法字符,请重新输入", Logs);
         Assert.True(Active("UIManager/Normal/SetNewView"));
-        Play("type " + set + "name/name_Input 洞主", "toggle " + set + "sex/mansexcase_Toggle on", "toggle " + set + "sex/womansexcase_Toggle on",
+        Assert.True(Engine.FindPath(set + "sex/mansexcase_Toggle").GetComponent<Toggle>().isOn);
+        Play("type " + set + "name/name_Input 洞主", "toggle " + set + "sex/womansexcase_Toggle on",
              "slide " + set + "Music_Slider 0.25", "slide " + set + "Audio_Slider 0.5", "click " + set + "sure_Button");
         Assert.False(Active("UIManager/Normal/SetNewView"));
         UserInfo user = welvabex.GameRank.getSelfInfo("hddts");
         Assert.Equal("洞主", user.userName);
         Assert.Equal(2, user.sex);
+        Assert.Equal("2", user.headImgUrl);
         Assert.Equal(0.25f, PlayerPrefs.GetFloat("Setting_Music"));
         Assert.Equal(0.5f, PlayerPrefs.GetFloat("Setting_Sfx"));
         Assert.Equal(0.25f, Engine.FindPath("SoundManager").GetComponent<AudioSource>().volume);

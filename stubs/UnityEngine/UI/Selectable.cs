@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.Selectable: the interactable flag and selection through the event system.
+// Stand-in for UnityEngine.UI.Selectable: the interactable flag.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -31,16 +31,6 @@ namespace UnityEngine.UI
                 }
             }
             return true;
-        }
-
-        /// <summary>Makes this the selected object of the current event system.</summary>
-        public virtual void Select()
-        {
-            if (EventSystem.current == null)
-            {
-                return;
-            }
-            EventSystem.current.SetSelectedGameObject(gameObject);
         }
     }
 }
