@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using BlackHole.Player;
+using BlackHole.SceneObject;
 using UnityEngine;
 using UnityEngine.UI;
 using welvabex;
@@ -124,21 +125,25 @@ public class BlackHoleRoundTests : GameTest
         Assert.Equal(2.0f / 1.5f, Go("Player/SizeScaler").transform.localScale.x, 3);
         Eat(PlayerHole, Go("Props/Bench_100003"));
         Assert.Equal(42, PlayerHole.HoleData.CurrentScore_Total);
-        Assert.Equal(42f / 244f, Go("UIManager/Fixed/OneSelfView/Slider").GetComponent<Slider>().value, 3);
+        Assert.Equal(42f / 674f, Go("UIManager/Fixed/OneSelfView/Slider").GetComponent<Slider>().value, 3);
     }
 
     [Fact]
-    public void ASingleRoundEndsWithTheEatenShareItsPointsAndTheLeaderboard()
+    public void ASingleRoundThatEatsEverythingEndsAtTheFirstTierAndTheLeaderboard()
     {
         StartRound("oneself_Button");
-        Eat(PlayerHole, Go("Props/Box1_100002"));
-        Eat(PlayerHole, Go("Props/Box2_100002"));
-        Eat(PlayerHole, Go("Props/Bench_100003"));
+        foreach (ObjBase prop in Go("Props").GetComponentsInChildren<ObjBase>().OrderBy(p => p.GetObjectData().ConsumeLevel).ToArray())
+        {
+            MoveTo(prop.transform.position);
+            Eat(PlayerHole, prop.gameObject);
+        }
+        Assert.Equal(7, PlayerHole.HoleData.CurrentHoleLevel);
         Play("frames " + 303 * 60);
         Assert.True(Active("UIManager/Normal/PersonalNewView"));
-        Assert.Equal("16%", TextAt("UIManager/Normal/PersonalNewView/Progress_Text"));
-        Assert.Equal("积分  +5", TextAt("UIManager/Normal/PersonalNewView/Card"));
-        Assert.Equal("5", welvabex.GameRank.getSelfRankScore("hddts", "all"));
+        Assert.Equal("100%", TextAt("UIManager/Normal/PersonalNewView/Progress_Text"));
+        Assert.Equal("积分  +100", TextAt("UIManager/Normal/PersonalNewView/Card"));
+        Assert.Equal("100", welvabex.GameRank.getSelfRankScore("hddts", "all"));
+        Assert.False(Active("UIManager/PopUp/ShowText/cat_icon"));
     }
 
     [Fact]
