@@ -118,6 +118,9 @@ public class BlackHoleMenuTests : GameTest
         string mine = "UIManager/Normal/ListNewView/mine-case/";
         Assert.Equal("120", Engine.FindPath(mine + "cord").GetComponent<Text>().text);
         Assert.True(Engine.FindPath(mine + "first").GetComponent<Image>().enabled);
+        Assert.True(Active(mine + "photo-case/photo-size/woman"));
+        Assert.False(Active(mine + "photo-case/photo-size/man"));
+        Assert.False(Active("UIManager/Normal/ListNewView/ScrollView/Viewport/Content/case(Clone)/photo-case/photo-size/man"));
         Assert.Equal("120", Engine.FindPath("UIManager/Normal/ListNewView/ScrollView/Viewport/Content/case(Clone)/cord").GetComponent<Text>().text);
         Play("click UIManager/Normal/ListNewView/allclose_Button");
         Assert.False(Active("UIManager/Normal/ListNewView"));
@@ -135,6 +138,7 @@ public class BlackHoleMenuTests : GameTest
         Play("click " + Skins + "3");
         Assert.Equal(2002, Goods(3000));
         Assert.Equal("经典模式获得第1名", Engine.FindPath("UIManager/PopUp/UnLockView/Text/Text").GetComponent<Text>().text);
+        Assert.False(Active("UIManager/PopUp/UnLockView/Get"));
         Play("click UIManager/PopUp/UnLockView/CloseBtn", "frames 1");
         Assert.Null(Engine.FindPath("UIManager/PopUp/UnLockView"));
     }
@@ -170,17 +174,20 @@ public class BlackHoleMenuTests : GameTest
     [Fact]
     public void SettingsCheckTheNameAndKeepProfileAndVolumes()
     {
+        welvabex.GameRank.submitUserInfo("hddts", new UserInfo { userName = "洞主", sex = 1, headImgUrl = "1" }, null);
         Boot();
         string set = "UIManager/Normal/SetNewView/";
         Play("click " + Menu + "ButtonLayout/Setting_Button", "type " + set + "name/name_Input shit", "click " + set + "sure_Button");
         Assert.Contains("[Toast] 名字中含有非法字符,请重新输入", Logs);
         Assert.True(Active("UIManager/Normal/SetNewView"));
-        Play("type " + set + "name/name_Input 洞主", "toggle " + set + "sex/mansexcase_Toggle on", "toggle " + set + "sex/womansexcase_Toggle on",
+        Assert.True(Engine.FindPath(set + "sex/mansexcase_Toggle").GetComponent<Toggle>().isOn);
+        Play("type " + set + "name/name_Input 洞主", "toggle " + set + "sex/womansexcase_Toggle on",
              "slide " + set + "Music_Slider 0.25", "slide " + set + "Audio_Slider 0.5", "click " + set + "sure_Button");
         Assert.False(Active("UIManager/Normal/SetNewView"));
         UserInfo user = welvabex.GameRank.getSelfInfo("hddts");
         Assert.Equal("洞主", user.userName);
         Assert.Equal(2, user.sex);
+        Assert.Equal("2", user.headImgUrl);
         Assert.Equal(0.25f, PlayerPrefs.GetFloat("Setting_Music"));
         Assert.Equal(0.5f, PlayerPrefs.GetFloat("Setting_Sfx"));
         Assert.Equal(0.25f, Engine.FindPath("SoundManager").GetComponent<AudioSource>().volume);
@@ -195,6 +202,7 @@ public class BlackHoleMenuTests : GameTest
         Play("click " + Menu + "LimitTimeBtn", "click UIManager/Normal/LimitTimeView/Win/ViewBtn");
         Assert.True(Active("UIManager/TopBar/ShowNewComment"));
         Assert.Equal(0, Goods(2005));
+        Assert.False(Active("UIManager/PopUp/ShowText/bigeye_icon"));
         Play("click UIManager/TopBar/ShowNewComment/Go");
         Assert.Equal(1, Goods(2005));
         Assert.False(Active("UIManager/TopBar/ShowNewComment"));
