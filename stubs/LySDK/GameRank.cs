@@ -184,13 +184,8 @@ namespace welvabex
             {
                 return -1;
             }
-            LyScore best = Best(modeData, dateMode);
-            if (best == null)
-            {
-                return -1;
-            }
-            int index = Ranked(modeData, dateMode).IndexOf(best);
-            return index < MaxRankRows ? index + 1 : -1;
+            int index = Ranked(modeData, dateMode).FindIndex(s => s.userName == null);
+            return index >= 0 && index < MaxRankRows ? index + 1 : -1;
         }
 
         /// <summary>The player's best score in the period, or "" when none.</summary>
