@@ -24,8 +24,8 @@ namespace BlackHole.Classic
         /// </summary>
         private int startCount = 3;
         /// <summary>
-        /// Round length in seconds, decremented by the round coroutine; 180 formats as "03:00" on
-        /// the first tick.
+        /// Round length in seconds, set again when each round's timer starts and decremented by the
+        /// round coroutine; 180 formats as "03:00" on the first tick.
         /// </summary>
         private int endCount = 180;
 
@@ -88,6 +88,7 @@ namespace BlackHole.Classic
             CloseGamePage();
             MonoSingleton<SoundManager>.Instance.PlaySfx(SoundManager.HDDZZ_AudioSourceType.BgMusic, SoundManager.Clips.MusicSingleMode.ToString(), true);
 
+            endCount = 180;
             StartCoroutine(CountDownGaming());
         }
 

@@ -33,9 +33,9 @@ namespace BlackHole.Classic
                     playerList = new List<BlackHoleCtrl>();
                 }
                 playerList.Clear();
-                // playerList becomes the same list object as SingleRoundPlayers, so reordering it
-                // below also reorders the shared list.
-                playerList = ClassicRankData.SingleRoundPlayers;
+                // playerList is this manager's own copy of SingleRoundPlayers, so clearing and
+                // reordering it leaves the shared list alone.
+                playerList.AddRange(ClassicRankData.SingleRoundPlayers);
 
                 if (dataList == null)
                 {

@@ -23,8 +23,8 @@ namespace BlackHole.Single
     {
         private int startCount = 3;
         /// <summary>
-        /// Play time in seconds; counted down in place, so a second round on the same instance
-        /// starts at zero.
+        /// Play time in seconds; counted down in place and set again when each round's timer
+        /// starts.
         /// </summary>
         private int endCount = 300;
         HoleData playerData;
@@ -80,6 +80,7 @@ namespace BlackHole.Single
                 }
                 GarvedexGameKernel.Get<AppFacade>().SendNotification("CHANGESLIDERVALUE", (object)sliderValue);
             };
+            endCount = 300;
             StartCoroutine(CountDownGaming());
         }
 
