@@ -36,11 +36,9 @@ namespace BlackHole.Player
                 if (currentSceneObjCtrl == null || currentSceneObjCtrl.gameObject != targetCollider.gameObject)
                 {
                     currentSceneObjCtrl = targetCollider.GetComponent<ObjBase>();
-
-                    // This object id is never consumable; the check runs only when the cached
-                    // object changes, so a cached match is rechecked by level below.
-                    if (currentSceneObjCtrl.GetObjectId() == "299991") return false;
                 }
+                // This object id is never consumable, whether or not the object is cached.
+                if (currentSceneObjCtrl.GetObjectId() == "299991") return false;
                 currentSceneObjData = currentSceneObjCtrl.GetObjectData();
 
                 if (m_BlackHoleCtrl.HoleData.CurrentHoleLevel > currentSceneObjData.ConsumeLevel)

@@ -19,9 +19,9 @@ namespace BlackHole.Player
 				{
 					if (this.CurrentHoleLevel == GarvedexGameKernel.Get<LocalDataMgr>().MaxHoleLevel - 1)
 					{
-						// In battle, the last level is reached only when the life score is at or
-						// below the required score, which is the reverse of the usual check.
-						if (this.CurrentScore_ThisLife <= this.NextHoleLevelData.RequiredScore)
+						// In battle, the last level is reached only when the life score reaches
+						// the required score.
+						if (this.CurrentScore_ThisLife >= this.NextHoleLevelData.RequiredScore)
 						{
 							this.LevelUp();
 						}
