@@ -1,9 +1,13 @@
 using System;
 using System.Linq;
+using BlackHole.Battle;
+using BlackHole.Classic;
+using BlackHole.Managers;
 using BlackHole.Player;
 using BlackHole.SceneObject;
 using UnityEngine;
 using UnityEngine.UI;
+using QFramework;
 using welvabex;
 using Xunit;
 
@@ -184,6 +188,24 @@ public class BlackHoleRoundTests : GameTest
     }
 
     [Fact]
+    public void TheClassicControllerEnabledAgainKeepsTheHolesAndTimesAWholeSecondRound()
+    {
+        StartRound("classical_Button");
+        Play("frames 190");
+        GameObject modeCtrl = Go("SceneLoader/modeCtrl");
+        modeCtrl.GetComponent<ClassicRankManager>().enabled = false;
+        modeCtrl.GetComponent<ClassicRankManager>().enabled = true;
+        Assert.Equal(8, ClassicRankData.SingleRoundPlayers.Count);
+        Play("frames " + 181 * 60);
+        Assert.True(Active("UIManager/Normal/ClassicalNewEndView"));
+        Singleton<GameController>.Instance.OnRestartGame();
+        modeCtrl.SetActive(false);
+        modeCtrl.SetActive(true);
+        Play("frames 190");
+        Assert.Equal("03:00", TextAt("UIManager/Fixed/ClassicalPlayView/timeCase/Time"));
+    }
+
+    [Fact]
     public void AnEatenPlayerComesBackAfterTheCountdownOutsideBattle()
     {
         StartRound("classical_Button");
@@ -230,6 +252,25 @@ public class BlackHoleRoundTests : GameTest
         Play("frames 190");
         Assert.True(Active("Player/SizeScaler/SpinHolder"));
         Assert.False(Active("UIManager/GameUI/BattleFailEndView"));
+    }
+
+    [Fact]
+    public void InBattleAnAiHoleEarnsItsLastLevelAndNeverEatsTheBuff()
+    {
+        StartRound("survive_Button");
+        Play("frames 190");
+        BlackHoleCtrl ai = AiHoles[0];
+        while (ai.HoleData.CurrentHoleLevel < 9) ai.HoleData.LevelUp();
+        foreach (Transform box in Go("Props").transform.Cast<Transform>().Where(t => (t.position - ai.transform.position).magnitude < 0.5f).ToArray())
+            Eat(ai, box.gameObject);
+        Assert.Equal(9, ai.HoleData.CurrentHoleLevel);
+        Play("frames 40");
+        Obj_BattleModeBuff buff = BattleRankData.BuffObj;
+        buff.EvolveToBuff();
+        ai.transform.position = buff.transform.position;
+        Eat(ai, buff.gameObject);
+        Eat(ai, buff.gameObject);
+        Assert.Equal("Consumable", buff.tag);
     }
 
     [Fact]
