@@ -14,7 +14,7 @@ public class ClassicModeCtrl : MonoBehaviour
     /// <summary>
     /// Named a controller but used as the start state of the machine.
     /// </summary>
-    private ClassicStateCtrl m_ClassicStateCtrl;
+    private ClassicStartState m_ClassicStateCtrl;
     private ClassicPlayState m_ClassicPlayState;
     private ClassicEndState m_ClassicEndState;
 
@@ -30,7 +30,7 @@ public class ClassicModeCtrl : MonoBehaviour
         Messenger.AddListener("CLASSIC_PLAY_TO_END", ChangePlayToEnd);
 
         //启用状态
-        m_ClassicStateCtrl = new ClassicStateCtrl("StartState");
+        m_ClassicStateCtrl = new ClassicStartState("StartState");
         m_ClassicPlayState = new ClassicPlayState("PlayState");
         m_ClassicEndState = new ClassicEndState("EndState");
 

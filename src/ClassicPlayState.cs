@@ -68,9 +68,8 @@ public class ClassicPlayState : State
         m_TimeTask = TimerTaskManager.CreateTimeTask("PlayerCountDown", () =>
         {
             Debug.Log("游戏倒计时结束");
-            // Broadcasts "SINGLE_PLAY_TO_END", not the "CLASSIC_PLAY_TO_END" ClassicModeCtrl
-            // listens for.
-            Messenger.Broadcast("SINGLE_PLAY_TO_END");
+            // ClassicModeCtrl listens for this event to move to the end state.
+            Messenger.Broadcast("CLASSIC_PLAY_TO_END");
         }, endCount);
     }
 

@@ -37,9 +37,8 @@ public class ClassicStartState : State
     {
         m_StartCountDown = TimerTaskManager.CreateTimeTask("CountDown", () =>
         {
-            // This event name differs from the "CLASSIC_START_TO_PLAY" listened for by
-            // ClassicModeCtrl, so that listener does not receive it.
-            Messenger.Broadcast("SINGLE_START_TO_PLAY");
+            // ClassicModeCtrl listens for this event to move to the play state.
+            Messenger.Broadcast("CLASSIC_START_TO_PLAY");
         }, startCount);
         MonoSingleton<SoundManager>.Instance.PlaySfx(SoundManager.HDDZZ_AudioSourceType.SFX_Effects_1, SoundManager.Clips.Sfx3sCountDown.ToString(), false);
     }

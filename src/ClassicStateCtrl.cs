@@ -1,7 +1,7 @@
 using DalneNor.FSMMachine;
 
 /// <summary>
-/// Empty state used as the first state of ClassicModeCtrl.
+/// Empty state; ClassicModeCtrl starts in ClassicStartState.
 /// </summary>
 public class ClassicStateCtrl : State
 {

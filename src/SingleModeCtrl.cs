@@ -12,7 +12,7 @@ public class SingleModeCtrl : MonoBehaviour {
     StateMachine m_StateMachine;
 
     public State m_LoadingState;
-    SingleStateCtrl m_SingleStateCtrl;
+    SingleStartState m_SingleStateCtrl;
     SinglePlayState m_SinglePlayState;
     SingleEndState m_SingleEndState;
 
@@ -26,7 +26,7 @@ public class SingleModeCtrl : MonoBehaviour {
 	void Start () {
         Messenger.AddListener("SINGLE_START_TO_PLAY", ChangeStartToPlay);
         Messenger.AddListener("SINGLE_PLAY_TO_END", ChangePlayToEnd);
-        m_SingleStateCtrl = new SingleStateCtrl("StartState");
+        m_SingleStateCtrl = new SingleStartState("StartState");
         m_SinglePlayState = new SinglePlayState("PlayState");
         m_SingleEndState = new SingleEndState("EndState");
 
@@ -62,8 +62,7 @@ public class SingleModeCtrl : MonoBehaviour {
 }
 
 /// <summary>
-/// Empty state used as the machine's start state; the countdown logic lives in SingleStartState,
-/// not here.
+/// Empty state; the machine starts in SingleStartState, which holds the countdown logic.
 /// </summary>
 public class SingleStateCtrl : State
 {

@@ -25,6 +25,7 @@ public class SingleStartState : State
     {
         base.EnterCallback(prev);
         
+        Singleton<GameController>.Instance.OnPlayGame();
         Singleton<GameController>.Instance.SpawnPlayer(SceneType.Single);
         DynamicGI.UpdateEnvironment();
         UIManager.Instance.OpenUIWindow<StartGameView>();
