@@ -388,8 +388,8 @@ namespace BlackHole.Managers
 
         #region Skin Data Mgr
         /// <summary>
-        /// Unlocks every locked skin whose conditions are met, showing a popup for each; a skin can
-        /// unlock and notify more than once if several conditions match.
+        /// Unlocks every locked skin whose conditions are met, showing a popup for each; a skin
+        /// unlocks and notifies once, at the first condition that matches.
         /// </summary>
         public void CheckSkinUnlock()
         {
@@ -403,7 +403,7 @@ namespace BlackHole.Managers
                 if (skinData[skinIDs[i]].IsUnlocked == 0)
                 {
 
-                    for (int j = 0; j < skinData[skinIDs[i]].UnlockConds1.Length; j++)
+                    for (int j = 0; j < skinData[skinIDs[i]].UnlockConds1.Length && skinData[skinIDs[i]].IsUnlocked == 0; j++)
                     {
                         switch (skinData[skinIDs[i]].UnlockConds1[j])
                         {

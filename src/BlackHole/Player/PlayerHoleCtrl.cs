@@ -81,21 +81,13 @@ namespace BlackHole.Player
 		private void RegisterEvents()
 		{
 			this.m_holeData.AddScoreEvent +=  this.UpdateUIScore;
-			this.m_holeData.LevelUpEvent += delegate(PlayerHole currentLevelData, PlayerHole nextLevelData)
-			{
-				this.DisplayUITitle();
-			};
+			this.m_holeData.LevelUpEvent += this.DisplayUITitle;
 		}
 
 		private void UnregisterEvents()
 		{
 			this.m_holeData.AddScoreEvent -=  this.UpdateUIScore;
-			// This removes a new anonymous delegate, so the title handler added in RegisterEvents
-			// stays subscribed.
-			this.m_holeData.LevelUpEvent -= delegate(PlayerHole currentLevelData, PlayerHole nextLevelData)
-			{
-				this.DisplayUITitle();
-			};
+			this.m_holeData.LevelUpEvent -= this.DisplayUITitle;
 		}
 
 		private void UpdateUIScore(int targetScore, int currentScore_ThisLevel, int currentScore_Total)
@@ -112,7 +104,7 @@ namespace BlackHole.Player
 			 GarvedexGameKernel.Get<AppFacade>().SendNotification("SHOWKILLSTREAKTITLE", this.HoleData.CurrentKillCount_ThisLife);
 		}
 
-		private void DisplayUITitle()
+		private void DisplayUITitle(PlayerHole currentLevelData, PlayerHole nextLevelData)
 		{
 			 GarvedexGameKernel.Get<AppFacade>().SendNotification("SHOWHOLELEVELTITLE", this.HoleData.CurrentHoleLevel);
 		}
