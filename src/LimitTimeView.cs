@@ -251,9 +251,16 @@ public class LimitTimeView : UIWindowBase
             }
         }
 
-        // With no accepted skin, _curSkinID stays null and the int.Parse in SetSkinSprite throws.
+        // With no accepted skin, _curSkinID stays null: there is no skin to show or unlock.
         GarvedexGameKernel.Get<LocalDataMgr>().CheckVideoSkin();
-        SetSkinSprite();
+        if (string.IsNullOrEmpty(this._curSkinID))
+        {
+            this.ViewBtn.gameObject.SetActive(false);
+        }
+        else
+        {
+            SetSkinSprite();
+        }
         SetBtnState();
     }
 

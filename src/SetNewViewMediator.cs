@@ -14,7 +14,7 @@ public class SetNewViewMediator : Mediator
     public UserInfo gameUserInfo;
     public LocalDataMgr m_LocalDataMgr;
     /// <summary>
-    /// Pending volumes; they start at 0 and are only filled by slider events.
+    /// Pending volumes; they start at the stored volumes and follow the slider events.
     /// </summary>
     private float Music_Slider;
     private float Audio_Slider;
@@ -22,6 +22,8 @@ public class SetNewViewMediator : Mediator
     {
         gameUserInfo = BlackHole.Global.GameRank.GetSelfInfo();
         m_LocalDataMgr = DalneNor.Base.GarvedexGameKernel.Get<LocalDataMgr>();
+        Music_Slider = m_LocalDataMgr.GlobalMusicVolume;
+        Audio_Slider = m_LocalDataMgr.GlobalSfxVolume;
 
     }
     public void CloseBtnEvent()

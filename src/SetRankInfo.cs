@@ -37,8 +37,7 @@ public class SetRankInfo : MonoBehaviour
     }
 
     /// <summary>
-    /// Rows are never reset, so a reused row can keep a medal or photo enabled from an earlier
-    /// SetInfo.
+    /// A reused row is reset first, so no medal, number or photo stays from an earlier SetInfo.
     /// </summary>
     public void SetInfo(RankItem gameRankUserInfo)
     {
@@ -46,6 +45,10 @@ public class SetRankInfo : MonoBehaviour
         {
             Init();
         }
+        this.first.enabled  = false;
+        this.second.enabled = false;
+        this.third.enabled  = false;
+        this.list.enabled   = false;
        
         // -1 means the player has no rank; 1 to 3 show medal images instead of a number.
         if (gameRankUserInfo.rankId == -1)
@@ -86,9 +89,11 @@ public class SetRankInfo : MonoBehaviour
         if (gameRankUserInfo.headImgUrl.Trim() == "1")
         {
             Man.gameObject.SetActive(true);
+            Woman.gameObject.SetActive(false);
         }
         else
         {
+            Man.gameObject.SetActive(false);
             Woman.gameObject.SetActive(true);
         }
         

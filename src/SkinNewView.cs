@@ -62,11 +62,11 @@ public class SkinNewView : UIWindowBase
             SkinSet skinSet = ListSkinSet[i];
             skinSet.SetValue(item.Value, this);
             // Entries whose first unlock condition is 6 get a countdown while their stored video
-            // time is above zero. Limit is the template's child, not this cell's.
+            // time is above zero, and their cell shows its Limit marker.
             if (item.Value.UnlockConds1[0] == 6)
             {
                 float time = GarvedexGameKernel.Get<LocalDataMgr>().GetVideoSkinTime(item.Value.ID);
-                Limit.SetActive(true);
+                skinSet.transform.Find("Limit").gameObject.SetActive(true);
                 if (time > 0)
                 {
                     // A new LimitCountTime is added on every open, so reopening stacks components

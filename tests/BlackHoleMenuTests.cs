@@ -124,6 +124,15 @@ public class BlackHoleMenuTests : GameTest
         Assert.Equal("120", Engine.FindPath("UIManager/Normal/ListNewView/ScrollView/Viewport/Content/case(Clone)/cord").GetComponent<Text>().text);
         Play("click UIManager/Normal/ListNewView/allclose_Button");
         Assert.False(Active("UIManager/Normal/ListNewView"));
+
+        // Six players pass the player, who turns male: the reused own row loses its medal and photo.
+        OtherPlayers("hddts", 200, 300, 400, 500, 600, 700);
+        welvabex.GameRank.submitUserInfo("hddts", new UserInfo { userName = "洞主", sex = 1, headImgUrl = "1" }, null);
+        Play("click " + Menu + "ButtonLayout/Rank_Button");
+        Assert.Equal("7", Engine.FindPath(mine + "list").GetComponent<Text>().text);
+        Assert.False(Engine.FindPath(mine + "first").GetComponent<Image>().enabled);
+        Assert.True(Active(mine + "photo-case/photo-size/man"));
+        Assert.False(Active(mine + "photo-case/photo-size/woman"));
     }
 
     [Fact]
@@ -169,6 +178,39 @@ public class BlackHoleMenuTests : GameTest
         Assert.Equal(0, Goods(2004));
         Assert.Equal(2001, Goods(3000));
         Assert.True(Engine.FindPath(Skins + "4/lock").GetComponent<Image>().enabled);
+    }
+
+    [Fact]
+    public void TheTimedSkinsCellShowsItsLimitMarker()
+    {
+        Boot();
+        Play("click " + Menu + "ButtonLayout/Skin_Button");
+        Assert.True(Active(Skins + "4/Limit"));
+        Assert.False(Active(Skins + "3/Limit"));
+    }
+
+    [Fact]
+    public void TheTimedSkinWindowStillOpensOnceTheSkinIsWonAndLent()
+    {
+        PlayerPrefs.SetInt("BattleWinCount", 3);
+        Boot();
+        LyAds.testRewardNext = true;
+        Play("click " + Menu + "LimitTimeBtn", "click UIManager/Normal/LimitTimeView/Win/ViewBtn", "click " + Menu + "LimitTimeBtn");
+        Assert.DoesNotContain(Logs, l => l.StartsWith("Exception"));
+        Assert.True(Active("UIManager/Normal/LimitTimeView"));
+        Assert.False(Active("UIManager/Normal/LimitTimeView/Win/ViewBtn"));
+    }
+
+    [Fact]
+    public void SubmittingSettingsWithUntouchedSlidersKeepsTheVolumes()
+    {
+        PlayerPrefs.SetFloat("Setting_Music", 1f);
+        PlayerPrefs.SetFloat("Setting_Sfx", 1f);
+        Boot();
+        Play("click " + Menu + "ButtonLayout/Setting_Button", "click UIManager/Normal/SetNewView/sure_Button");
+        Assert.Equal(1f, PlayerPrefs.GetFloat("Setting_Music"));
+        Assert.Equal(1f, PlayerPrefs.GetFloat("Setting_Sfx"));
+        Assert.Equal(1f, Engine.FindPath("SoundManager").GetComponent<AudioSource>().volume);
     }
 
     [Fact]
