@@ -106,8 +106,7 @@ public class CoverNewView : UIWindowBase
         else
         {
             BtnBack.gameObject.SetActive(true);
-            // OnClose does not remove this listener, so each reopen of the menu adds another click
-            // handler.
+            // OnClose removes this listener, so each open has one click handler.
             BtnBack.onClick.AddListener(BtnBackClick);
         }
         
@@ -151,10 +150,14 @@ public class CoverNewView : UIWindowBase
         for (int i = 0; i < promoButtonData.Length; i++) {
             CheckSDKButtonStatus(i);
         }
-        // The limited-time button stays hidden unless its ad is ready when the menu opens.
+        // The limited-time button shows only when its ad is ready as the menu opens.
         if (!LyAds.isAdReady("home_mfpi"))
         {
             LimitTime_Button.gameObject.SetActive(false);
+        }
+        else
+        {
+            LimitTime_Button.gameObject.SetActive(true);
         }
         GarvedexGameKernel.Get<LocalDataMgr>().CheckVideoSkin();
     }
@@ -175,6 +178,7 @@ public class CoverNewView : UIWindowBase
         Help_Button.onClick.RemoveAllListeners();
         Setting_Button.onClick.RemoveAllListeners();
         LimitTime_Button.onClick.RemoveAllListeners();
+        BtnBack.onClick.RemoveAllListeners();
 
         for (int i = 0; i < promoButtonData.Length; i++)
         {
@@ -218,15 +222,22 @@ public class CoverNewView : UIWindowBase
     private IEnumerator CheckSDKButtonCoroutine(Button button, string url)
     {
         // Loads the icon from a local path or URL. The button only appears after the load finishes
-        // and its sprite is set.
+        // and its sprite is set; a failed load hides it.
         WWW targetFile = new WWW(url);
         yield return new WaitUntil(() =>
         {
             return targetFile.isDone;
         });
+        if (!string.IsNullOrEmpty(targetFile.error))
+        {
+            targetFile.Dispose();
+            button.gameObject.SetActive(false);
+            yield break;
+        }
         Texture2D iconTexture = targetFile.texture;
-        Sprite iconSprite = Sprite.Create(targetFile.texture, new Rect(0, 0, iconTexture.width, iconTexture.height),
+        Sprite iconSprite = Sprite.Create(iconTexture, new Rect(0, 0, iconTexture.width, iconTexture.height),
                                           new Vector2(0.5f, 0.5f));
+        targetFile.Dispose();
 
         Image iconImage = button.GetComponent<Image>();
         iconImage.sprite = iconSprite;

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, System.IDisposable
     {
         public WWW(string url)
         {
@@ -17,6 +17,7 @@ namespace UnityEngine
         public bool isDone { get { return true; } }
         public override bool keepWaiting { get { return false; } }
         public Texture2D texture { get { return new Texture2D(8, 8) { name = Path.GetFileNameWithoutExtension(url) }; } }
+        public void Dispose() { }
     }
 }
 
