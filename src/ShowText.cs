@@ -103,8 +103,8 @@ public class ShowText : UIWindowBase
 
     /// <summary>
     /// Only values 5 to 8 map to a title, and any other value shows nothing. The scale tween is
-    /// used only as a 0.5 s timer before hiding. If the title is already at scale 1, it stays fixed
-    /// and just vanishes.
+    /// used only as a 0.5 s timer before hiding; a title shown again restarts it. If the title is
+    /// already at scale 1, it stays fixed and just vanishes.
     /// </summary>
     public void ShowHoleLevelTitle(int value)
     {
@@ -130,6 +130,7 @@ public class ShowText : UIWindowBase
         if (temp != null)
         {
             temp.SetActive(true);
+            temp.transform.DOKill();
             temp.transform.DOScale(1, 0.5f).OnComplete(() =>
                  {
                      temp.SetActive(false);
@@ -189,8 +190,9 @@ public class ShowText : UIWindowBase
         // this line throws.
         skillCase.transform.Find("Text").GetComponent<Text>().text = value;
         skillCase.gameObject.SetActive(true);
-        // A 2 s display timer. Calling again while it is showing replaces the text, and each
-        // pending tween hides the box when it finishes.
+        // A 2 s display timer. Calling again while it is showing replaces the text and restarts
+        // the timer.
+        skillCase.transform.DOKill();
         skillCase.transform.DOScale(1.0f, 2f).OnComplete(() =>
          {
              skillCase.gameObject.SetActive(false);

@@ -86,6 +86,22 @@ namespace DG.Tweening
             tweens.RemoveAll(t => !t.active || t.nested);
         }
 
+        /// <summary>Stops the playing top-level tweens of target, without their callbacks; gives how many.</summary>
+        internal static int Kill(UnityEngine.Object target)
+        {
+            int killed = 0;
+            foreach (Tween tween in tweens)
+            {
+                if (!tween.active || tween.nested || !ReferenceEquals(tween.target, target))
+                {
+                    continue;
+                }
+                tween.active = false;
+                killed++;
+            }
+            return killed;
+        }
+
         /// <summary>Moves a tween to a time; an error in a setter or callback stops that tween only.</summary>
         internal static void Run(Tween tween, float time)
         {
