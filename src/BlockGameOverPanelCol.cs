@@ -117,13 +117,14 @@ public class BlockGameOverPanelCol : MonoBehaviour {
     }
 
     /// <summary>
-    /// Unlike the ranked rows, this parses headImgUrl without a range check, so its value must
-    /// index avatarSprites directly.
+    /// As in the ranked rows, a headImgUrl that is not a number, or a value above 1, shows avatar 0.
     /// </summary>
     private void CreateOfflineUserRankItem() {
         RankListItem rankListPanel = rankRowItems[0].GetComponent<RankListItem>();
         rankListPanel.SetNumRank("1");
-        rankListPanel.SetUserAvatar(avatarSprites[int.Parse(DataManager.Instance.UserInfo.headImgUrl)]);
+        int avatarID;
+        int.TryParse(DataManager.Instance.UserInfo.headImgUrl, out avatarID);
+        rankListPanel.SetUserAvatar(avatarSprites[avatarID > 1 ? 0 : avatarID]);
         rankListPanel.SetUserName(DataManager.Instance.UserInfo.userName);
         rankListPanel.SetScore(data.maxScore.ToString());
     }

@@ -119,6 +119,17 @@ public class SwjmBlockStackTests : GameTest
     }
 
     [Fact]
+    public void WithNoWeekBoardTheGameOverShowsThePlayerFirstEvenWithAWebAvatar()
+    {
+        StartBlockGame();
+        WSingleton<DataManager>.Instance.UserInfo = new UserInfo { userName = "Me", headImgUrl = "https://example.com/me.png" };
+        Engine.FindPath("Canvas/GameOverPanel").SetActive(true);
+        Play("frames 1");
+        Assert.Equal("Me", TextAt("Canvas/GameOverPanel/rank1/userName"));
+        Assert.NotNull(Engine.FindPath("Canvas/GameOverPanel/RankItem_Empty1"));
+    }
+
+    [Fact]
     public void AWatchedVideoRevivesTheBlockGame()
     {
         StartBlockGame();
