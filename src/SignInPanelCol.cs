@@ -184,6 +184,9 @@ public class SignInPanelCol : MonoBehaviour {
 
               }
 
+              // The diamonds are added at once, so the reward is kept if the effect below is cut
+              // short; day 3 with doubling gives 2 × reward[2].
+              GameRank.addSelfGoods(Tools.mode_id, 1001, diaNums * WSingleton<DataSetter>.Instance.signInDiamondRewards[signday - 1]);
               StartCoroutine(SignTX(signday, diaNums));
 
               print(GameSign.isNeedSign(Tools.mode_id));
@@ -208,9 +211,7 @@ public class SignInPanelCol : MonoBehaviour {
 
         Destroy(tx, 2.5f);
         yield return new WaitForSeconds(2);
-        // Diamonds are added after the two-second effect; num is the 1-based day, so day 3 with
-        // doubling gives 2 × reward[2].
-        GameRank.addSelfGoods(Tools.mode_id, 1001, diaNums * WSingleton<DataSetter>.Instance.signInDiamondRewards[num - 1]);
+        // The count shown is updated after the two-second effect.
 
 
 
