@@ -37,6 +37,9 @@ public class SkinItemBtnClick : MonoBehaviour
         btnMask = btnMaskObj.GetComponent<Button>();
         btnMask.onClick.AddListener(BtnMaskClick);
 
+        // The close button is shared by all items, so old listeners are removed first; otherwise
+        // one close would run once per item, destroyed items included.
+        btnLockClose.onClick.RemoveAllListeners();
         btnLockClose.onClick.AddListener(CloseBtnClick);
 
         skinItemBtn = GetComponent<Button>();
@@ -58,8 +61,8 @@ public class SkinItemBtnClick : MonoBehaviour
             scrollView = GameObject.Find("ScrollView").transform;
         }
 
-        // Added on each enable, so an item enabled several times calls BtnSkinItemClick once per
-        // listener.
+        // Added on each enable, so the listener of an earlier enable is removed first.
+        skinItemBtn.onClick.RemoveListener(BtnSkinItemClick);
         skinItemBtn.onClick.AddListener(BtnSkinItemClick);
 
     }
