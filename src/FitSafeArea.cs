@@ -19,10 +19,10 @@ public class FitSafeArea : MonoBehaviour
     {
         _selfRect = GetComponent<RectTransform>();
         welvabex.Rect unsafeArea = LyGames.getSafeInsets();
-        // Shrinks the rect by the SDK insets: left and top move the upper-right corner, right and
+        // Shrinks the rect by the SDK insets: right and top move the upper-right corner, left and
         // bottom move the lower-left corner.
-        _selfRect.offsetMax -= new Vector2(unsafeArea.left, unsafeArea.top);
-        _selfRect.offsetMin += new Vector2(unsafeArea.right, unsafeArea.bottom);
+        _selfRect.offsetMax -= new Vector2(unsafeArea.right, unsafeArea.top);
+        _selfRect.offsetMin += new Vector2(unsafeArea.left, unsafeArea.bottom);
     }
 
     #endregion Unity Method
