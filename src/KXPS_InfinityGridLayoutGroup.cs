@@ -28,6 +28,12 @@ public class KXPS_InfinityGridLayoutGroup : MonoBehaviour
     public void SetAmount(int count)
     {
         amount = count;
+        // Cells already drawn are drawn again for the new amount.
+        if (firstIndex != -1)
+        {
+            firstIndex = -1;
+            UpdateChildren();
+        }
     }
 
     void OnScroll(Vector2 position)

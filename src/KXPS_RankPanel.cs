@@ -15,8 +15,7 @@ public class KXPS_RankPanel : MonoBehaviour
     private int amount;
     void Awake()
     {
-        // The list is taken once in Awake, so rankings fetched later are not shown until the panel
-        // is rebuilt.
+        // The list is taken again in OnEnable, so rankings fetched later show when the panel reopens.
         weekRankInfos = KXPS_DataManager.GetInstance().WeekRankInfo;
         print(weekRankInfos);
         if (weekRankInfos!=null)
@@ -33,6 +32,8 @@ public class KXPS_RankPanel : MonoBehaviour
     }
     void OnEnable()
     {
+        weekRankInfos = KXPS_DataManager.GetInstance().WeekRankInfo;
+        infinityGridLayoutGroupRank.SetAmount(weekRankInfos != null ? weekRankInfos.Count : 0);
         ActiveMyRankInfo();
     }
     void ActiveRankList()
