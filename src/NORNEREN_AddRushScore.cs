@@ -41,15 +41,17 @@ public class NORNEREN_AddRushScore : MonoBehaviour
     }
     public void ResetIndex()
     {
+        m_curIndex = startName;
         SetNum(startName);
     }
     private void OnTriggerExit(Collider other)
     {
         if (other.transform.tag == "PlayerControl")
         {
-            // m_curIndex itself never changes, so every pass shows start + total (e.g. 5 + 60 =
-            // 65), not a running count.
-            SetNum((int.Parse(m_curIndex) + m_totalNum).ToString());
+            // Each pass moves the number on by the row count, so every lap of a recycled row reads
+            // the next number ahead (e.g. 5, then 65, then 125).
+            m_curIndex = (int.Parse(m_curIndex) + m_totalNum).ToString();
+            SetNum(m_curIndex);
             NORNEREN_BarrierControl.instance.Run();
             // Deactivating the row lets the barrier control reuse it; ResetIndex restores the
             // first label.

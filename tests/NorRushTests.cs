@@ -68,6 +68,18 @@ public class NorRushTests : GameTest
     }
 
     [Fact]
+    public void ARecycledRowShowsTheNumberOfItsNextLap()
+    {
+        RunFromTheMenu();
+        const string num = "Road/Barriers/0/Row/cone_L/cone/Num";
+        for (int row = 0; row <= 50; row++) Play("trigger Road/Barriers/" + row + "/Row/Pass " + Ball + " exit");
+        Assert.True(Active("Road/Barriers/0"));
+        Assert.Equal("61", Engine.FindPath(num).GetComponent<TextMesh>().text);
+        Play("trigger Road/Barriers/0/Row/Pass " + Ball + " exit");
+        Assert.Equal("121", Engine.FindPath(num).GetComponent<TextMesh>().text);
+    }
+
+    [Fact]
     public void ReachingAThousandUnlocksSkin3001WithThePopup()
     {
         RunFromTheMenu();
