@@ -22,6 +22,7 @@ public class NORNEREN_RushMainUI : NORNEREN_UIBase
 
     private RushScoreType m_RushScoreType;
     private int m_curThousandNum;
+    private Callback m_refreshDiamond;
 
     public List<string> m_TipString = new List<string>() { "膜拜大神!", "厉害了！", "666！" };
 
@@ -51,17 +52,19 @@ public class NORNEREN_RushMainUI : NORNEREN_UIBase
                 LyAnalytics.eventNum("rush_banner");
             }
         };
-        // The banner closes in OnDestroy. The diamond listener added here has no matching removal.
+        // The banner closes and the diamond listener added here is removed in OnDestroy.
         LyAds.openAd("banner", callback);
-        NORNEREN_EventCenter.AddListener(EGameEvent.UIMAIN_GETMONRY, delegate
+        m_refreshDiamond = delegate
         {
             m_DiamondNum.text = GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 1001, 0).ToString();
-        });
+        };
+        NORNEREN_EventCenter.AddListener(EGameEvent.UIMAIN_GETMONRY, m_refreshDiamond);
     }
 
     private void OnDestroy()
     {
         LyAds.closeAllBannerAd();
+        NORNEREN_EventCenter.RemoveListener(EGameEvent.UIMAIN_GETMONRY, m_refreshDiamond);
     }
 
     /// <summary>
@@ -142,6 +145,6 @@ public class NORNEREN_RushMainUI : NORNEREN_UIBase
     /// </summary>
     public override void UnRegistEvent()
     {
-
+        NORNEREN_EventCenter.RemoveListener<int>(EGameEvent.RUSH_ADDSCORE, ShowScore);
     }
 }

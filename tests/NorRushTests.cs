@@ -80,6 +80,20 @@ public class NorRushTests : GameTest
     }
 
     [Fact]
+    public void ALeftRunsHudHearsNoMoreScoresOrDiamonds()
+    {
+        RunFromTheMenu();
+        UILabel score = Engine.FindPath(Ui + "RushMainUI(Clone)/Score").GetComponent<UILabel>();
+        UILabel diamonds = Engine.FindPath(Ui + "RushMainUI(Clone)/Diamond/Label").GetComponent<UILabel>();
+        Play("click " + Ui + "RushMainUI(Clone)/StopBtn", "frames 1", "click " + Ui + "RushStopPanel(Clone)/ResetButton", "frames 60");
+        string left = score.text;
+        Play("click " + Ui + "ClickToStartGamePanel(Clone)/bg", "frames 400", "trigger Diamonds/0/Body/Gem " + Ball);
+        Assert.Equal("1", Text(Ui + "RushMainUI(Clone)/Diamond/Label"));
+        Assert.Equal(left, score.text);
+        Assert.Equal("0", diamonds.text);
+    }
+
+    [Fact]
     public void ReachingAThousandUnlocksSkin3001WithThePopup()
     {
         RunFromTheMenu();
