@@ -25,9 +25,7 @@ public class NORNEREN_CustomToggle : MonoBehaviour
     {
         if (m_notselecticon == null && m_selecticon == null)
         {
-            // This path looks for "noselecticon" while SetActivity looks for "notselecticon";
-            // whichever method runs first decides the name found.
-            m_notselecticon = transform.Find("noselecticon").gameObject;
+            m_notselecticon = transform.Find("notselecticon").gameObject;
             m_selecticon = transform.Find("selecticon").gameObject;
             m_uibutton = transform.GetComponent<UIButton>();
         }

@@ -183,6 +183,18 @@ public class NorMenuTests : GameTest
     }
 
     [Fact]
+    public void ATabClearedBeforeItWasEverSelectedShowsItsPlainIcon()
+    {
+        GameObject tab = new GameObject("Tab", typeof(UIButton));
+        GameObject plain = new GameObject("notselecticon");
+        plain.transform.SetParent(tab.transform);
+        plain.SetActive(false);
+        new GameObject("selecticon").transform.SetParent(tab.transform);
+        tab.AddComponent<NORNEREN_CustomToggle>().SetNotActivity();
+        Assert.True(plain.activeSelf);
+    }
+
+    [Fact]
     public void WithEveryRushSkinOwnedRushLoadsWithoutTheTrial()
     {
         for (int id = 3000; id <= 3007; id++) GameRank.setSelfGoods("norneren", id, 1);
