@@ -101,6 +101,9 @@ static class NORNEREN_EventCenter
         }
         else
         { Debug.LogWarning(string.Format("Attempting to remove listener for type \"{0}\" but Messenger doesn't know about this event type.",eventType));
+            // As in OnListenerAdding, a null placeholder lets the removal read the key;
+            // OnListenerRemoved drops it again.
+            m_EventTable.Add(eventType, null);
         }
     }
     
@@ -159,8 +162,7 @@ static class NORNEREN_EventCenter
     public static void RemoveListener(EGameEvent eventType, Callback handler)
     {
         OnListenerRemoving(eventType, handler);
-        // The event must already be in the table, because this indexer read throws
-        // KeyNotFoundException otherwise. Subtraction removes the last matching registration.
+        // Subtraction removes the last matching registration.
         m_EventTable[eventType] = (Callback)m_EventTable[eventType] - handler;
         OnListenerRemoved(eventType);
     }

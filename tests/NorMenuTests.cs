@@ -183,6 +183,14 @@ public class NorMenuTests : GameTest
     }
 
     [Fact]
+    public void AfterTheEventCleanupTheMenuStillLeavesForRush()
+    {
+        StartBehindTheCheck();
+        Play("call NORNEREN_EventCenter.Cleanup", "click " + Menu + "StartPanel/RushBtn", "frames 1", "click " + TrySkin + "jumpOverBtn", "frames 400");
+        Assert.Equal("RushScene", ActiveScene);
+    }
+
+    [Fact]
     public void ATabClearedBeforeItWasEverSelectedShowsItsPlainIcon()
     {
         GameObject tab = new GameObject("Tab", typeof(UIButton));
