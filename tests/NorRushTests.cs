@@ -68,6 +68,32 @@ public class NorRushTests : GameTest
     }
 
     [Fact]
+    public void ARecycledRowShowsTheNumberOfItsNextLap()
+    {
+        RunFromTheMenu();
+        const string num = "Road/Barriers/0/Row/cone_L/cone/Num";
+        for (int row = 0; row <= 50; row++) Play("trigger Road/Barriers/" + row + "/Row/Pass " + Ball + " exit");
+        Assert.True(Active("Road/Barriers/0"));
+        Assert.Equal("61", Engine.FindPath(num).GetComponent<TextMesh>().text);
+        Play("trigger Road/Barriers/0/Row/Pass " + Ball + " exit");
+        Assert.Equal("121", Engine.FindPath(num).GetComponent<TextMesh>().text);
+    }
+
+    [Fact]
+    public void ALeftRunsHudHearsNoMoreScoresOrDiamonds()
+    {
+        RunFromTheMenu();
+        UILabel score = Engine.FindPath(Ui + "RushMainUI(Clone)/Score").GetComponent<UILabel>();
+        UILabel diamonds = Engine.FindPath(Ui + "RushMainUI(Clone)/Diamond/Label").GetComponent<UILabel>();
+        Play("click " + Ui + "RushMainUI(Clone)/StopBtn", "frames 1", "click " + Ui + "RushStopPanel(Clone)/ResetButton", "frames 60");
+        string left = score.text;
+        Play("click " + Ui + "ClickToStartGamePanel(Clone)/bg", "frames 400", "trigger Diamonds/0/Body/Gem " + Ball);
+        Assert.Equal("1", Text(Ui + "RushMainUI(Clone)/Diamond/Label"));
+        Assert.Equal(left, score.text);
+        Assert.Equal("0", diamonds.text);
+    }
+
+    [Fact]
     public void ReachingAThousandUnlocksSkin3001WithThePopup()
     {
         RunFromTheMenu();
