@@ -499,8 +499,12 @@ public class GameControl : NORNEREN_MonoSingleton<GameControl>, NORNEREN_IInitia
     /// <param name="num"></param>
     public void AddZAWScroe(int num)
     {
-        // Each hit counts toward the combo checked once per second in RushShowTip.
-        m_addZAWCount++;
+        // Each hit outside the cooldown counts toward the combo checked once per second in
+        // RushShowTip.
+        if (Equals(false, m_isWiat))
+        {
+            m_addZAWCount++;
+        }
         zawScroe += num;
         NORNEREN_EventCenter.Broadcast<int>(EGameEvent.RUSH_ADDSCORE,m_RushScroe+zawScroe);
     }
