@@ -72,17 +72,16 @@ public class NORNEREN_CameraFllow : MonoBehaviour
             // Reversed mode puts it in front instead; there is no call here to switch back.
             m_targetPos = MoveTraget.position + Vector3.up * m_high + RotationTarget.forward * m_distance;
         }
-        // Last value is set equal to target just before the limit, so the change is always zero
-        // and the limit returns the target unchanged.
-        m_lastMovePos = m_targetPos;
+        // The limited target is kept as the last value for the next frame's limit.
         m_targetPos = LimitMoveAndRotation(m_targetPos, m_lastMovePos, 0.1f);
+        m_lastMovePos = m_targetPos;
 
         transform.position = Vector3.Slerp(transform.position, m_targetPos, Time.deltaTime * m_moveSmoothness);
         //定位旋转
         m_targetRotate = new Vector3(RotationTarget.rotation.eulerAngles.x, RotationTarget.rotation.eulerAngles.y, 0);
-        m_lastRotatePos = m_targetRotate;
         m_targetRotate = LimitMoveAndRotation(m_targetRotate, m_lastRotatePos, 0.1f);
-        // Overwrites the rotation target's rotation with its own roll removed.
+        m_lastRotatePos = m_targetRotate;
+        // Overwrites the rotation target's rotation with the limited one, its roll removed.
         RotationTarget.rotation = Quaternion.Euler(m_targetRotate);
 
         // Slerp factor is deltaTime times smoothness; at 50 and 60 fps it is about 0.83, so the
