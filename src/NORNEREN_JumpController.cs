@@ -209,7 +209,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     /// </summary>
     public int GetRandomNum()
     {
-        int num = this.mapIndexs[UnityEngine.Random.Range(0, mapIndexCount - 1)];
+        int num = this.mapIndexs[UnityEngine.Random.Range(0, mapIndexCount)];
         if (this.existIndexs.Contains(num))
         {
             return this.GetRandomNum();
