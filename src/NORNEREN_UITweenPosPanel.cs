@@ -38,8 +38,9 @@ public class NORNEREN_UITweenPosPanel : NORNEREN_UIBase
         m_tweenPosition.duration = duration;
 
         // Also serves as the delay before the hide callback, so the panel deactivates when the
-        // slide ends.
+        // slide ends; the timer restarts with each slide.
         m_deletyTime = duration;
+        m_startTime = 0;
 
         m_tweenPosition.enabled = true;
         m_tweenPosition.ResetToBeginning();
