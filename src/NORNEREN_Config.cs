@@ -96,7 +96,8 @@ public class NORNEREN_Config
         if (File.Exists(pathStr))
         {
             //实例化一个文件流--->与写入文件相关联
-            FileStream fs = new FileStream(pathStr, FileMode.Open);
+            // Disposed at the end of this block, also when Deserialize throws on a malformed file.
+            using FileStream fs = new FileStream(pathStr, FileMode.Open);
             //实例化一个xml序列化实例
             XmlSerializer xs = new XmlSerializer(typeof(T));
             // With no resolver, external entities and DTD references in the file are not fetched.
