@@ -220,8 +220,9 @@ public class NORNEREN_SignPanel : NORNEREN_UITweenPosPanel
     /// </summary>
     public void PlayTweenToBig()
     {
-        // Big and small tweens call each other for an endless pulse of 1.5 s each way. Each
-        // OnEnable starts another chain.
+        // Big and small tweens call each other for an endless pulse of 1.5 s each way. The
+        // button's running tween is killed first, so each OnEnable restarts the one chain.
+        signBtn.transform.DOKill();
         signBtn.transform.DOScale(1.2f, 1.5f).SetEase(Ease.InOutCirc).OnComplete(delegate () {
             PlayTweenToSmall();
         }).Play();

@@ -231,7 +231,9 @@ public class NORNEREN_TrySkinPanel : NORNEREN_UIBase
     public void PlayTweenToBig()
     {
         // Together with PlayTweenToSmall this pulses the button between scale 1 and 1.2, taking
-        // 1.5 seconds each way, with no end.
+        // 1.5 seconds each way, with no end. The button's running tween is killed first, so each
+        // opening restarts the one chain.
+        trySkinBtn.transform.DOKill();
         trySkinBtn.transform.DOScale(1.2f, 1.5f).SetEase(Ease.InOutCirc).OnComplete(delegate()
         {
             PlayTweenToSmall();

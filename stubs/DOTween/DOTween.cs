@@ -60,6 +60,21 @@ namespace DG.Tweening
             tweens.Add(tween);
         }
 
+        /// <summary>Stops the playing top-level tweens of this target; returns how many.</summary>
+        internal static int Kill(UnityEngine.Object target)
+        {
+            int killed = 0;
+            foreach (Tween tween in tweens)
+            {
+                if (tween.active && !tween.nested && ReferenceEquals(tween.target, target))
+                {
+                    tween.active = false;
+                    killed++;
+                }
+            }
+            return killed;
+        }
+
         /// <summary>Moves every tween by deltaTime. Tweens made during the tick start on the next one.</summary>
         internal static void Update(float deltaTime)
         {

@@ -72,6 +72,12 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
+        /// <summary>Kills the tweens that play on this target, without completing them.</summary>
+        public static int DOKill(this Component target)
+        {
+            return TweenManager.Kill(target);
+        }
+
         public static Tweener DOScale(this Transform target, float endValue, float duration)
         {
             Vector3 start = Vector3.zero;
