@@ -287,8 +287,11 @@ public class NORNEREN_UIManager : NORNEREN_MonoSingleton<NORNEREN_UIManager>, NO
 
     public void UnInitialize()
     {
-        // Only forgets the panels. Their objects stay under the root, so a later ShowUI loads a
-        // new copy.
+        // Destroys the loaded panels before forgetting them, so a later ShowUI loads the only copy.
+        foreach (var item in m_uiBaseDic)
+        {
+            item.Value.DestorySelf();
+        }
         m_uiBaseDic.Clear();
     }
 }
