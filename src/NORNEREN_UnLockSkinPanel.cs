@@ -37,6 +37,8 @@ public class NORNEREN_UnLockSkinPanel : NORNEREN_UIBase
 			ShowJumpUnLockSkin ((int)args [1]);
 		}
 
+		// A hide still pending from an earlier showing would close this one early.
+		StopAllCoroutines ();
 		if (args.Length <= 2) {
 			StartCoroutine(HideSelf (3.5f));
 		} else {
