@@ -39,7 +39,7 @@ public class NORNEREN_CameraMove : MonoBehaviour
             return;
         }
 
-        transform.Translate(transform.up * Time.deltaTime * Camspeed);
+        transform.Translate(transform.up * Time.deltaTime * Camspeed, Space.World);
 
         if (!moveAble)
         {
