@@ -16,8 +16,8 @@ public class NORNEREN_DiamondControl : MonoBehaviour
     {
         for (int i = 0; i < transform.childCount; i++)
         {
-            // The first 20 children stay active; ActivityCount is not used for this limit.
-            if (m_curIndex < 20)
+            // The first ActivityCount children stay active.
+            if (m_curIndex < ActivityCount)
             {
                 m_activityDiamonds.Add(transform.GetChild(i).gameObject);
                 m_curIndex++;
