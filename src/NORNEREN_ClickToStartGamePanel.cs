@@ -92,8 +92,8 @@ public class NORNEREN_ClickToStartGamePanel : NORNEREN_UIBase
             }
             if (!NORNEREN_RushGameControl.inistace.m_stop)
             {
-                yield return new WaitForSeconds(1);
                 temp.GetComponent<AudioSource>().UnPause();
+                yield return new WaitForSeconds(1);
                 m_countdown.text = (--tempime).ToString();
             }
         }
