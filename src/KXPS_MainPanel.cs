@@ -283,6 +283,7 @@ public class KXPS_MainPanel : MonoBehaviour
         // build sprite from given file
         Texture2D iconTexture = targetFile.texture;
         Sprite iconSprite = Sprite.Create(iconTexture, new Rect(0f, 0f, iconTexture.width, iconTexture.height), new Vector2(0.5f, 0.5f));
+        targetFile.Dispose();
         Image iconImage = button.GetComponent<Image>();
         iconImage.sprite = iconSprite;
         iconImage.SetNativeSize();

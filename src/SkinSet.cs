@@ -42,16 +42,22 @@ public class SkinSet : MonoBehaviour
             m_Button.onClick.AddListener(() =>
             {
                 // An unlocked look becomes current. Its ID is written to ServerDataMgr and the
-                // selection mark moves to this cell, off the current cell if there is one.
+                // selection mark moves to this cell. If no cell is current yet, the details dialog
+                // opens instead.
                 if (Skin.IsUnlocked == 1)
                 {
                     if (m_skinView.CurSkin != null)
                     {
                         m_skinView.CurSkin.SetUnSelect();
+                        SetSelect();
+                        m_skinView.CurSkin = this;
+                        m_ServerDataMgr.CurrentSkinID = Skin.ID;
                     }
-                    SetSelect();
-                    m_skinView.CurSkin = this;
-                    m_ServerDataMgr.CurrentSkinID = Skin.ID;
+                    else
+                    {
+                        UIManager.Instance.OpenUIWindow<UnLockView>();
+                        UnLockView.Instance.SetInfo(Skin);
+                    }
 
                 }
                 else
