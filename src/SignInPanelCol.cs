@@ -187,7 +187,7 @@ public class SignInPanelCol : MonoBehaviour {
               // The diamonds are added at once, so the reward is kept if the effect below is cut
               // short; day 3 with doubling gives 2 × reward[2].
               GameRank.addSelfGoods(Tools.mode_id, 1001, diaNums * WSingleton<DataSetter>.Instance.signInDiamondRewards[signday - 1]);
-              StartCoroutine(SignTX(signday, diaNums));
+              StartCoroutine(SignTX());
 
               print(GameSign.isNeedSign(Tools.mode_id));
           }
@@ -197,7 +197,7 @@ public class SignInPanelCol : MonoBehaviour {
           }
       });
     }
-    IEnumerator SignTX(int num, int diaNums)
+    IEnumerator SignTX()
     {
         GameObject signTX = Resources.Load("SWJM/Particales/brick world_eff/qandao", typeof(Object)) as GameObject;
         imgSignMask.SetActive(true);
