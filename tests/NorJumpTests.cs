@@ -7,9 +7,8 @@ using Xunit;
 /// NORNEREN's Jump mode, started from the menu behind the licence check (the calls of its success branch, made
 /// through the host), as a try in the player does. Taps and drags are input, landings are collision messages.
 /// </summary>
-public class NorJumpTests : GameTest
+public class NorJumpTests : NorTest
 {
-    private const string Ui = "uiroot(Clone)/Camera/";
     private const string Hud = Ui + "RollballStop(Clone)/";
     private const string Level = "LxtyScene(Clone)/";
     private const string Ball = Level + "Ball";
@@ -18,9 +17,8 @@ public class NorJumpTests : GameTest
     private void RunFromTheMenu(int diamonds = 0)
     {
         GameRank.setSelfGoods("norneren", 1001, diamonds);
-        Engine.LoadScene("MainScene");
-        Play(NorMenuTests.WayIn);
-        Play("frames 1",
+        StartBehindTheCheck();
+        Play(
             "click " + Ui + "BackgroundPanel(Clone)/StartPanel/JumpBtn", "frames 1",
             "click " + Ui + "BackgroundPanel(Clone)/TrySkinPanel/jumpOverBtn", "frames 120");
         Assert.Equal("JumpyBallScene", ActiveScene);
@@ -41,8 +39,6 @@ public class NorJumpTests : GameTest
         for (int i = 0; i < times; i++) Play("collide " + NewestHelix() + " " + Ball, "frames 5");
     }
 
-    private static int Goods(int id) { return GameRank.getSelfGoods("norneren", id, 0); }
-    private static string Text(string path) { return Engine.FindPath(path).GetComponent<UILabel>().text; }
     private static bool Active(string path) { return Engine.FindPath(path) != null && Engine.FindPath(path).activeInHierarchy; }
     private static int Score() { return int.Parse(Text(Hud + "Score")); }
     private static NORNEREN_JumpController Jump { get { return NORNEREN_JumpController.GetInstance; } }

@@ -8,24 +8,11 @@ using Xunit;
 /// NORNEREN's start and main menu. Past the start, each test begins behind the licence check: it makes the calls of
 /// the check's success branch through the host, as a try in the player does.
 /// </summary>
-public class NorMenuTests : GameTest
+public class NorMenuTests : NorTest
 {
-    private const string Ui = "uiroot(Clone)/Camera/";
     private const string Menu = Ui + "BackgroundPanel(Clone)/";
     private const string TrySkin = Menu + "TrySkinPanel/";
 
-    /// <summary>The calls of the check's success branch, host commands shared with the README.</summary>
-    internal static readonly string[] WayIn = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "NorWayIn.txt"));
-
-    private void StartBehindTheCheck()
-    {
-        Engine.LoadScene("MainScene");
-        Play(WayIn);
-        Play("frames 1");
-    }
-
-    private static int Goods(int id) { return GameRank.getSelfGoods("norneren", id, 0); }
-    private static string Text(string path) { return Engine.FindPath(path).GetComponent<UILabel>().text; }
     private static bool Active(string path) { return Engine.FindPath(path).activeInHierarchy; }
 
     [Fact]

@@ -7,9 +7,8 @@ using Xunit;
 /// NORNEREN's Rush mode, started from the menu behind the licence check (the calls of its success branch, made
 /// through the host), as a try in the player does. Taps are input, pickups and crashes trigger messages.
 /// </summary>
-public class NorRushTests : GameTest
+public class NorRushTests : NorTest
 {
-    private const string Ui = "uiroot(Clone)/Camera/";
     private const string Ball = "Player/Control/RealyControl";
     private const string Crash = "trigger " + Ball + " Road/Barriers/1/Row/cone_L/cone";
 
@@ -18,17 +17,14 @@ public class NorRushTests : GameTest
     {
         GameRank.setSelfGoods("norneren", 1001, diamonds);
         if (!firstRun) GameRank.setSelfGoods("norneren", 4567, 1);
-        Engine.LoadScene("MainScene");
-        Play(NorMenuTests.WayIn);
-        Play("frames 1",
+        StartBehindTheCheck();
+        Play(
             "click " + Ui + "BackgroundPanel(Clone)/StartPanel/RushBtn", "frames 1",
             "click " + Ui + "BackgroundPanel(Clone)/TrySkinPanel/jumpOverBtn", "frames 400");
         Assert.Equal("RushScene", ActiveScene);
         Play("click " + Ui + "ClickToStartGamePanel(Clone)/bg", "frames 250");
     }
 
-    private static int Goods(int id) { return GameRank.getSelfGoods("norneren", id, 0); }
-    private static string Text(string path) { return Engine.FindPath(path).GetComponent<UILabel>().text; }
     private static bool Active(string path) { return Engine.FindPath(path) != null && Engine.FindPath(path).activeInHierarchy; }
     private static int Score() { return int.Parse(Text(Ui + "RushMainUI(Clone)/Score")); }
     private static Color RoadColor() { return Engine.FindPath("Road/Generator/Create Mesh/Mesh").GetComponent<Renderer>().material.GetColor("_Color"); }
