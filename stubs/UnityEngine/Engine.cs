@@ -419,7 +419,6 @@ namespace UnityEngine
         private static bool assembliesLoaded;
         private static readonly Dictionary<string, Type> typeCache = new Dictionary<string, Type>();
 
-        /// <summary>A script or engine type by its class name, looked up in every assembly beside the program.</summary>
         /// <summary>Loads the assemblies beside the program, once: the scripts' own loads only when one of its types is first used.</summary>
         public static void LoadAssemblies()
         {
@@ -431,6 +430,7 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>A script or engine type by its class name, looked up in every assembly beside the program.</summary>
         internal static Type FindType(string name)
         {
             if (typeCache.TryGetValue(name, out Type cached)) return cached;
