@@ -50,39 +50,39 @@ public class KXPS_LvPageCol : MonoBehaviour
         int lv = item.GetComponent<KXPS_LvItemCol>().lvShu;
         // starArray is indexed by level number, not grid index, so it needs at least MaxLv + 1
         // entries; level 5 reads starArray[5].
-        int num = data.starArray[lv];
+        int stars = data.starArray[lv];
         item.GetChild(1).GetChild(1).GetComponent<Text>().text = lv + "";
         item.GetChild(1).GetChild(2).GetComponent<Text>().text = lv + "";
-        bool isxin = false;
+        bool isNew = false;
         // A level is flagged new when it appears anywhere in ScenceJieSuoArray; duplicates there
         // have no extra effect.
-        foreach (var item2 in KXPS_GameData.ScenceJieSuoArray)
+        foreach (var unlockLevel in KXPS_GameData.ScenceJieSuoArray)
         {
-            if (item2 == lv)
+            if (unlockLevel == lv)
             {
-                isxin = true;
+                isNew = true;
             }
         }
-        item.GetChild(3).gameObject.SetActive(isxin);
+        item.GetChild(3).gameObject.SetActive(isNew);
         // Levels up to maxPassLv count as open and show their stars; anything above it shows the
         // lock instead.
         if (lv <= data.maxPassLv)
         {
-            if (num == 0)
+            if (stars == 0)
             {
                 item.GetChild(1).GetChild(0).gameObject.SetActive(true);
                 item.GetChild(1).GetChild(0).GetChild(0).gameObject.SetActive(false);
                 item.GetChild(1).GetChild(0).GetChild(1).gameObject.SetActive(false);
                 item.GetChild(1).GetChild(0).GetChild(2).gameObject.SetActive(false);
             }
-            else if (num == 1)
+            else if (stars == 1)
             {
                 item.GetChild(1).GetChild(0).gameObject.SetActive(true);
                 item.GetChild(1).GetChild(0).GetChild(0).gameObject.SetActive(true);
                 item.GetChild(1).GetChild(0).GetChild(1).gameObject.SetActive(false);
                 item.GetChild(1).GetChild(0).GetChild(2).gameObject.SetActive(false);
             }
-            else if (num == 2)
+            else if (stars == 2)
             {
                 item.GetChild(1).GetChild(0).gameObject.SetActive(true);
                 item.GetChild(1).GetChild(0).GetChild(0).gameObject.SetActive(true);
