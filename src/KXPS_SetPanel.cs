@@ -69,8 +69,8 @@ public class KXPS_SetPanel : MonoBehaviour
     {
         // The bad-word check runs before the empty check, so the panel stays open until the name
         // passes both.
-        bool b=LyGames.isBadWord(nameField.text);
-        if (b)
+        bool isBadWord=LyGames.isBadWord(nameField.text);
+        if (isBadWord)
         {
             LyGames.showToast("昵称包含非法字符");
         }
@@ -106,10 +106,10 @@ public class KXPS_SetPanel : MonoBehaviour
             userInfo.sex = 1;
             userInfo.headImgUrl = 1 + "";
         }
-        GameRank.submitUserInfo(KXPS_DataManager.GetInstance().mode_id, userInfo, delegate (int retcode0)
+        GameRank.submitUserInfo(KXPS_DataManager.GetInstance().mode_id, userInfo, delegate (int retcode)
         {
             // Only a zero return code shows the success toast; failures are silent.
-            if (retcode0 == 0)
+            if (retcode == 0)
             {
                 Debug.Log("submit USER INFO SUCCESS");
                 LyGames.showToast("设置成功");
