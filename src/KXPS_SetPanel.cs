@@ -122,8 +122,7 @@ public class KXPS_SetPanel : MonoBehaviour
     /// </summary>
     Sprite GetHeadIcon(string name)
     {
-        Sprite m_Sprite = Resources.Load("KXPS/Prefabs/UI/UIIcon/" + name, typeof(Sprite)) as Sprite;
-        return m_Sprite;
+        return Resources.Load("KXPS/Prefabs/UI/UIIcon/" + name, typeof(Sprite)) as Sprite;
     }
     public void CloseSetPanel()
     {
