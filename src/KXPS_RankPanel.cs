@@ -100,8 +100,7 @@ public class KXPS_RankPanel : MonoBehaviour
     private Sprite GetImage(string path)
     {
         // Returns null if the sprite is missing, leaving the image without an override.
-        Sprite image = Resources.Load<Sprite>("KXPS/Prefabs/UI/UIIcon/"+path);
-        return image;
+        return Resources.Load<Sprite>("KXPS/Prefabs/UI/UIIcon/"+path);
     }
     void Start()
     {
