@@ -25,7 +25,7 @@ public class KXPS_MainPanel : MonoBehaviour
     public Button promoButton_2;
     private IPromoteAppData iPromoteAppData_1;
     private IPromoteAppData iPromoteAppData_2;
-    string socre;
+    string totalStars;
     /// <summary>
     /// 是否第一次开启游戏
     /// </summary>
@@ -42,10 +42,10 @@ public class KXPS_MainPanel : MonoBehaviour
         GamePage.SetActive(false);
 
         print(" 服务器总星数:" + KXPS_DataManager.GetInstance().UserInfo.score_all);
-        socre = KXPS_DataManager.GetInstance().UserInfo.score_all;
+        totalStars = KXPS_DataManager.GetInstance().UserInfo.score_all;
         // An empty score string from the service is shown as zero; a null string takes the else
         // branch.
-        if (socre == string.Empty)
+        if (totalStars == string.Empty)
         {
             txtScore.text = "总星数:" + 0;
         }
