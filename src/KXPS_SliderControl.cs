@@ -60,7 +60,7 @@ public class KXPS_SliderControl : MonoBehaviour
 		{
 			currentPage = data.maxPassLv / 15 + 1;
 		}
-		OnButtonClick(currentPage);
+		MoveToPage(currentPage);
 		txtPages.text = currentPage + "/" + data.GetLvPages();
 	}
 	void ActivePage(int currentPage)
@@ -129,9 +129,9 @@ public class KXPS_SliderControl : MonoBehaviour
 		mMoveSpeed = 0f;
 		txtPages.text = currentPage + "/" + data.GetLvPages();
 	}
-	void OnButtonClick(int value)
+	void MoveToPage(int page)
 	{
-		switch (value)
+		switch (page)
 		{
 			case 1:
 				mTargetValue = 0;
