@@ -57,7 +57,7 @@ static class NORNEREN_EventCenter
         }
     }
     //打印监听
-    public static void PrEGameEventEventTable()
+    public static void PrintEventTable()
     {
         foreach(KeyValuePair<EGameEvent,Delegate> Ss in m_EventTable)
         {
