@@ -296,8 +296,8 @@ public class NORNEREN_RushGameControl : MonoBehaviour
         {
             m_rushRunTime += Time.deltaTime;
 
-            int temoScore = (int)(m_rushRunTime * m_PlayerMove.m_curSpeed * m_addScoreSpeed);
-            NORNEREN_MonoSingleton<GameControl>.GetInstance.AddRushScroe(temoScore);
+            int runScore = (int)(m_rushRunTime * m_PlayerMove.m_curSpeed * m_addScoreSpeed);
+            NORNEREN_MonoSingleton<GameControl>.GetInstance.AddRushScroe(runScore);
         }
     }
 
@@ -314,16 +314,16 @@ public class NORNEREN_RushGameControl : MonoBehaviour
         m_PlayerRotation.StopRotation();
         m_PlayerMove.Die();
 
-        GameObject temp = GameObject.Instantiate(m_dieEffect, m_player.transform.position, Quaternion.identity);
-        temp.transform.position = m_player.transform.Find("Control").position;
-        temp.transform.rotation = m_player.transform.rotation;
-        Destroy(temp, 5);
+        GameObject dieEffect = GameObject.Instantiate(m_dieEffect, m_player.transform.position, Quaternion.identity);
+        dieEffect.transform.position = m_player.transform.Find("Control").position;
+        dieEffect.transform.rotation = m_player.transform.rotation;
+        Destroy(dieEffect, 5);
 
         // Reviving costs 50 of goods 1001 or a watched video; with neither on hand, or after the
         // one revive is used, the end screen is shown at once.
-        int m_rush_sphere01 = GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 1001, 0);
+        int diamonds = GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 1001, 0);
 
-        if (m_rush_sphere01 >= 50 || LyAds.isAdReady(NORNEREN_JumpConst.Ad_relive_video))
+        if (diamonds >= 50 || LyAds.isAdReady(NORNEREN_JumpConst.Ad_relive_video))
         {
             if (m_canFuHuo)
             {
