@@ -323,7 +323,7 @@ public class NORNEREN_RushGameControl : MonoBehaviour
         // one revive is used, the end screen is shown at once.
         int diamonds = GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 1001, 0);
 
-        if (diamonds >= 50 || LyAds.isAdReady(NORNEREN_JumpConst.Ad_relive_video))
+        if (diamonds >= NORNEREN_JumpConst.reliveDiamond || LyAds.isAdReady(NORNEREN_JumpConst.Ad_relive_video))
         {
             if (m_canFuHuo)
             {
@@ -364,7 +364,7 @@ public class NORNEREN_RushGameControl : MonoBehaviour
         // A revive granted by a video is free; otherwise 50 of goods 1001 are spent.
         if (!seeMovie)
         {
-            GameRank.useSelfGoods(NORNEREN_AppStart.norneren, 1001, 50, 0);
+            GameRank.useSelfGoods(NORNEREN_AppStart.norneren, 1001, NORNEREN_JumpConst.reliveDiamond, 0);
         }
 
         NORNEREN_MonoSingleton<NORNEREN_UIManager>.GetInstance.DestroyAll();
@@ -445,10 +445,10 @@ public class NORNEREN_RushGameControl : MonoBehaviour
         NORNEREN_MonoSingleton<NORNEREN_UIManager>.GetInstance.HideUI(UINameEnum.RushMainUI);
         NORNEREN_MonoSingleton<NORNEREN_UIManager>.GetInstance.ShowUI(UINameEnum.RollballScore, false, null, new EventDelegate.Callback(ReStart), new EventDelegate.Callback(ReturnMainUI), null, NORNEREN_AppStart.norneren_gdqq, scroe);
       
-        Debug.Log("tempHistoryScore:" + tempHistoryScore + "  Rush_sphere03:" + GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 3003, 0)+"  LyGames.isComment():"+ LyGames.isComment()+ "  LyGames.checkJumpMarket():" + LyGames.checkJumpMarket());
+        Debug.Log("tempHistoryScore:" + tempHistoryScore + "  Rush_sphere03:" + GameRank.getSelfGoods(NORNEREN_AppStart.norneren, GameControl.Rush_sphere03, 0)+"  LyGames.isComment():"+ LyGames.isComment()+ "  LyGames.checkJumpMarket():" + LyGames.checkJumpMarket());
         // The comment-to-unlock offer appears only on a first recorded score while goods 3003 is
         // still zero.
-        if (tempHistoryScore == string.Empty && GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 3003, 0) == 0)
+        if (tempHistoryScore == string.Empty && GameRank.getSelfGoods(NORNEREN_AppStart.norneren, GameControl.Rush_sphere03, 0) == 0)
         {
             if (LyGames.isComment() && LyGames.checkJumpMarket())
             {
@@ -529,7 +529,7 @@ public class NORNEREN_RushGameControl : MonoBehaviour
         NORNEREN_MonoSingleton<NORNEREN_UIManager>.GetInstance.ShowUI(UINameEnum.RollballScore, false, null, new EventDelegate.Callback(ReStart), new EventDelegate.Callback(ReturnMainUI), null, NORNEREN_AppStart.norneren_gdqq, scroe);
 
        
-        if (tempHistoryScore == string.Empty && GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 3003, 0) == 0)
+        if (tempHistoryScore == string.Empty && GameRank.getSelfGoods(NORNEREN_AppStart.norneren, GameControl.Rush_sphere03, 0) == 0)
         {
             if (LyGames.isComment() && LyGames.checkJumpMarket())
             {
