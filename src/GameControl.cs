@@ -385,23 +385,23 @@ public class GameControl : NORNEREN_MonoSingleton<GameControl>, NORNEREN_IInitia
     /// <summary>
     /// 获得 一般普通皮肤，rush
     /// </summary>
-    private Material GetRushNormalSkin(ref int name)
+    private Material GetRushNormalSkin(ref int skinID)
     {
        
         RushSkinConfig = Resources.Load("NORNEREN/DataConfig/RushSkinConfig") as NORNEREN_RushSkinConfig;
         string path = null;
-        Debug.Log(name);
+        Debug.Log(skinID);
         // A saved value of 0 means nothing was stored yet, and the next line falls back to
         // sphere00.
-        name = welvabex.GameRank.getSelfGoods(NORNEREN_AppStart.norneren, GameControl.RushSkin, 0); ;
-        Debug.Log(name);
-        if (name == 0)
-            name = GameControl.Rush_sphere00;
+        skinID = welvabex.GameRank.getSelfGoods(NORNEREN_AppStart.norneren, GameControl.RushSkin, 0); ;
+        Debug.Log(skinID);
+        if (skinID == 0)
+            skinID = GameControl.Rush_sphere00;
        
             // Takes the middle segment of the texture name, e.g. 3002 gives "rush_sphere02_tex",
             // which yields "sphere02" and the path "NORNEREN/Skin/Rush/sphere02".
-            string str3 = GetRushSkinName(name).Split('_')[1];
-            path = "NORNEREN/Skin/Rush/" + str3;
+            string skinName = GetRushSkinName(skinID).Split('_')[1];
+            path = "NORNEREN/Skin/Rush/" + skinName;
             Debug.Log(path);
         Material skin = Resources.Load<Material>(path);
         if (skin == null)
@@ -410,7 +410,7 @@ public class GameControl : NORNEREN_MonoSingleton<GameControl>, NORNEREN_IInitia
         }
         for (int i = 0; i < RushSkinConfig.m_SkinNameList.Count; i++)
         {
-            if (RushSkinConfig.m_SkinNameList[i].name == str3)
+            if (RushSkinConfig.m_SkinNameList[i].name == skinName)
             {
                 m_curRushSkinClass = RushSkinConfig.m_SkinNameList[i];
                 break;
@@ -418,13 +418,13 @@ public class GameControl : NORNEREN_MonoSingleton<GameControl>, NORNEREN_IInitia
         }
         return skin;
     }
-    private Material GetLxtyNormalSkin(ref int name)
+    private Material GetLxtyNormalSkin(ref int skinID)
     {
         string path = null;
-        name = welvabex.GameRank.getSelfGoods(NORNEREN_AppStart.norneren, GameControl.LxtySkin, 0); 
-        if (name == 0)
-            name = GameControl.Jump_sphere00;
-        path = "NORNEREN/Skin/Jump/" + GetJumpSkinName(name).Split('_')[1];
+        skinID = welvabex.GameRank.getSelfGoods(NORNEREN_AppStart.norneren, GameControl.LxtySkin, 0); 
+        if (skinID == 0)
+            skinID = GameControl.Jump_sphere00;
+        path = "NORNEREN/Skin/Jump/" + GetJumpSkinName(skinID).Split('_')[1];
         Material skin = Resources.Load<Material>(path);
         if (skin == null)
         {
