@@ -627,7 +627,7 @@ public class GameControl : NORNEREN_MonoSingleton<GameControl>, NORNEREN_IInitia
 
             }
         }
-        else if (score >= GameControl.Rush_sphere00)
+        else if (score >= 3000)
         {
             if (m_rushSkinState == RushSkinState.score_1000)
             {
