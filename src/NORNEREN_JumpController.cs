@@ -32,7 +32,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
 
     public float rotateSpeed = 1.8f;
 
-    private float jianshu = 0.3f;
+    private float slowSpeed = 0.3f;
 
     private float normalSpeed = 1.8f;
 
@@ -209,17 +209,17 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     /// </summary>
     public int GetRandomNum()
     {
-        int num = this.mapIndexs[UnityEngine.Random.Range(0, mapIndexCount)];
-        if (this.existIndexs.Contains(num))
+        int mapIndex = this.mapIndexs[UnityEngine.Random.Range(0, mapIndexCount)];
+        if (this.existIndexs.Contains(mapIndex))
         {
             return this.GetRandomNum();
         }
-        this.existIndexs.Add(num);
-        return num;
+        this.existIndexs.Add(mapIndex);
+        return mapIndex;
     }
 
     /// <summary>
-    /// Advances the page, then flips direction and drops to the slow speed jianshu. For example 1.8
+    /// Advances the page, then flips direction and drops to slowSpeed. For example 1.8
     /// becomes -0.3, and -0.3 becomes 0.3.
     /// </summary>
     public void MapReverse()
@@ -229,10 +229,10 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
         this.rotateSpeed *= -1f;
         if (this.rotateSpeed < 0f)
         {
-            this.rotateSpeed = -1f * this.jianshu;
+            this.rotateSpeed = -1f * this.slowSpeed;
             return;
         }
-        this.rotateSpeed = this.jianshu;
+        this.rotateSpeed = this.slowSpeed;
     }
 
     /// <summary>
@@ -506,22 +506,22 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
         if (!this.droped)
         {
 
-            float num = this.myCameraMove.transform.localPosition.y + 2f - this.ballJump.transform.localPosition.y;
+            float offset = this.myCameraMove.transform.localPosition.y + 2f - this.ballJump.transform.localPosition.y;
         
             this.ballJump.transform.localPosition = new Vector3(0.4735f, this.myCameraMove.transform.localPosition.y + 2f, -3.08f);
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            dictionary.Add("cha", num.ToString() + "up");
+            dictionary.Add("cha", offset.ToString() + "up");
             welvabex.LyAnalytics.eventNum(NORNEREN_JumpConst.Umeng_helix_relive, dictionary);
             Debug.Log("上一层");
         }
         else
         {
             //跳板的差
-            float num2 = this.curCollapseY - this.ballJump.transform.position.y;
+            float offset = this.curCollapseY - this.ballJump.transform.position.y;
             this.ballJump.transform.position = new Vector3(-0.07f, this.curCollapseY + 2f, -1.71f);
-            Dictionary<string, string> dictionary2 = new Dictionary<string, string>();
-            dictionary2.Add("cha", num2.ToString() + "down");
-            welvabex.LyAnalytics.eventNum(NORNEREN_JumpConst.Umeng_helix_relive, dictionary2);
+            Dictionary<string, string> dictionary = new Dictionary<string, string>();
+            dictionary.Add("cha", offset.ToString() + "down");
+            welvabex.LyAnalytics.eventNum(NORNEREN_JumpConst.Umeng_helix_relive, dictionary);
             Debug.Log("下一层");
         }
         // Gravity is switched back on so the ball falls again after being repositioned.
@@ -706,10 +706,10 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     private void ContinueCollapse()
     {
         this.curHelixCreate = this.helixRot.transform.GetChild(0);
-        NORNEREN_HelixCreate component = this.curHelixCreate.GetComponent<NORNEREN_HelixCreate>();
-        if (component != null)
+        NORNEREN_HelixCreate helixCreate = this.curHelixCreate.GetComponent<NORNEREN_HelixCreate>();
+        if (helixCreate != null)
         {
-            component.ContinueCollapse();
+            helixCreate.ContinueCollapse();
             return;
         }
         Debug.Log("为空");
@@ -723,10 +723,10 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     private void CollapseOne()
     {
         this.curHelixCreate = this.helixRot.transform.GetChild(0);
-        NORNEREN_HelixCreate component = this.curHelixCreate.GetComponent<NORNEREN_HelixCreate>();
-        if (component != null)
+        NORNEREN_HelixCreate helixCreate = this.curHelixCreate.GetComponent<NORNEREN_HelixCreate>();
+        if (helixCreate != null)
         {
-            component.StartCollapse();
+            helixCreate.StartCollapse();
             return;
         }
         Debug.Log("为空");
