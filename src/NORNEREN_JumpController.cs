@@ -299,9 +299,9 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     {
         // Scales with the page count. On page 3 this adds 30.
         this.curScore += this.curPageNum * 10;
-        if ((bool)(UnityEngine.Object)this.ballUI)
+        if (this.ballUI)
         {
-            this.SetScore((int)this.curScore);
+            this.SetScore(this.curScore);
             this.ShowTip(this.curPageNum * 10);
         }
     }
@@ -309,9 +309,9 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     public void AddScoreWithTime()
     {
         this.curScore = this.curScore + 1;
-        if ((UnityEngine.Object)this.ballUI)
+        if (this.ballUI)
         {
-            this.SetScore((int)this.curScore);
+            this.SetScore(this.curScore);
         }
     }
 
@@ -413,8 +413,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     /// </summary>
     private string GetTip(string[] tips)
     {
-        int num = tips.Length;
-        return tips[UnityEngine.Random.Range(0, num)];
+        return tips[UnityEngine.Random.Range(0, tips.Length)];
     }
     /// <summary>
     /// Adds page × 100 (300 on page 3). It then steps the add interval along addScoreTimes and
@@ -424,7 +423,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     {
         this.curScore += this.curPageNum * 100;
         this.ShowTip(this.curPageNum * 100);
-        this.SetScore((int)this.curScore);
+        this.SetScore(this.curScore);
         if (this.curAddScoreIndex < this.addScoreTimes.Length - 1)
         {
             this.curAddScoreIndex++;
@@ -475,9 +474,8 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
         this.isDie = _active;
         if (!_active)
         {
-            float num = 0.05f;
             Vector3 localPosition = this.ballJump.transform.localPosition;
-            this.ballJump.transform.localPosition = new Vector3(0.4735f, localPosition.y + num, -3.08f);
+            this.ballJump.transform.localPosition = new Vector3(0.4735f, localPosition.y + 0.05f, -3.08f);
         }
     }
 

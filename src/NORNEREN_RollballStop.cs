@@ -115,7 +115,7 @@ public class NORNEREN_RollballStop : NORNEREN_UIBase
     /// </summary>
     private void OnEnable()
     {
-        this.SetScore((int)NORNEREN_JumpController.GetInstance.curScore);
+        this.SetScore(NORNEREN_JumpController.GetInstance.curScore);
     }
 
     public void SetScore(int _score)

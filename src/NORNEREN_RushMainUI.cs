@@ -38,8 +38,8 @@ public class NORNEREN_RushMainUI : NORNEREN_UIBase
     {
         base.Show(isResident);
         m_DiamondNum.text = GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 1001, 0).ToString();
-        // The displayed score is the sum of the rush score and the zaw score, truncated to an int.
-        ShowScore((int)(NORNEREN_MonoSingleton<GameControl>.GetInstance.m_RushScroe + NORNEREN_MonoSingleton<GameControl>.GetInstance.zawScroe));
+        // The displayed score is the sum of the rush score and the zaw score.
+        ShowScore(NORNEREN_MonoSingleton<GameControl>.GetInstance.m_RushScroe + NORNEREN_MonoSingleton<GameControl>.GetInstance.zawScroe);
     }
 
     public override void Start()
