@@ -72,7 +72,7 @@ public class NORNEREN_BallJump : MonoBehaviour
         seeJumpboard = _active;
     }
 
-    public void JumpToBoard(float _force)
+    public void JumpToBoard(float _heightAboveCamera)
     {
         // Zeroing jumpNum means no tap jumps remain until the ball lands again.
         jumpNum = 0;
@@ -80,16 +80,16 @@ public class NORNEREN_BallJump : MonoBehaviour
         float offset = 2.8f;
         // This local shadows the distance field, so the ground distance used by LateUpdate is not
         // changed here.
-        float distance = _force - offset;
+        float distance = _heightAboveCamera - offset;
 
-        Debug.Log("速度" + rig.velocity.y + "    相机相对位移" + _force);
+        Debug.Log("速度" + rig.velocity.y + "    相机相对位移" + _heightAboveCamera);
 
         // Above 12 the ball is already rising fast: it is stopped, and gets a half impulse (10)
-        // only when _force is at most 0.9.
+        // only when _heightAboveCamera is at most 0.9.
         if (rig.velocity.y > 12) // 如果是一直按着空格跳在往上跳，则忽略空格跳的响应
         {
             rig.velocity = Vector3.zero;
-            if (_force > 0.9f)
+            if (_heightAboveCamera > 0.9f)
             {
             }
             else
@@ -99,7 +99,7 @@ public class NORNEREN_BallJump : MonoBehaviour
         }
         else if (rig.velocity.y > 11) // 补偿跳
         {
-            if (_force + rig.velocity.y > 13.5) // 补偿向上跳
+            if (_heightAboveCamera + rig.velocity.y > 13.5) // 补偿向上跳
             {
                 rig.velocity = Vector3.zero;
             }

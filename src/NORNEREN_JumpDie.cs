@@ -4,13 +4,13 @@ public class NORNEREN_JumpDie : UnityEngine.MonoBehaviour
     {
         if (other.transform.tag == "Sphere")
         {
-            NORNEREN_BallJump component = other.transform.GetComponent<NORNEREN_BallJump>();
-            if (component != null)
+            NORNEREN_BallJump ballJump = other.transform.GetComponent<NORNEREN_BallJump>();
+            if (ballJump != null)
             {
                 // Passes the ball's height relative to the camera. The collider is then disabled,
                 // so this board triggers only once.
-                float num = other.transform.position.y - NORNEREN_JumpController.GetInstance.myCameraMove.transform.position.y;
-                component.JumpToBoard(num);
+                float heightAboveCamera = other.transform.position.y - NORNEREN_JumpController.GetInstance.myCameraMove.transform.position.y;
+                ballJump.JumpToBoard(heightAboveCamera);
                 base.GetComponent<UnityEngine.Collider>().enabled = false;
             }
         }
