@@ -72,29 +72,29 @@ public class NORNEREN_ClickToStartGamePanel : NORNEREN_UIBase
     /// </summary>
     private IEnumerator CutDown()
     {
-        int tempime = 3;
-        m_countdown.text = tempime.ToString();
+        int secondsLeft = 3;
+        m_countdown.text = secondsLeft.ToString();
         m_countdown.transform.gameObject.SetActive(true);
         _cutdownClip = Resources.Load<AudioClip>("NORNEREN/Music/countdown");
         m_cutdown = Resources.Load("NORNEREN/Prefabs/Road/countdownAudio") as GameObject;
-        GameObject temp = GameObject.Instantiate(m_cutdown);
-        temp.GetComponent<AudioSource>().clip = _cutdownClip;
-        temp.GetComponent<AudioSource>().Play();
+        GameObject countdownAudio = GameObject.Instantiate(m_cutdown);
+        countdownAudio.GetComponent<AudioSource>().clip = _cutdownClip;
+        countdownAudio.GetComponent<AudioSource>().Play();
         m_countdown.fontSize = 250;
-        for (int i = 0; i < tempime; i++)
+        for (int i = 0; i < secondsLeft; i++)
         {
             // The pause check runs before each one-second wait, so a pause that begins during a
             // wait is only seen at the next step.
             while (NORNEREN_RushGameControl.inistace.m_stop)
             {
-                temp.GetComponent<AudioSource>().Pause();
+                countdownAudio.GetComponent<AudioSource>().Pause();
                 yield return new WaitForEndOfFrame();
             }
             if (!NORNEREN_RushGameControl.inistace.m_stop)
             {
-                temp.GetComponent<AudioSource>().UnPause();
+                countdownAudio.GetComponent<AudioSource>().UnPause();
                 yield return new WaitForSeconds(1);
-                m_countdown.text = (--tempime).ToString();
+                m_countdown.text = (--secondsLeft).ToString();
             }
         }
         // This covers a pause that starts after the last digit, so the game does not start while
@@ -104,7 +104,7 @@ public class NORNEREN_ClickToStartGamePanel : NORNEREN_UIBase
             yield return new WaitForEndOfFrame();
         }
         yield return new WaitForSeconds(1);
-        Destroy(temp);
+        Destroy(countdownAudio);
         if (m_showCB == null)
         {
             NORNEREN_RushGameControl.inistace.StartGame();
