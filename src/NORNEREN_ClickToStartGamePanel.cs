@@ -111,7 +111,7 @@ public class NORNEREN_ClickToStartGamePanel : NORNEREN_UIBase
             NORNEREN_RushGameControl.inistace.m_ready = true;
             // Goods id 4567 acts as a first-run flag: 1 skips the movement hint, anything else
             // shows it once and then sets it to 1.
-            if (GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 4567, 0) == 1)
+            if (GameRank.getSelfGoods(NORNEREN_AppStart.norneren, GameControl.RushXSYD, 0) == 1)
             {
                 m_countdown.gameObject.SetActive(false);
                 NORNEREN_MonoSingleton<NORNEREN_UIManager>.GetInstance.HideUI(UINameEnum.ClickToStartGamePanel);
@@ -123,7 +123,7 @@ public class NORNEREN_ClickToStartGamePanel : NORNEREN_UIBase
                 NORNEREN_RushGameControl.inistace.m_clickState = true;
                 m_countdown.text = string.Empty;
                 yield return new WaitForSeconds(1);
-                GameRank.setSelfGoods(NORNEREN_AppStart.norneren, 4567, 1);
+                GameRank.setSelfGoods(NORNEREN_AppStart.norneren, GameControl.RushXSYD, 1);
                 m_countdown.text = "点击屏幕左右移动来躲避障碍物";
                 m_countdown.fontSize = 50;
                 TweenScale scale = m_countdown.gameObject.AddComponent<TweenScale>();

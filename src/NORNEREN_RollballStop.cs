@@ -37,7 +37,7 @@ public class NORNEREN_RollballStop : NORNEREN_UIBase
         }
         // Goods 7890 is the tip flag. 0 means the first-play tip has not been dismissed; SetKey
         // stores 1.
-        if (welvabex.GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 7890, 0) == 0)
+        if (welvabex.GameRank.getSelfGoods(NORNEREN_AppStart.norneren, GameControl.LxtyXSYD, 0) == 0)
         {
             this.ShowTip();
         }
@@ -106,7 +106,7 @@ public class NORNEREN_RollballStop : NORNEREN_UIBase
 
     public void SetKey()
     {
-        welvabex.GameRank.setSelfGoods(NORNEREN_AppStart.norneren, 7890, 1);
+        welvabex.GameRank.setSelfGoods(NORNEREN_AppStart.norneren, GameControl.LxtyXSYD, 1);
     }
 
     /// <summary>
