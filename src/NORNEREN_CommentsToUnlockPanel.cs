@@ -40,7 +40,7 @@ public class NORNEREN_CommentsToUnlockPanel : NORNEREN_UIBase
         Debug.Log("GoToMarket");
         LyGames.openComment(delegate
         {
-            NORNEREN_MonoSingleton<NORNEREN_UIManager>.GetInstance.ShowUI(UINameEnum.UnLockSkinPanel, false, null, "rush", 3003);
+            NORNEREN_MonoSingleton<NORNEREN_UIManager>.GetInstance.ShowUI(UINameEnum.UnLockSkinPanel, false, null, "rush", GameControl.Rush_sphere03);
             NORNEREN_MonoSingleton<NORNEREN_UIManager>.GetInstance.HideUI(UINameEnum.CommentsToUnlockPanel);
         });
     }

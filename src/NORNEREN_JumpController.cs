@@ -360,7 +360,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
             if(this.curUnlockType == NORNEREN_JumpController.UnlockScoreType.Lock_normal)
             {
                 this.curUnlockType = NORNEREN_JumpController.UnlockScoreType.Lock_100;
-                UnlockSkin(2001);
+                UnlockSkin(GameControl.Jump_sphere01);
             }
         }
         else if(_num < 5000)
@@ -368,7 +368,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
             if (this.curUnlockType == NORNEREN_JumpController.UnlockScoreType.Lock_100)
             {
                 this.curUnlockType = NORNEREN_JumpController.UnlockScoreType.Lock_1000;
-                UnlockSkin(2002);
+                UnlockSkin(GameControl.Jump_sphere02);
             }
         }
         else if( _num < 10000)
@@ -376,7 +376,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
             if (this.curUnlockType == NORNEREN_JumpController.UnlockScoreType.Lock_1000)
             {
                 this.curUnlockType = NORNEREN_JumpController.UnlockScoreType.Lock_5000;
-                UnlockSkin(2003);
+                UnlockSkin(GameControl.Jump_sphere03);
             }
         }
         else if(_num < 20000)
@@ -384,7 +384,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
             if (this.curUnlockType == NORNEREN_JumpController.UnlockScoreType.Lock_5000)
             {
                 this.curUnlockType = NORNEREN_JumpController.UnlockScoreType.Lock_10000;
-                UnlockSkin(2004);
+                UnlockSkin(GameControl.Jump_sphere04);
             }
         }
         else
@@ -392,7 +392,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
             if (this.curUnlockType == NORNEREN_JumpController.UnlockScoreType.Lock_10000)
             {
                 this.curUnlockType = NORNEREN_JumpController.UnlockScoreType.Lock_20000;
-                UnlockSkin(2005);
+                UnlockSkin(GameControl.Jump_sphere05);
             }
         }
         this.ballUI.SetScore(_num);

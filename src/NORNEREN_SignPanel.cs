@@ -190,7 +190,7 @@ public class NORNEREN_SignPanel : NORNEREN_UITweenPosPanel
             }
             // A skin-unlock panel opens after the sign callback once the streak reaches 2.
             if(GameSign.getSignNum(NORNEREN_AppStart.norneren) >= 2)
-                NORNEREN_MonoSingleton<NORNEREN_UIManager>.GetInstance.ShowUI(UINameEnum.UnLockSkinPanel, false, null, "rush", 3005);
+                NORNEREN_MonoSingleton<NORNEREN_UIManager>.GetInstance.ShowUI(UINameEnum.UnLockSkinPanel, false, null, "rush", GameControl.Rush_sphere05);
         });
         // This broadcast runs before the sign callback adds the goods, so a diamond label
         // refreshed by it may not yet include the reward.
