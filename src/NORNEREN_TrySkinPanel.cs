@@ -199,7 +199,7 @@ public class NORNEREN_TrySkinPanel : NORNEREN_UIBase
                 }
                 // Rush clears all UI first and lets the loading panel load the scene.
                 NORNEREN_UIManager.GetInstance.DestroyAll();
-                NORNEREN_UIManager.GetInstance.ShowUI(UINameEnum.LoadingPanel, default(bool), default(ShowCB), "RushScene");
+                NORNEREN_UIManager.GetInstance.ShowUI(UINameEnum.LoadingPanel, false, null, "RushScene");
                 break;
             case NORNEREN_SceneType.JumpyBallScene:
                 if (NORNEREN_AppStart.isOpenSkd)
