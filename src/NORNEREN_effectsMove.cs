@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class NORNEREN_effectsMove : MonoBehaviour
 {
-    private Transform Cyl;
+    private Transform cameraMove;
 
     private bool isCamera;
 
@@ -10,8 +10,8 @@ public class NORNEREN_effectsMove : MonoBehaviour
 
     private void Start()
     {
-        this.Cyl = GameObject.Find("CameraMove").transform;
-        this.pos = this.Cyl.position;
+        this.cameraMove = GameObject.Find("CameraMove").transform;
+        this.pos = this.cameraMove.position;
         if (transform.name == "camera")
         {
             this.isCamera = true;
