@@ -39,19 +39,19 @@ public class NORNEREN_BallTrigger : MonoBehaviour
         if (collider.transform.CompareTag("triangle1"))
         {
             NORNEREN_CSharpSingleton<NORNEREN_JumpController>.GetInstance.AddScore();
-            var script = transform.GetComponent<NORNEREN_BallJump>();
-            if (script != null)
+            var ballJump = transform.GetComponent<NORNEREN_BallJump>();
+            if (ballJump != null)
             {
-                script.AddScoreNum();
+                ballJump.AddScoreNum();
             }
         }
         else if (collider.transform.CompareTag("triangle2"))
         {
             NORNEREN_CSharpSingleton<NORNEREN_JumpController>.GetInstance.AddScore();
-            var script = transform.GetComponent<NORNEREN_BallJump>();
-            if (script != null)
+            var ballJump = transform.GetComponent<NORNEREN_BallJump>();
+            if (ballJump != null)
             {
-                script.AddScoreNum();
+                ballJump.AddScoreNum();
             }
         }
         else if (collider.transform.CompareTag("diamond"))
