@@ -54,11 +54,11 @@ public class NORNEREN_RollballStop : NORNEREN_UIBase
     {
         // Screen point 40 px from the left and 30 px below the top. The world z is replaced by -3
         // so the result sits in front of the scene.
-        Vector3 vector = new Vector3(40, Screen.height - 30, 0);
+        Vector3 screenPoint = new Vector3(40, Screen.height - 30, 0);
 
-        Debug.Log(vector+"         "+mainCamera.ScreenToWorldPoint(vector));
-        Vector3 vector2 = mainCamera.ScreenToWorldPoint(vector);
-        return new Vector3(vector2.x, vector2.y, -3f);
+        Debug.Log(screenPoint+"         "+mainCamera.ScreenToWorldPoint(screenPoint));
+        Vector3 worldPoint = mainCamera.ScreenToWorldPoint(screenPoint);
+        return new Vector3(worldPoint.x, worldPoint.y, -3f);
     }
 
     /// <summary>
