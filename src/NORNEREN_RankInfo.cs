@@ -51,9 +51,9 @@ public class NORNEREN_RankInfo : MonoBehaviour {
 
             for (int i = 0; i < count; i++)
             {
-                GameObject obj = GameObject.Instantiate(m_inst, grid.transform);
-                obj.name = i.ToString();
-                obj.SetActive(true);
+                GameObject row = GameObject.Instantiate(m_inst, grid.transform);
+                row.name = i.ToString();
+                row.SetActive(true);
             }
 
             if (m_UIWrapContent.onInitializeItem == null)
