@@ -81,14 +81,14 @@ public class NORNEREN_SettingPanel : NORNEREN_UITweenPosPanel
                     return;
                 }
                 //用户基本信息
-                UserInfo temp = new UserInfo()
+                UserInfo userInfo = new UserInfo()
                 {
                     userName = m_Input.value,
                     sex = m_man.value ? 0 : 1,
                     headImgUrl = m_man.value ? "0" : "1"
                 };
                 //昵称更换
-                GameRank.submitUserInfo(NORNEREN_AppStart.norneren, temp,
+                GameRank.submitUserInfo(NORNEREN_AppStart.norneren, userInfo,
                     delegate (int retcode) {
                         // retcode 0 means success and 1 means failure; any other value is logged
                         // as a network error.
