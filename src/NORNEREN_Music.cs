@@ -26,8 +26,7 @@ public class NORNEREN_Music : MonoBehaviour
     public void PlayMusic()
     {
         // Needs a non-empty clip list.
-        AudioClip temp = musicClip[Random.Range(0, musicClip.Count)];
-        m_this.clip = temp;
+        m_this.clip = musicClip[Random.Range(0, musicClip.Count)];
         m_this.Play();
     }
     public void StopMusic()

@@ -40,8 +40,7 @@ public class NORNEREN_ResLoadMrg : NORNEREN_CSharpSingleton<NORNEREN_ResLoadMrg>
         string path = NORNEREN_CSharpSingleton<NORNEREN_ProjectPath>.GetInstance.ConfigPath(fileName);
         if (System.IO.File.Exists(path))
         {
-            System.IO.FileStream fileStream = new System.IO.FileStream(path, System.IO.FileMode.Open);
-            return fileStream;
+            return new System.IO.FileStream(path, System.IO.FileMode.Open);
         }
         return null;
     }
