@@ -16,19 +16,19 @@ public class NORNEREN_CameraFade
     private Tweener tween;
 
     /// <summary>
-    /// a, b and c seed the Glow11 inner, outer and boost strengths; inner strength is then faded to
+    /// The Glow11 inner, outer and boost strengths are seeded; inner strength is then faded to
     /// 0 instantly.
     /// </summary>
-    public NORNEREN_CameraFade(GameObject camera, GameObject player,float a,float b,float c)
+    public NORNEREN_CameraFade(GameObject camera, GameObject player,float innerStrength,float outerStrength,float boostStrength)
     {
         m_camera = camera;
         m_player = player;
         m_realCamera = m_camera.transform.Find("Main Camera");
         m_followPoint = player.transform.Find("followPoint");
         m_glow11 = m_realCamera.GetComponent<Glow11.Glow11>();
-        m_glow11.settings.innerStrength = a;
-        m_glow11.settings.outerStrength = b;
-        m_glow11.settings.boostStrength = c;
+        m_glow11.settings.innerStrength = innerStrength;
+        m_glow11.settings.outerStrength = outerStrength;
+        m_glow11.settings.boostStrength = boostStrength;
         CameraFadeout(0);
     }
     /// <summary>
