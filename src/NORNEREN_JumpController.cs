@@ -181,9 +181,9 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     /// The store is the source of truth. The count is re-read after adding so diamond matches it,
     /// then the ball and the HUD are refreshed.
     /// </summary>
-    public void AddDiamond(int _num)
+    public void AddDiamond(int _count)
     {
-        welvabex.GameRank.addSelfGoods(NORNEREN_AppStart.norneren, 1001, _num);
+        welvabex.GameRank.addSelfGoods(NORNEREN_AppStart.norneren, 1001, _count);
         this.diamond = welvabex.GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 1001, 0);
         this.ballJump.AddDiamond();
         this.ballUI.SetDiamond();
@@ -320,14 +320,14 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     /// once per run. A score that jumps past several thresholds still moves only one stage per
     /// call.
     /// </summary>
-    private void SetScore(int _num)
+    private void SetScore(int _score)
     {
-        int thousandNum = _num / 1000;
+        int thousandNum = _score / 1000;
         if (thousandNum > this.curThousandNum)
         {
         }
         //当分数超过100的时候显示相应的文字
-        else if (_num >= 100)
+        else if (_score >= 100)
         {
             if(this.curScoreType == NORNEREN_JumpController.ScoreType.Score_50)
             {
@@ -335,7 +335,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
                 this.ShowWordTip(GetTip(NORNEREN_JumpConst.score100s)); 
             }
         }
-        else if (_num >= 50)
+        else if (_score >= 50)
         {
             if (this.curScoreType == NORNEREN_JumpController.ScoreType.Score_1)
             {
@@ -343,7 +343,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
                 this.ShowWordTip(NORNEREN_JumpConst.score50);
             }
         }
-        else if (_num >= 1)
+        else if (_score >= 1)
         {
             if (this.curScoreType == NORNEREN_JumpController.ScoreType.Score_normal)
             {
@@ -355,7 +355,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
         // Each unlock stage requires the previous one, so skins 2001 to 2005 unlock strictly in
         // order, at most one per call. Below 100 the "< 5000" branch is reached, but it does
         // nothing because Lock_100 is not yet set.
-        if(_num >= 100 && _num < 1000)
+        if(_score >= 100 && _score < 1000)
         {
             if(this.curUnlockType == NORNEREN_JumpController.UnlockScoreType.Lock_normal)
             {
@@ -363,7 +363,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
                 UnlockSkin(GameControl.Jump_sphere01);
             }
         }
-        else if(_num < 5000)
+        else if(_score < 5000)
         {
             if (this.curUnlockType == NORNEREN_JumpController.UnlockScoreType.Lock_100)
             {
@@ -371,7 +371,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
                 UnlockSkin(GameControl.Jump_sphere02);
             }
         }
-        else if( _num < 10000)
+        else if( _score < 10000)
         {
             if (this.curUnlockType == NORNEREN_JumpController.UnlockScoreType.Lock_1000)
             {
@@ -379,7 +379,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
                 UnlockSkin(GameControl.Jump_sphere03);
             }
         }
-        else if(_num < 20000)
+        else if(_score < 20000)
         {
             if (this.curUnlockType == NORNEREN_JumpController.UnlockScoreType.Lock_5000)
             {
@@ -395,15 +395,15 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
                 UnlockSkin(GameControl.Jump_sphere05);
             }
         }
-        this.ballUI.SetScore(_num);
+        this.ballUI.SetScore(_score);
     }
 
-    private void UnlockSkin(int _num)
+    private void UnlockSkin(int _skinId)
     {
         NORNEREN_UIManager.GetInstance.ShowUI(UINameEnum.UnLockSkinPanel, false, null, new object[]
         {
             "jump",
-            _num
+            _skinId
         });
     }
 
