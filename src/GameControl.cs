@@ -496,8 +496,8 @@ public class GameControl : NORNEREN_MonoSingleton<GameControl>, NORNEREN_IInitia
     /// <summary>
     /// 增加攻击得分
     /// </summary>
-    /// <param name="num"></param>
-    public void AddZAWScroe(int num)
+    /// <param name="points"></param>
+    public void AddZAWScroe(int points)
     {
         // Each hit outside the cooldown counts toward the combo checked once per second in
         // RushShowTip.
@@ -505,7 +505,7 @@ public class GameControl : NORNEREN_MonoSingleton<GameControl>, NORNEREN_IInitia
         {
             m_addZAWCount++;
         }
-        zawScroe += num;
+        zawScroe += points;
         NORNEREN_EventCenter.Broadcast<int>(EGameEvent.RUSH_ADDSCORE,m_RushScroe+zawScroe);
     }
 
@@ -571,12 +571,12 @@ public class GameControl : NORNEREN_MonoSingleton<GameControl>, NORNEREN_IInitia
     /// <summary>
     /// 增加得分
     /// </summary>
-    /// <param name="num"></param>
-    public void AddRushScroe(int num)
+    /// <param name="runScore"></param>
+    public void AddRushScroe(int runScore)
     {
-        // Overwrites rather than adds; num is the running base score, and the bonus is kept
+        // Overwrites rather than adds; runScore is the running base score, and the bonus is kept
         // separately.
-        m_RushScroe = num;
+        m_RushScroe = runScore;
         NORNEREN_EventCenter.Broadcast<int>(EGameEvent.RUSH_ADDSCORE, m_RushScroe+zawScroe);
         UnLockSkin(m_RushScroe+zawScroe);
     }
