@@ -2,12 +2,12 @@ using DG.Tweening;
 using UnityEngine;
 
 public class NORNEREN_CameraShakeEffect : MonoBehaviour {
-    private Tweener t;
+    private Tweener shakeTween;
     public void shake()
     {
         // A shake still running is completed first, which puts the camera back where it started.
-        t.Complete();
+        shakeTween.Complete();
         // 0.4 s shake, strength 0.3, vibrato 10, randomness 90, fading out.
-        t=transform.DOShakePosition(0.4f, 0.3f, 10,90, false,true);
+        shakeTween=transform.DOShakePosition(0.4f, 0.3f, 10,90, false,true);
     }
 }
