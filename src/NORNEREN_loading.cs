@@ -10,8 +10,8 @@ public class NORNEREN_loading : MonoBehaviour
 	{
 		// The splash removes itself once its alpha tween finishes, so it needs a TweenAlpha on
 		// m_test.
-		TweenAlpha t = m_test.GetComponent<TweenAlpha> ();
-		t.AddOnFinished (delegate() {
+		TweenAlpha fade = m_test.GetComponent<TweenAlpha> ();
+		fade.AddOnFinished (delegate() {
 			Destroy(gameObject);
 		});
 	}
