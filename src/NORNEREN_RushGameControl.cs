@@ -406,9 +406,9 @@ public class NORNEREN_RushGameControl : MonoBehaviour
     /// </summary>
     IEnumerator ShowEndUIIOR()
     {
-        Dictionary<string, string> temp = new Dictionary<string, string>();
-        temp.Add("score", NORNEREN_MonoSingleton<GameControl>.GetInstance.GetRushScroe().ToString());
-        LyAnalytics.eventValue("rush_game_score", temp, (int)m_StartTime);
+        Dictionary<string, string> scoreEvent = new Dictionary<string, string>();
+        scoreEvent.Add("score", NORNEREN_MonoSingleton<GameControl>.GetInstance.GetRushScroe().ToString());
+        LyAnalytics.eventValue("rush_game_score", scoreEvent, (int)m_StartTime);
       
         m_StartTime = 0;
         
@@ -500,9 +500,9 @@ public class NORNEREN_RushGameControl : MonoBehaviour
     public void ShowEndUI()
     {
        
-        Dictionary<string, string> temp = new Dictionary<string, string>();
-        temp.Add("score", NORNEREN_MonoSingleton<GameControl>.GetInstance.GetRushScroe().ToString());
-        LyAnalytics.eventValue("rush_game_score", temp, (int)m_StartTime);
+        Dictionary<string, string> scoreEvent = new Dictionary<string, string>();
+        scoreEvent.Add("score", NORNEREN_MonoSingleton<GameControl>.GetInstance.GetRushScroe().ToString());
+        LyAnalytics.eventValue("rush_game_score", scoreEvent, (int)m_StartTime);
 
         m_StartTime = 0;
 
