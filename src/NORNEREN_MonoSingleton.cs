@@ -27,7 +27,7 @@ public class NORNEREN_MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour, 
                         // created here outlive scene switches.
                         DontDestroyOnLoad(m_addObj);
                     }
-                    m_inistace = m_addObj.AddComponent<T>() as T;
+                    m_inistace = m_addObj.AddComponent<T>();
                 }
                 // Initialize runs on every cache miss, whether the instance was found or newly
                 // added.
