@@ -59,9 +59,9 @@ static class NORNEREN_EventCenter
     //打印监听
     public static void PrintEventTable()
     {
-        foreach(KeyValuePair<EGameEvent,Delegate> Ss in m_EventTable)
+        foreach(KeyValuePair<EGameEvent,Delegate> entry in m_EventTable)
         {
-            Debug.Log("\t\t\t" + Ss.Key +"\t\t"+ Ss.Value);
+            Debug.Log("\t\t\t" + entry.Key +"\t\t"+ entry.Value);
         }
         Debug.Log("\n");
     }
