@@ -32,7 +32,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
 
     public float rotateSpeed = 1.8f;
 
-    private float jianshu = 0.3f;
+    private float slowSpeed = 0.3f;
 
     private float normalSpeed = 1.8f;
 
@@ -181,9 +181,9 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     /// The store is the source of truth. The count is re-read after adding so diamond matches it,
     /// then the ball and the HUD are refreshed.
     /// </summary>
-    public void AddDiamond(int _num)
+    public void AddDiamond(int _count)
     {
-        welvabex.GameRank.addSelfGoods(NORNEREN_AppStart.norneren, 1001, _num);
+        welvabex.GameRank.addSelfGoods(NORNEREN_AppStart.norneren, 1001, _count);
         this.diamond = welvabex.GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 1001, 0);
         this.ballJump.AddDiamond();
         this.ballUI.SetDiamond();
@@ -209,17 +209,17 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     /// </summary>
     public int GetRandomNum()
     {
-        int num = this.mapIndexs[UnityEngine.Random.Range(0, mapIndexCount)];
-        if (this.existIndexs.Contains(num))
+        int mapIndex = this.mapIndexs[UnityEngine.Random.Range(0, mapIndexCount)];
+        if (this.existIndexs.Contains(mapIndex))
         {
             return this.GetRandomNum();
         }
-        this.existIndexs.Add(num);
-        return num;
+        this.existIndexs.Add(mapIndex);
+        return mapIndex;
     }
 
     /// <summary>
-    /// Advances the page, then flips direction and drops to the slow speed jianshu. For example 1.8
+    /// Advances the page, then flips direction and drops to slowSpeed. For example 1.8
     /// becomes -0.3, and -0.3 becomes 0.3.
     /// </summary>
     public void MapReverse()
@@ -229,10 +229,10 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
         this.rotateSpeed *= -1f;
         if (this.rotateSpeed < 0f)
         {
-            this.rotateSpeed = -1f * this.jianshu;
+            this.rotateSpeed = -1f * this.slowSpeed;
             return;
         }
-        this.rotateSpeed = this.jianshu;
+        this.rotateSpeed = this.slowSpeed;
     }
 
     /// <summary>
@@ -299,9 +299,9 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     {
         // Scales with the page count. On page 3 this adds 30.
         this.curScore += this.curPageNum * 10;
-        if ((bool)(UnityEngine.Object)this.ballUI)
+        if (this.ballUI)
         {
-            this.SetScore((int)this.curScore);
+            this.SetScore(this.curScore);
             this.ShowTip(this.curPageNum * 10);
         }
     }
@@ -309,9 +309,9 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     public void AddScoreWithTime()
     {
         this.curScore = this.curScore + 1;
-        if ((UnityEngine.Object)this.ballUI)
+        if (this.ballUI)
         {
-            this.SetScore((int)this.curScore);
+            this.SetScore(this.curScore);
         }
     }
 
@@ -320,14 +320,14 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     /// once per run. A score that jumps past several thresholds still moves only one stage per
     /// call.
     /// </summary>
-    private void SetScore(int _num)
+    private void SetScore(int _score)
     {
-        int thousandNum = _num / 1000;
+        int thousandNum = _score / 1000;
         if (thousandNum > this.curThousandNum)
         {
         }
         //当分数超过100的时候显示相应的文字
-        else if (_num >= 100)
+        else if (_score >= 100)
         {
             if(this.curScoreType == NORNEREN_JumpController.ScoreType.Score_50)
             {
@@ -335,7 +335,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
                 this.ShowWordTip(GetTip(NORNEREN_JumpConst.score100s)); 
             }
         }
-        else if (_num >= 50)
+        else if (_score >= 50)
         {
             if (this.curScoreType == NORNEREN_JumpController.ScoreType.Score_1)
             {
@@ -343,7 +343,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
                 this.ShowWordTip(NORNEREN_JumpConst.score50);
             }
         }
-        else if (_num >= 1)
+        else if (_score >= 1)
         {
             if (this.curScoreType == NORNEREN_JumpController.ScoreType.Score_normal)
             {
@@ -355,36 +355,36 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
         // Each unlock stage requires the previous one, so skins 2001 to 2005 unlock strictly in
         // order, at most one per call. Below 100 the "< 5000" branch is reached, but it does
         // nothing because Lock_100 is not yet set.
-        if(_num >= 100 && _num < 1000)
+        if(_score >= 100 && _score < 1000)
         {
             if(this.curUnlockType == NORNEREN_JumpController.UnlockScoreType.Lock_normal)
             {
                 this.curUnlockType = NORNEREN_JumpController.UnlockScoreType.Lock_100;
-                UnlockSkin(2001);
+                UnlockSkin(GameControl.Jump_sphere01);
             }
         }
-        else if(_num < 5000)
+        else if(_score < 5000)
         {
             if (this.curUnlockType == NORNEREN_JumpController.UnlockScoreType.Lock_100)
             {
                 this.curUnlockType = NORNEREN_JumpController.UnlockScoreType.Lock_1000;
-                UnlockSkin(2002);
+                UnlockSkin(GameControl.Jump_sphere02);
             }
         }
-        else if( _num < 10000)
+        else if( _score < 10000)
         {
             if (this.curUnlockType == NORNEREN_JumpController.UnlockScoreType.Lock_1000)
             {
                 this.curUnlockType = NORNEREN_JumpController.UnlockScoreType.Lock_5000;
-                UnlockSkin(2003);
+                UnlockSkin(GameControl.Jump_sphere03);
             }
         }
-        else if(_num < 20000)
+        else if(_score < 20000)
         {
             if (this.curUnlockType == NORNEREN_JumpController.UnlockScoreType.Lock_5000)
             {
                 this.curUnlockType = NORNEREN_JumpController.UnlockScoreType.Lock_10000;
-                UnlockSkin(2004);
+                UnlockSkin(GameControl.Jump_sphere04);
             }
         }
         else
@@ -392,18 +392,18 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
             if (this.curUnlockType == NORNEREN_JumpController.UnlockScoreType.Lock_10000)
             {
                 this.curUnlockType = NORNEREN_JumpController.UnlockScoreType.Lock_20000;
-                UnlockSkin(2005);
+                UnlockSkin(GameControl.Jump_sphere05);
             }
         }
-        this.ballUI.SetScore(_num);
+        this.ballUI.SetScore(_score);
     }
 
-    private void UnlockSkin(int _num)
+    private void UnlockSkin(int _skinId)
     {
         NORNEREN_UIManager.GetInstance.ShowUI(UINameEnum.UnLockSkinPanel, false, null, new object[]
         {
             "jump",
-            _num
+            _skinId
         });
     }
 
@@ -413,8 +413,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     /// </summary>
     private string GetTip(string[] tips)
     {
-        int num = tips.Length;
-        return tips[UnityEngine.Random.Range(0, num)];
+        return tips[UnityEngine.Random.Range(0, tips.Length)];
     }
     /// <summary>
     /// Adds page × 100 (300 on page 3). It then steps the add interval along addScoreTimes and
@@ -424,7 +423,7 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     {
         this.curScore += this.curPageNum * 100;
         this.ShowTip(this.curPageNum * 100);
-        this.SetScore((int)this.curScore);
+        this.SetScore(this.curScore);
         if (this.curAddScoreIndex < this.addScoreTimes.Length - 1)
         {
             this.curAddScoreIndex++;
@@ -475,9 +474,8 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
         this.isDie = _active;
         if (!_active)
         {
-            float num = 0.05f;
             Vector3 localPosition = this.ballJump.transform.localPosition;
-            this.ballJump.transform.localPosition = new Vector3(0.4735f, localPosition.y + num, -3.08f);
+            this.ballJump.transform.localPosition = new Vector3(0.4735f, localPosition.y + 0.05f, -3.08f);
         }
     }
 
@@ -506,22 +504,22 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
         if (!this.droped)
         {
 
-            float num = this.myCameraMove.transform.localPosition.y + 2f - this.ballJump.transform.localPosition.y;
+            float offset = this.myCameraMove.transform.localPosition.y + 2f - this.ballJump.transform.localPosition.y;
         
             this.ballJump.transform.localPosition = new Vector3(0.4735f, this.myCameraMove.transform.localPosition.y + 2f, -3.08f);
             Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            dictionary.Add("cha", num.ToString() + "up");
+            dictionary.Add("cha", offset.ToString() + "up");
             welvabex.LyAnalytics.eventNum(NORNEREN_JumpConst.Umeng_helix_relive, dictionary);
             Debug.Log("上一层");
         }
         else
         {
             //跳板的差
-            float num2 = this.curCollapseY - this.ballJump.transform.position.y;
+            float offset = this.curCollapseY - this.ballJump.transform.position.y;
             this.ballJump.transform.position = new Vector3(-0.07f, this.curCollapseY + 2f, -1.71f);
-            Dictionary<string, string> dictionary2 = new Dictionary<string, string>();
-            dictionary2.Add("cha", num2.ToString() + "down");
-            welvabex.LyAnalytics.eventNum(NORNEREN_JumpConst.Umeng_helix_relive, dictionary2);
+            Dictionary<string, string> dictionary = new Dictionary<string, string>();
+            dictionary.Add("cha", offset.ToString() + "down");
+            welvabex.LyAnalytics.eventNum(NORNEREN_JumpConst.Umeng_helix_relive, dictionary);
             Debug.Log("下一层");
         }
         // Gravity is switched back on so the ball falls again after being repositioned.
@@ -706,10 +704,10 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     private void ContinueCollapse()
     {
         this.curHelixCreate = this.helixRot.transform.GetChild(0);
-        NORNEREN_HelixCreate component = this.curHelixCreate.GetComponent<NORNEREN_HelixCreate>();
-        if (component != null)
+        NORNEREN_HelixCreate helixCreate = this.curHelixCreate.GetComponent<NORNEREN_HelixCreate>();
+        if (helixCreate != null)
         {
-            component.ContinueCollapse();
+            helixCreate.ContinueCollapse();
             return;
         }
         Debug.Log("为空");
@@ -723,10 +721,10 @@ public partial class NORNEREN_JumpController : NORNEREN_CSharpSingleton<NORNEREN
     private void CollapseOne()
     {
         this.curHelixCreate = this.helixRot.transform.GetChild(0);
-        NORNEREN_HelixCreate component = this.curHelixCreate.GetComponent<NORNEREN_HelixCreate>();
-        if (component != null)
+        NORNEREN_HelixCreate helixCreate = this.curHelixCreate.GetComponent<NORNEREN_HelixCreate>();
+        if (helixCreate != null)
         {
-            component.StartCollapse();
+            helixCreate.StartCollapse();
             return;
         }
         Debug.Log("为空");

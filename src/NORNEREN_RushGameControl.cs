@@ -296,8 +296,8 @@ public class NORNEREN_RushGameControl : MonoBehaviour
         {
             m_rushRunTime += Time.deltaTime;
 
-            int temoScore = (int)(m_rushRunTime * m_PlayerMove.m_curSpeed * m_addScoreSpeed);
-            NORNEREN_MonoSingleton<GameControl>.GetInstance.AddRushScroe(temoScore);
+            int runScore = (int)(m_rushRunTime * m_PlayerMove.m_curSpeed * m_addScoreSpeed);
+            NORNEREN_MonoSingleton<GameControl>.GetInstance.AddRushScroe(runScore);
         }
     }
 
@@ -314,16 +314,16 @@ public class NORNEREN_RushGameControl : MonoBehaviour
         m_PlayerRotation.StopRotation();
         m_PlayerMove.Die();
 
-        GameObject temp = GameObject.Instantiate(m_dieEffect, m_player.transform.position, Quaternion.identity);
-        temp.transform.position = m_player.transform.Find("Control").position;
-        temp.transform.rotation = m_player.transform.rotation;
-        Destroy(temp, 5);
+        GameObject dieEffect = GameObject.Instantiate(m_dieEffect, m_player.transform.position, Quaternion.identity);
+        dieEffect.transform.position = m_player.transform.Find("Control").position;
+        dieEffect.transform.rotation = m_player.transform.rotation;
+        Destroy(dieEffect, 5);
 
         // Reviving costs 50 of goods 1001 or a watched video; with neither on hand, or after the
         // one revive is used, the end screen is shown at once.
-        int m_rush_sphere01 = GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 1001, 0);
+        int diamonds = GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 1001, 0);
 
-        if (m_rush_sphere01 >= 50 || LyAds.isAdReady(NORNEREN_JumpConst.Ad_relive_video))
+        if (diamonds >= NORNEREN_JumpConst.reliveDiamond || LyAds.isAdReady(NORNEREN_JumpConst.Ad_relive_video))
         {
             if (m_canFuHuo)
             {
@@ -364,7 +364,7 @@ public class NORNEREN_RushGameControl : MonoBehaviour
         // A revive granted by a video is free; otherwise 50 of goods 1001 are spent.
         if (!seeMovie)
         {
-            GameRank.useSelfGoods(NORNEREN_AppStart.norneren, 1001, 50, 0);
+            GameRank.useSelfGoods(NORNEREN_AppStart.norneren, 1001, NORNEREN_JumpConst.reliveDiamond, 0);
         }
 
         NORNEREN_MonoSingleton<NORNEREN_UIManager>.GetInstance.DestroyAll();
@@ -406,9 +406,9 @@ public class NORNEREN_RushGameControl : MonoBehaviour
     /// </summary>
     IEnumerator ShowEndUIIOR()
     {
-        Dictionary<string, string> temp = new Dictionary<string, string>();
-        temp.Add("score", NORNEREN_MonoSingleton<GameControl>.GetInstance.GetRushScroe().ToString());
-        LyAnalytics.eventValue("rush_game_score", temp, (int)m_StartTime);
+        Dictionary<string, string> scoreEvent = new Dictionary<string, string>();
+        scoreEvent.Add("score", NORNEREN_MonoSingleton<GameControl>.GetInstance.GetRushScroe().ToString());
+        LyAnalytics.eventValue("rush_game_score", scoreEvent, (int)m_StartTime);
       
         m_StartTime = 0;
         
@@ -445,10 +445,10 @@ public class NORNEREN_RushGameControl : MonoBehaviour
         NORNEREN_MonoSingleton<NORNEREN_UIManager>.GetInstance.HideUI(UINameEnum.RushMainUI);
         NORNEREN_MonoSingleton<NORNEREN_UIManager>.GetInstance.ShowUI(UINameEnum.RollballScore, false, null, new EventDelegate.Callback(ReStart), new EventDelegate.Callback(ReturnMainUI), null, NORNEREN_AppStart.norneren_gdqq, scroe);
       
-        Debug.Log("tempHistoryScore:" + tempHistoryScore + "  Rush_sphere03:" + GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 3003, 0)+"  LyGames.isComment():"+ LyGames.isComment()+ "  LyGames.checkJumpMarket():" + LyGames.checkJumpMarket());
+        Debug.Log("tempHistoryScore:" + tempHistoryScore + "  Rush_sphere03:" + GameRank.getSelfGoods(NORNEREN_AppStart.norneren, GameControl.Rush_sphere03, 0)+"  LyGames.isComment():"+ LyGames.isComment()+ "  LyGames.checkJumpMarket():" + LyGames.checkJumpMarket());
         // The comment-to-unlock offer appears only on a first recorded score while goods 3003 is
         // still zero.
-        if (tempHistoryScore == string.Empty && GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 3003, 0) == 0)
+        if (tempHistoryScore == string.Empty && GameRank.getSelfGoods(NORNEREN_AppStart.norneren, GameControl.Rush_sphere03, 0) == 0)
         {
             if (LyGames.isComment() && LyGames.checkJumpMarket())
             {
@@ -500,9 +500,9 @@ public class NORNEREN_RushGameControl : MonoBehaviour
     public void ShowEndUI()
     {
        
-        Dictionary<string, string> temp = new Dictionary<string, string>();
-        temp.Add("score", NORNEREN_MonoSingleton<GameControl>.GetInstance.GetRushScroe().ToString());
-        LyAnalytics.eventValue("rush_game_score", temp, (int)m_StartTime);
+        Dictionary<string, string> scoreEvent = new Dictionary<string, string>();
+        scoreEvent.Add("score", NORNEREN_MonoSingleton<GameControl>.GetInstance.GetRushScroe().ToString());
+        LyAnalytics.eventValue("rush_game_score", scoreEvent, (int)m_StartTime);
 
         m_StartTime = 0;
 
@@ -529,7 +529,7 @@ public class NORNEREN_RushGameControl : MonoBehaviour
         NORNEREN_MonoSingleton<NORNEREN_UIManager>.GetInstance.ShowUI(UINameEnum.RollballScore, false, null, new EventDelegate.Callback(ReStart), new EventDelegate.Callback(ReturnMainUI), null, NORNEREN_AppStart.norneren_gdqq, scroe);
 
        
-        if (tempHistoryScore == string.Empty && GameRank.getSelfGoods(NORNEREN_AppStart.norneren, 3003, 0) == 0)
+        if (tempHistoryScore == string.Empty && GameRank.getSelfGoods(NORNEREN_AppStart.norneren, GameControl.Rush_sphere03, 0) == 0)
         {
             if (LyGames.isComment() && LyGames.checkJumpMarket())
             {
