@@ -16,7 +16,7 @@ public class BrickGameCol : MonoBehaviour {
     /// <summary>
     /// Counts Hint presses on the current level. It is reported when the level is solved.
     /// </summary>
-    private int sueHintCount = 0;
+    private int hintUseCount = 0;
     public GameObject PassTX;
     public GameObject rawImgPass;
     public GameObject AllGuanPanel;
@@ -287,7 +287,7 @@ public class BrickGameCol : MonoBehaviour {
             // Forces a solve check on the next rendered frame, because a hint may have completed
             // the board.
             isGrab = true;
-            sueHintCount = sueHintCount + 1;
+            hintUseCount = hintUseCount + 1;
         } else {
             HintGetPanel.SetActive(true);
         }
@@ -505,10 +505,10 @@ public class BrickGameCol : MonoBehaviour {
             if (flag) {
                 // The hint usage event is sent only for levels where at least one hint was used.
                 // Its value is the number of Hint presses on this level, carried as a string.
-                if (sueHintCount > 0) {
+                if (hintUseCount > 0) {
                     Dictionary<string, string> dic = new Dictionary<string, string>();
                     string key = "level_" + currentLv;//再提示的关卡里面
-                    string value = sueHintCount + string.Empty;// 这样的关卡使用提示的次数
+                    string value = hintUseCount + string.Empty;// 这样的关卡使用提示的次数
                     dic.Add(key, value);
                     LyAnalytics.eventNum("count_block_prompt", dic);
                 }
