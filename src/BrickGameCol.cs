@@ -320,25 +320,25 @@ public class BrickGameCol : MonoBehaviour {
         string path = "SWJM/Prefabs/Birck/Panert/level" + lv;
         // The level prefab is loaded by number from Resources. Each of its child names must also
         // exist as a prefab under Children. Otherwise Instantiate receives null and fails.
-        GameObject cc = Resources.Load(path, typeof(GameObject)) as GameObject;
-        GameObject obj = Instantiate(cc, targerPos, false) as GameObject;
-        obj.transform.position = targerPos.position;
-        for (int i = 0; i < obj.transform.childCount; i++) {
-            string path2 = "SWJM/Prefabs/Birck/Children/" + obj.transform.GetChild(i).name;
-            GameObject aa = Resources.Load(path2, typeof(GameObject)) as GameObject;
-            GameObject obj2 = Instantiate(aa, pos, false) as GameObject;
+        GameObject levelPrefab = Resources.Load(path, typeof(GameObject)) as GameObject;
+        GameObject level = Instantiate(levelPrefab, targerPos, false) as GameObject;
+        level.transform.position = targerPos.position;
+        for (int i = 0; i < level.transform.childCount; i++) {
+            string piecePath = "SWJM/Prefabs/Birck/Children/" + level.transform.GetChild(i).name;
+            GameObject piecePrefab = Resources.Load(piecePath, typeof(GameObject)) as GameObject;
+            GameObject piece = Instantiate(piecePrefab, pos, false) as GameObject;
             // The suffix "_1", "_2", … follows the order of the children in the level prefab.
             // These names are what the hint table looks up with GameObject.Find, so reordering the
             // prefab's children breaks the hints.
-            obj2.name = obj2.name + "_" + (i + 1);
+            piece.name = piece.name + "_" + (i + 1);
             // Each spawned piece is placed at the slot in pos with the same index. pos must
             // therefore have at least as many children as the level prefab.
-            obj2.transform.position = pos.transform.GetChild(i).position;
+            piece.transform.position = pos.transform.GetChild(i).position;
         }
 
         // The target cells must be found and sorted before the cubes are collected, and before the
         // first render sets up the colour arrays.
-        SortTargetGeZi(obj);
+        SortTargetGeZi(level);
         childGeZi = GameObject.FindGameObjectsWithTag("cube");
         // The colour theme cycles every three levels: 1 → blue, 2 → purple, 3 → red. Pieces and
         // targets get the same sprite, because solving is judged by sampled colours matching.
@@ -368,7 +368,7 @@ public class BrickGameCol : MonoBehaviour {
                 }
                 break;
         }
-        obj.transform.localScale = new Vector3(1f, 1f, 1f);
+        level.transform.localScale = new Vector3(1f, 1f, 1f);
         // Requests the one-time capture of target colours on the next OnPostRender, after the
         // sprites above are applied.
         isFirst = true;
