@@ -321,12 +321,12 @@ public class BrickGameCol : MonoBehaviour {
         // The level prefab is loaded by number from Resources. Each of its child names must also
         // exist as a prefab under Children. Otherwise Instantiate receives null and fails.
         GameObject levelPrefab = Resources.Load(path, typeof(GameObject)) as GameObject;
-        GameObject level = Instantiate(levelPrefab, targerPos, false) as GameObject;
+        GameObject level = Instantiate(levelPrefab, targerPos, false);
         level.transform.position = targerPos.position;
         for (int i = 0; i < level.transform.childCount; i++) {
             string piecePath = "SWJM/Prefabs/Birck/Children/" + level.transform.GetChild(i).name;
             GameObject piecePrefab = Resources.Load(piecePath, typeof(GameObject)) as GameObject;
-            GameObject piece = Instantiate(piecePrefab, pos, false) as GameObject;
+            GameObject piece = Instantiate(piecePrefab, pos, false);
             // The suffix "_1", "_2", … follows the order of the children in the level prefab.
             // These names are what the hint table looks up with GameObject.Find, so reordering the
             // prefab's children breaks the hints.
