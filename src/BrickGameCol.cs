@@ -232,9 +232,9 @@ public class BrickGameCol : MonoBehaviour {
     /// </summary>
     public void Hint() {
         WSingleton<SoundManager>.Instance.PlaySfx(SoundManager.AudioSourceType.UI, SoundManager.BrickMusic.btnMusic.ToString(), false);
-        int num = GameRank.getSelfGoods(Tools.mode_id, 1002);
+        int hintCount = GameRank.getSelfGoods(Tools.mode_id, 1002);
         // With none left, no piece moves and the panel to get more hints opens instead.
-        if (num > 0) {//还有可用的，则给出提示
+        if (hintCount > 0) {//还有可用的，则给出提示
 
             // Each row of hint[currentLv] is a pair: a spawned piece name, then a grid cell name.
             // Length / 2 is the number of pairs; for level 8, 6 strings give 3 pairs. A missing
@@ -486,7 +486,7 @@ public class BrickGameCol : MonoBehaviour {
                 //上边的距离
                 childColorTop[i] = myTex.GetPixel((int)vTop.x + 6, (int)vTop.y + 12);
             }
-            bool flag = true;
+            bool solved = true;
             if (childrenList.Count == targets.Count) {
                 for (int i = 0; i < childrenList.Count; i++) {
                     // A level counts as solved only when the number of distinct pieces matches the
@@ -495,14 +495,14 @@ public class BrickGameCol : MonoBehaviour {
                     // having been sorted with the same column-then-row rule, so index i refers to
                     // the same board position on both sides.
                     if ((childColor[i, 0] != targerColor[i, 0] || childColor[i, 1] != targerColor[i, 1] || childColorTop[i] != targerColorTop[i]) == true) {
-                        flag = false;
+                        solved = false;
                         break;
                     }
                 }
             } else {
-                flag = false;
+                solved = false;
             }
-            if (flag) {
+            if (solved) {
                 // The hint usage event is sent only for levels where at least one hint was used.
                 // Its value is the number of Hint presses on this level, carried as a string.
                 if (hintUseCount > 0) {
