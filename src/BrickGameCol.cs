@@ -240,18 +240,18 @@ public class BrickGameCol : MonoBehaviour {
             // Length / 2 is the number of pairs; for level 8, 6 strings give 3 pairs. A missing
             // level key throws KeyNotFoundException.
             for (int i = 1; i <= hint[currentLv].Length / 2; i++) {
-                Transform t1 = GameObject.Find(hint[currentLv][i - 1, 0]).transform;
+                Transform piece = GameObject.Find(hint[currentLv][i - 1, 0]).transform;
 
-                Transform t2 = GameObject.Find("grids").transform.Find(hint[currentLv][i - 1, 1]).transform;
+                Transform cell = GameObject.Find("grids").transform.Find(hint[currentLv][i - 1, 1]).transform;
 
                 // Hint moves pieces in order. The first piece farther than 3 units from its cell
                 // is snapped there, one item is spent, and the loop stops, so each press places at
                 // most one misplaced piece. Pieces already within 3 units are re-snapped for free
                 // as the loop passes them.
                 if (i == 1) {
-                    if (Vector3.Distance(t1.position, t2.position) > 3f) {
-                        t1.position = t2.position;
-                        t1.SetAsLastSibling();
+                    if (Vector3.Distance(piece.position, cell.position) > 3f) {
+                        piece.position = cell.position;
+                        piece.SetAsLastSibling();
 
                         // Spends one unit of goods 1002, the count shown in txtHintCount. The
                         // label shows "+" at zero instead of 0, as it does in LoadLevel.
@@ -264,10 +264,10 @@ public class BrickGameCol : MonoBehaviour {
                         break;
                     }
                 } else {
-                    Transform t3 = GameObject.Find(hint[currentLv][i - 1 - 1, 0]).transform;
-                    if (Vector3.Distance(t1.position, t2.position) > 3f) {
-                        t1.position = t2.position;
-                        t1.SetAsLastSibling();
+                    Transform previousPiece = GameObject.Find(hint[currentLv][i - 1 - 1, 0]).transform;
+                    if (Vector3.Distance(piece.position, cell.position) > 3f) {
+                        piece.position = cell.position;
+                        piece.SetAsLastSibling();
 
                         GameRank.addSelfGoods(Tools.mode_id, 1002, -1);
                         if (GameRank.getSelfGoods(Tools.mode_id, 1002) > 0) {
@@ -279,8 +279,8 @@ public class BrickGameCol : MonoBehaviour {
                     }
                     // This is reached only when piece i was already near its cell. It is snapped
                     // exactly into place, and the loop moves on without spending an item.
-                    t1.position = t2.position;
-                    t1.SetAsLastSibling();
+                    piece.position = cell.position;
+                    piece.SetAsLastSibling();
                 }
             }
 
