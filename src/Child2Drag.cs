@@ -7,12 +7,12 @@ public class Child2Drag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
 {
 
     private Transform imgPos;
-    private Vector3 v3Chu;
+    private Vector3 startPosition;
     void Start()
     {
         imgPos = GameObject.Find("imgPos").transform;
         // Remembers the start position so a drop that misses the target can snap back.
-        v3Chu = transform.position;
+        startPosition = transform.position;
 
 
     }
@@ -47,7 +47,7 @@ public class Child2Drag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
         }
         else
         {
-            transform.position = v3Chu;
+            transform.position = startPosition;
         }
 
 
