@@ -25,17 +25,17 @@ public class GuideCol : MonoBehaviour
     public Text txtTips;
     public Text txtPassTips;
 
-    private Vector3 v3Chu;
-    private Vector3 offect;
-    private bool first=false;
+    private Vector3 fingerStart;
+    private Vector3 fingerOffset;
+    private bool firstStepPassed=false;
     private bool second = false;
 
     void Start()
     {
-        v3Chu = imgFinger.position;
+        fingerStart = imgFinger.position;
         // Keeps the finger hint at the same offset from the target that it had from child2 at
         // start.
-        offect = v3Chu - child2.position;
+        fingerOffset = fingerStart - child2.position;
         btnChild1 = child1.GetComponent<Button>();
         btnChild1.onClick.AddListener(BtnChild1Click);
     }
@@ -48,25 +48,25 @@ public class GuideCol : MonoBehaviour
     private void FixedUpdate() {
         // Moves 1.5% of the remaining distance each physics step, so the finger eases toward the
         // target and slows as it nears.
-        imgFinger.position = Vector3.Lerp(imgFinger.position, imgPos.position + offect, 0.015f);
+        imgFinger.position = Vector3.Lerp(imgFinger.position, imgPos.position + fingerOffset, 0.015f);
     }
     void Update()
     {
         if (isPassYi)
         {
-            first = true;
+            firstStepPassed = true;
             imgFinger.gameObject.SetActive(false);
             imgFinger2.gameObject.SetActive(true);
             txtTips.text = "请点击目标区域将其置于顶层以拼接成目标图形";
             isPassYi = false;
         }
-        if (first)
+        if (firstStepPassed)
         {
-            int s = child1.transform.GetSiblingIndex();
-            int f = child2.transform.GetSiblingIndex();
+            int child1Index = child1.transform.GetSiblingIndex();
+            int child2Index = child2.transform.GetSiblingIndex();
             // The step passes once child1 is drawn above child2, that is, once clicking it has
             // made it the last sibling.
-            if (s > f)
+            if (child1Index > child2Index)
             {             
                 StartCoroutine(Pass());
             }
@@ -81,7 +81,7 @@ public class GuideCol : MonoBehaviour
         txtPassTips.text="与目标图形一致,恭喜过关!";
         // Cleared before the wait so Update does not start Pass again on every frame of the
         // two-second delay.
-        first = false;
+        firstStepPassed = false;
         // Saved before the scene load so the tutorial is not shown again on the next launch.
         WSingleton<DataManager>.Instance.GameData.isFirstPlay = false;
         DataManager.SaveByJson();
