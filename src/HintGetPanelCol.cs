@@ -105,8 +105,8 @@ public class HintGetPanelCol : MonoBehaviour
         // still succeed before any hints are added.
         if (GameRank.getSelfGoods(Tools.mode_id, 1001) >= consumeNum)
         {
-            bool u = GameRank.useSelfGoods(Tools.mode_id, 1001, consumeNum);
-            if (u)
+            bool spent = GameRank.useSelfGoods(Tools.mode_id, 1001, consumeNum);
+            if (spent)
             {
                 // Item 1001 holds diamonds and item 1002 holds hints; both labels are refreshed
                 // after the trade.
