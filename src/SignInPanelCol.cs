@@ -29,9 +29,9 @@ public class SignInPanelCol : MonoBehaviour {
         imgSignRedPot = GameObject.Find("imgSignRedPot");
         txtGPDiamondCount = GameObject.Find("txtGPDiamondCount").GetComponent<Text>();
         imgSignMask = GameObject.Find("imgSignMask");
-        // Must run before isActiveSignBtn, which can deactivate this panel when no sign-in is due.
+        // Must run before ShowIfSignDue, which can deactivate this panel when no sign-in is due.
         SetSignInfo();
-        isActiveSignBtn();
+        ShowIfSignDue();
 
         btnSignInClose.onClick.AddListener(BtnSignInCloseClick);
         btnSginInDay.onClick.AddListener(BtnSginInClick);
@@ -109,7 +109,7 @@ public class SignInPanelCol : MonoBehaviour {
     }
 
     //签到红点控制
-    private void isActiveSignBtn()
+    private void ShowIfSignDue()
     {
         if (GameSign.isNeedSign(Tools.mode_id))
         {
@@ -160,7 +160,7 @@ public class SignInPanelCol : MonoBehaviour {
 
 
     }
-    void SignIn(int diaNums)
+    void SignIn(int rewardMultiplier)
     {
         WSingleton<SoundManager>.Instance.PlaySfx(SoundManager.AudioSourceType.UI, SoundManager.BrickMusic.btnMusic.ToString());
 
@@ -186,7 +186,7 @@ public class SignInPanelCol : MonoBehaviour {
 
               // The diamonds are added at once, so the reward is kept if the effect below is cut
               // short; day 3 with doubling gives 2 × reward[2].
-              GameRank.addSelfGoods(Tools.mode_id, 1001, diaNums * WSingleton<DataSetter>.Instance.signInDiamondRewards[signday - 1]);
+              GameRank.addSelfGoods(Tools.mode_id, 1001, rewardMultiplier * WSingleton<DataSetter>.Instance.signInDiamondRewards[signday - 1]);
               StartCoroutine(SignTX());
 
               print(GameSign.isNeedSign(Tools.mode_id));
@@ -199,17 +199,17 @@ public class SignInPanelCol : MonoBehaviour {
     }
     IEnumerator SignTX()
     {
-        GameObject signTX = Resources.Load("SWJM/Particales/brick world_eff/qandao", typeof(Object)) as GameObject;
+        GameObject effectPrefab = Resources.Load("SWJM/Particales/brick world_eff/qandao", typeof(Object)) as GameObject;
         imgSignMask.SetActive(true);
-        GameObject tx = GameObject.Instantiate(signTX);
+        GameObject effect = GameObject.Instantiate(effectPrefab);
         // A fixed effect position is set only for a 1080×2160 screen; others keep the prefab
         // position.
         if (Screen.width == 1080 && Screen.height == 2160)
         {
-            tx.transform.position = new Vector3(0.046f, 1.058f, 89.985f);
+            effect.transform.position = new Vector3(0.046f, 1.058f, 89.985f);
         }
 
-        Destroy(tx, 2.5f);
+        Destroy(effect, 2.5f);
         yield return new WaitForSeconds(2);
         // The count shown is updated after the two-second effect.
 
