@@ -132,9 +132,9 @@ public class SetPageCol : MonoBehaviour
 
         WSingleton<DataManager>.Instance.UserInfo = info;
 
-        GameRank.submitUserInfo(Tools.mode_id, info, new GameRank.SubmitUserInfoCallback((int retcode0) =>
+        GameRank.submitUserInfo(Tools.mode_id, info, new GameRank.SubmitUserInfoCallback((int retCode) =>
         {
-            if (retcode0 == 0)
+            if (retCode == 0)
             {
                 Debug.Log("submit USER INFO SUCCESS");
                 LyGames.showToast("更新成功");
