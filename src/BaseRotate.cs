@@ -16,10 +16,10 @@ public class BaseRotate :MonoBehaviour {
     public static bool isClick;
     public static bool isFirst;
     public static bool isLuo = true;
-    bool isScond;
+    bool guideTurnDone;
     Vector3 v3Start;
     Vector3 v3End;
-    Vector3 v3;
+    Vector3 targetAngles;
 
     private void Start() {
         isClick = true;
@@ -40,12 +40,12 @@ public class BaseRotate :MonoBehaviour {
                     // Swiping right turns by -90 degrees on Y, swiping left by +90; anything
                     // within 20 pixels either way falls through to the tap branch.
                     if (v3End.x > v3Start.x + 20) {//向右
-                        v3 = transform.rotation.eulerAngles + new Vector3(0, -90, 0);
+                        targetAngles = transform.rotation.eulerAngles + new Vector3(0, -90, 0);
                         isRotate = true;
                         StartCoroutine(RotateSelf());
                     }
                     else if (v3End.x < v3Start.x - 20) {//向左
-                        v3 = transform.rotation.eulerAngles + new Vector3(0, 90, 0);
+                        targetAngles = transform.rotation.eulerAngles + new Vector3(0, 90, 0);
                         isRotate = true;
                         StartCoroutine(RotateSelf());
                     }
@@ -56,7 +56,7 @@ public class BaseRotate :MonoBehaviour {
                 }
                 // Eases toward the target angle each frame; RotateSelf snaps to it after 0.06
                 // seconds so rounding never leaves the base off a right angle.
-                transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(v3), Time.deltaTime * 30);
+                transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(targetAngles), Time.deltaTime * 30);
             }
            
         }
@@ -78,15 +78,15 @@ public class BaseRotate :MonoBehaviour {
 
                     }
                     else if (v3End.x < v3Start.x - 20) {//向左
-                        // isScond keeps the tutorial turn from repeating if the player swipes left
+                        // guideTurnDone keeps the tutorial turn from repeating if the player swipes left
                         // again.
-                        if (!isScond)
+                        if (!guideTurnDone)
                         {
-                            v3 = transform.rotation.eulerAngles + new Vector3(0, 90, 0);
+                            targetAngles = transform.rotation.eulerAngles + new Vector3(0, 90, 0);
                             isRotate = true;
                             StartCoroutine(RotateSelf());
                             BlockGuideUICol.isSecond = true;
-                            isScond = true;
+                            guideTurnDone = true;
                         }
                     }
                     else if (BlockGuideUICol.isSecond)
@@ -95,7 +95,7 @@ public class BaseRotate :MonoBehaviour {
                         CubeCol.speed = 18;
                         BlockGuideUICol.isThree = true;
                     }
-                    transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(v3), Time.deltaTime * 35);
+                    transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(targetAngles), Time.deltaTime * 35);
                 }
             }
         }
@@ -109,7 +109,7 @@ public class BaseRotate :MonoBehaviour {
         CubeTipsCol.isActive = false;
         SoundManager.Instance.PlaySfx(SoundManager.AudioSourceType.block, SoundManager.BrickMusic.rotate.ToString());
         yield return new WaitForSeconds(0.06f);
-        transform.rotation = Quaternion.Euler(v3);
+        transform.rotation = Quaternion.Euler(targetAngles);
         isRotate = false;
         CubeTipsCol.isActive = true;
     }
