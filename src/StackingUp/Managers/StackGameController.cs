@@ -220,7 +220,7 @@ namespace StackingUp.Managers
         /// </summary>
         private GameObject CreateHolder(string name)
         {
-            GameObject go = new GameObject()
+            return new GameObject()
             {
                 transform =
                 {
@@ -228,7 +228,6 @@ namespace StackingUp.Managers
                 },
                 name = name
             };
-            return go;
         }
 
         /// <summary>
