@@ -696,7 +696,7 @@ namespace StackingUp.Managers
             int clipIndex = (comboCount - 1) % perfectSfxListLength;
 
             // Volume级数控制
-            int volumeRatio = (int)((comboCount - 1) / perfectSfxListLength);
+            int volumeRatio = (comboCount - 1) / perfectSfxListLength;
             // The level is capped at 3, so the value passed is 1, 2, 4 or 8. With 8 clips, combos
             // 1–8 give 1, combos 9–16 give 2, and from combo 25 on it is always 8.
             if (volumeRatio > 3)
