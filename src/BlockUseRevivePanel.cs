@@ -21,7 +21,7 @@ public class BlockUseRevivePanel : MonoBehaviour
     public Text txtDiamondCount;
     int needReviveDiamond = 50;
     public Text txtJiShi;
-    int time;
+    int secondsLeft;
 
     void Start(){
         // The diamond button appears only when the balance of item 1001 covers the 50-diamond
@@ -52,14 +52,14 @@ public class BlockUseRevivePanel : MonoBehaviour
     /// </summary>
     public IEnumerator JiShi()
     {
-        time = 10;
-        txtJiShi.text = time + string.Empty;
-        while (time >= 0)
+        secondsLeft = 10;
+        txtJiShi.text = secondsLeft + string.Empty;
+        while (secondsLeft >= 0)
         {
             yield return new WaitForSecondsRealtime(1);
-            time--;
-            txtJiShi.text = time + string.Empty;
-            if (time == 0)
+            secondsLeft--;
+            txtJiShi.text = secondsLeft + string.Empty;
+            if (secondsLeft == 0)
             {
                 StopCoroutine("JiShi");
                 StopAllCoroutines();
