@@ -17,7 +17,7 @@ public class SkinItemBtnClick : MonoBehaviour
 
     private DataSetter dataSetter;
 
-    private int id;
+    private int skinIndex;
 
     private GameObject imgLockTips;//解锁界面
     private Text txtSkinLock;//皮肤锁信息
@@ -86,11 +86,11 @@ public class SkinItemBtnClick : MonoBehaviour
     }
 
     /// <summary>
-    /// id indexes dataSetter.skinDataList, so it must be in range before the mask is clicked.
+    /// skinIndex indexes dataSetter.skinDataList, so it must be in range before the mask is clicked.
     /// </summary>
-    public void MaskId(int ID)
+    public void SetSkinIndex(int index)
     {
-        id = ID;
+        skinIndex = index;
     }
 
     private void BtnMaskClick()
@@ -98,8 +98,8 @@ public class SkinItemBtnClick : MonoBehaviour
         WSingleton<SoundManager>.Instance.PlaySfx(SoundManager.AudioSourceType.UI, SoundManager.BrickMusic.btnMusic.ToString());
 
         imgLockTips.SetActive(true);
-        txtSkinLock.text = dataSetter.skinDataList[id].unlockConditionText;
-        imgSkinLock.sprite = Resources.Load("SWJM/Icons/skin_" + dataSetter.skinDataList[id].skinID + "Unlock", typeof(Sprite)) as Sprite;
+        txtSkinLock.text = dataSetter.skinDataList[skinIndex].unlockConditionText;
+        imgSkinLock.sprite = Resources.Load("SWJM/Icons/skin_" + dataSetter.skinDataList[skinIndex].skinID + "Unlock", typeof(Sprite)) as Sprite;
         if (LyAds.isAdReady("skin_try"))
         {
             imgLockTips.transform.GetChild(3).gameObject.SetActive(true);

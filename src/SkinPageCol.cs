@@ -35,13 +35,13 @@ public class SkinPageCol : MonoBehaviour
     private void Start()
     {
         // Builds one button per skinDataList entry, in list order, and uses the list index as the
-        // mask id. Every skinID must be a key in skinUnlockDict, or the lookup throws.
+        // skin index. Every skinID must be a key in skinUnlockDict, or the lookup throws.
         for (int i = 0; i < dataSetter.skinDataList.Count; i++)
         {
             GameObject item = Instantiate(skinItem, skinGrids);
             SkinItemBtnClick skin = item.GetComponent<SkinItemBtnClick>();
             skin.SetRepresentedSkin(dataSetter.skinDataList[i].skinID);
-            skin.MaskId(i);
+            skin.SetSkinIndex(i);
             // Expiry is handled before the mask and selection below. An expired skin therefore
             // shows as locked and is never auto-selected.
             if (WSingleton<LimitTimeMgr>.Instance.CheckVideoSkin(dataSetter.skinDataList[i].skinID))
