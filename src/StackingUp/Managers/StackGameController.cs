@@ -258,22 +258,22 @@ namespace StackingUp.Managers
 
             currentStackCtrl.SetStackScale(new Vector3(baseStackScale.x, baseStackScaleY, baseStackScale.z));
 
-            Rect intersectionRect = new Rect();
+            Rect uvRect = new Rect();
 
             if (currentSkinData.clipUV)
             {
                 Debug.Log("BaseStackRect: xMin = " + baseStackRect.xMin + " xMax = " + baseStackRect.xMax + " yMin = " + baseStackRect.yMin + " yMax = " + baseStackRect.yMax);
 
                 // UV clipping会把最底下的Rect直接截成0，0，这里改为截取原Rect的Position(1.5, 1.5)
-                intersectionRect = baseStackRect;
+                uvRect = baseStackRect;
                 // The +1.5 shift moves rects from world space, centred on the origin, into UV
                 // space that starts at 0. The base rect spanning -1.5..1.5 becomes 0..3. The same
                 // shift is used everywhere SetUV is called, so all blocks stay aligned.
-                intersectionRect.position = new Vector2(intersectionRect.position.x + 1.5f, intersectionRect.position.y + 1.5f);
+                uvRect.position = new Vector2(uvRect.position.x + 1.5f, uvRect.position.y + 1.5f);
 
-                Debug.Log("IntersectRect after Pos reset: xMin = " + intersectionRect.xMin + " xMax = " + intersectionRect.xMax + " yMin = " + intersectionRect.yMin + " yMax = " + intersectionRect.yMax);
+                Debug.Log("IntersectRect after Pos reset: xMin = " + uvRect.xMin + " xMax = " + uvRect.xMax + " yMin = " + uvRect.yMin + " yMax = " + uvRect.yMax);
 
-                currentStackCtrl.SetUV(intersectionRect);
+                currentStackCtrl.SetUV(uvRect);
             }
             
             // The base is spawned well below its resting height and moved up from there.
@@ -480,19 +480,19 @@ namespace StackingUp.Managers
                     Vector3 targetStackPos = new Vector3(targetRect.center.x, currentStackCtrl.transform.position.y, targetRect.center.y);
                     Vector3 targetStackScale = new Vector3(targetRect.width, currentStackCtrl.GetStackScale().y, targetRect.height);
 
-                    Rect intersectionRect = new Rect();
+                    Rect uvRect = new Rect();
 
                     // UV clipping，需要校正Rect的数值，否则会被从0，0开始截取
                     if (currentSkinData.clipUV)
                     {
                         Debug.Log("TargetStackRect: xMin = " + targetRect.xMin + " xMax = " + targetRect.xMax + " yMin = " + targetRect.yMin + " yMax = " + targetRect.yMax);
 
-                        intersectionRect = targetRect;
-                        intersectionRect.position = new Vector2(intersectionRect.position.x + 1.5f, intersectionRect.position.y + 1.5f);
+                        uvRect = targetRect;
+                        uvRect.position = new Vector2(uvRect.position.x + 1.5f, uvRect.position.y + 1.5f);
 
-                        Debug.Log("IntersectRect after Pos reset: xMin = " + intersectionRect.xMin + " xMax = " + intersectionRect.xMax + " yMin = " + intersectionRect.yMin + " yMax = " + intersectionRect.yMax);
+                        Debug.Log("IntersectRect after Pos reset: xMin = " + uvRect.xMin + " xMax = " + uvRect.xMax + " yMin = " + uvRect.yMin + " yMax = " + uvRect.yMax);
 
-                        currentStackCtrl.SetUV(intersectionRect);
+                        currentStackCtrl.SetUV(uvRect);
                     }
 
                     currentStackCtrl.Resize(targetStackPos, targetStackScale);
@@ -819,12 +819,12 @@ namespace StackingUp.Managers
                 Debug.Log("LastStackRect: xMin = " + lastStackRect.xMin + " xMax = " + lastStackRect.xMax + " yMin = " + lastStackRect.yMin + " yMax = " + lastStackRect.yMax);
 
                 // UV clipping会把最底下的Rect直接截成0，0，因而这里改为截取原Rect的Position(1.5, 1.5)
-                Rect intersectionRect = lastStackRect;
-                intersectionRect.position = new Vector2(intersectionRect.position.x + 1.5f, intersectionRect.position.y + 1.5f);
+                Rect uvRect = lastStackRect;
+                uvRect.position = new Vector2(uvRect.position.x + 1.5f, uvRect.position.y + 1.5f);
 
-                Debug.Log("IntersectRect after Pos reset: xMin = " + intersectionRect.xMin + " xMax = " + intersectionRect.xMax + " yMin = " + intersectionRect.yMin + " yMax = " + intersectionRect.yMax);
+                Debug.Log("IntersectRect after Pos reset: xMin = " + uvRect.xMin + " xMax = " + uvRect.xMax + " yMin = " + uvRect.yMin + " yMax = " + uvRect.yMax);
 
-                currentStackCtrl.SetUV(intersectionRect);
+                currentStackCtrl.SetUV(uvRect);
             }
 
             stackCtrlList.Add(currentStackCtrl);
@@ -1087,19 +1087,19 @@ namespace StackingUp.Managers
                         currentStackCtrl.transform.position.y, tempRect.center.y);
                     Vector3 targetStackScale = new Vector3(tempRect.width, currentStackCtrl.GetStackScale().y, tempRect.height);
 
-                    Rect intersectionRect = new Rect();
+                    Rect uvRect = new Rect();
 
                     // UV clipping，需要校正Rect的数值，否则会被从0，0开始截取
                     if (currentSkinData.clipUV)
                     {
                         Debug.Log("TargetStackRect: xMin = " + tempRect.xMin + " xMax = " + tempRect.xMax + " yMin = " + tempRect.yMin + " yMax = " + tempRect.yMax);
 
-                        intersectionRect = tempRect;
-                        intersectionRect.position = new Vector2(intersectionRect.position.x + 1.5f, intersectionRect.position.y + 1.5f);
+                        uvRect = tempRect;
+                        uvRect.position = new Vector2(uvRect.position.x + 1.5f, uvRect.position.y + 1.5f);
 
-                        Debug.Log("IntersectRect after Pos reset: xMin = " + intersectionRect.xMin + " xMax = " + intersectionRect.xMax + " yMin = " + intersectionRect.yMin + " yMax = " + intersectionRect.yMax);
+                        Debug.Log("IntersectRect after Pos reset: xMin = " + uvRect.xMin + " xMax = " + uvRect.xMax + " yMin = " + uvRect.yMin + " yMax = " + uvRect.yMax);
 
-                        currentStackCtrl.SetUV(intersectionRect);
+                        currentStackCtrl.SetUV(uvRect);
                     }
 
                     currentStackCtrl.Resize(targetStackPos, targetStackScale);
@@ -1141,19 +1141,19 @@ namespace StackingUp.Managers
                     currentStackCtrl.transform.position.y, tempRect.center.y);
                 Vector3 targetStackScale = new Vector3(tempRect.width, currentStackCtrl.GetStackScale().y, tempRect.height);
 
-                Rect intersectionRect = new Rect();
+                Rect uvRect = new Rect();
 
                 // UV clipping，需要校正Rect的数值，否则会被从0，0开始截取
                 if (currentSkinData.clipUV)
                 {
                     Debug.Log("TargetStackRect: xMin = " + tempRect.xMin + " xMax = " + tempRect.xMax + " yMin = " + tempRect.yMin + " yMax = " + tempRect.yMax);
 
-                    intersectionRect = tempRect;
-                    intersectionRect.position = new Vector2(intersectionRect.position.x + 1.5f, intersectionRect.position.y + 1.5f);
+                    uvRect = tempRect;
+                    uvRect.position = new Vector2(uvRect.position.x + 1.5f, uvRect.position.y + 1.5f);
 
-                    Debug.Log("IntersectRect after Pos reset: xMin = " + intersectionRect.xMin + " xMax = " + intersectionRect.xMax + " yMin = " + intersectionRect.yMin + " yMax = " + intersectionRect.yMax);
+                    Debug.Log("IntersectRect after Pos reset: xMin = " + uvRect.xMin + " xMax = " + uvRect.xMax + " yMin = " + uvRect.yMin + " yMax = " + uvRect.yMax);
 
-                    currentStackCtrl.SetUV(intersectionRect);
+                    currentStackCtrl.SetUV(uvRect);
                 }
 
                 currentStackCtrl.Resize(targetStackPos, targetStackScale);
