@@ -215,7 +215,7 @@ namespace WFramework.Modules
 
 		void InitializePlayerRank()
 		{
-			welvabex.UserInfo userInfo = welvabex.GameRank.getSelfInfo("swjm");
+			welvabex.UserInfo userInfo = welvabex.GameRank.getSelfInfo(Tools.Tools.mode_id);
 			// When no self info comes back, DataManager's user info is shown instead.
 			if (userInfo == null)
             {
