@@ -80,10 +80,10 @@ public class BlockGameOverPanelCol : MonoBehaviour {
             
             rankRowItems[i].name = "RankItem" + i;
 
-            RankListItem rankListPanel = rankRowItems[i].GetComponent<RankListItem>();
+            RankListItem rankRow = rankRowItems[i].GetComponent<RankListItem>();
             int currentRank = weekRank[i].rankId;
-            rankListPanel.SetNumRank(currentRank.ToString());
-            rankListPanel.EnableNumRank(true);
+            rankRow.SetNumRank(currentRank.ToString());
+            rankRow.EnableNumRank(true);
 
             // The avatar index comes from headImgUrl parsed as an integer; non-numeric text keeps
             // 0 and values above 1 fall back to 0, so only sprites 0 and 1 are used.
@@ -97,9 +97,9 @@ public class BlockGameOverPanelCol : MonoBehaviour {
 
             }
 
-            rankListPanel.SetUserAvatar(avatarSprites[avatarID]);
-            rankListPanel.SetUserName(weekRank[i].userName);
-            rankListPanel.SetScore(weekRank[i].score);
+            rankRow.SetUserAvatar(avatarSprites[avatarID]);
+            rankRow.SetUserName(weekRank[i].userName);
+            rankRow.SetScore(weekRank[i].score);
         }
 
         // Blanks the rows past the received entries, starting at the first unused index.
@@ -111,8 +111,8 @@ public class BlockGameOverPanelCol : MonoBehaviour {
     private void FillEmptyRankList(int startItemIndex) {
         for (int i = startItemIndex; i < rankRowItems.Length; i++) {
             rankRowItems[i].name = "RankItem_Empty" + (i - startItemIndex);
-            RankListItem rankListPanel = rankRowItems[i].GetComponent<RankListItem>();
-            rankListPanel.DisableAllInfo();
+            RankListItem rankRow = rankRowItems[i].GetComponent<RankListItem>();
+            rankRow.DisableAllInfo();
         }
     }
 
@@ -120,13 +120,13 @@ public class BlockGameOverPanelCol : MonoBehaviour {
     /// As in the ranked rows, a headImgUrl that is not a number, or a value above 1, shows avatar 0.
     /// </summary>
     private void CreateOfflineUserRankItem() {
-        RankListItem rankListPanel = rankRowItems[0].GetComponent<RankListItem>();
-        rankListPanel.SetNumRank("1");
+        RankListItem rankRow = rankRowItems[0].GetComponent<RankListItem>();
+        rankRow.SetNumRank("1");
         int avatarID;
         int.TryParse(DataManager.Instance.UserInfo.headImgUrl, out avatarID);
-        rankListPanel.SetUserAvatar(avatarSprites[avatarID > 1 ? 0 : avatarID]);
-        rankListPanel.SetUserName(DataManager.Instance.UserInfo.userName);
-        rankListPanel.SetScore(data.maxScore.ToString());
+        rankRow.SetUserAvatar(avatarSprites[avatarID > 1 ? 0 : avatarID]);
+        rankRow.SetUserName(DataManager.Instance.UserInfo.userName);
+        rankRow.SetScore(data.maxScore.ToString());
     }
 
     void BtnRePlayClick() {
