@@ -344,27 +344,27 @@ public class BrickGameCol : MonoBehaviour {
         // targets get the same sprite, because solving is judged by sampled colours matching.
         switch (currentLv % 3) {
             case 0:
-                foreach (GameObject pp in childGeZi) {
-                    pp.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/red", typeof(Sprite)) as Sprite;
+                foreach (GameObject cell in childGeZi) {
+                    cell.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/red", typeof(Sprite)) as Sprite;
                 }
-                foreach (GameObject pp in targetGeZi) {
-                    pp.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/red", typeof(Sprite)) as Sprite;
+                foreach (GameObject cell in targetGeZi) {
+                    cell.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/red", typeof(Sprite)) as Sprite;
                 }
                 break;
             case 1:
-                foreach (GameObject pp in childGeZi) {
-                    pp.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/blue", typeof(Sprite)) as Sprite;
+                foreach (GameObject cell in childGeZi) {
+                    cell.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/blue", typeof(Sprite)) as Sprite;
                 }
-                foreach (GameObject pp in targetGeZi) {
-                    pp.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/blue", typeof(Sprite)) as Sprite;
+                foreach (GameObject cell in targetGeZi) {
+                    cell.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/blue", typeof(Sprite)) as Sprite;
                 }
                 break;
             case 2:
-                foreach (GameObject pp in childGeZi) {
-                    pp.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/purple", typeof(Sprite)) as Sprite;
+                foreach (GameObject cell in childGeZi) {
+                    cell.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/purple", typeof(Sprite)) as Sprite;
                 }
-                foreach (GameObject pp in targetGeZi) {
-                    pp.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/purple", typeof(Sprite)) as Sprite;
+                foreach (GameObject cell in targetGeZi) {
+                    cell.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/purple", typeof(Sprite)) as Sprite;
                 }
                 break;
         }
