@@ -74,7 +74,7 @@ public class SkinPageCol : MonoBehaviour
         //生成待出皮肤
         skinWait = Resources.Load("SWJM/Prefabs/Birck/skinWait", typeof(GameObject)) as GameObject;
         // The placeholder is added after the loop so that it sits last in the grid.
-        GameObject skinWaitInit = Instantiate(skinWait, skinGrids);
+        Instantiate(skinWait, skinGrids);
         imgLockTips.SetActive(false);
     }
 }
