@@ -371,7 +371,7 @@ public class BrickGameCol : MonoBehaviour {
         level.transform.localScale = new Vector3(1f, 1f, 1f);
         // Requests the one-time capture of target colours on the next OnPostRender, after the
         // sprites above are applied.
-        isFirst = true;
+        captureTargetColors = true;
     }
     //销毁关卡
     public void DestroyLevel() {
@@ -384,7 +384,7 @@ public class BrickGameCol : MonoBehaviour {
         }
     }
 
-    private bool isFirst = false;
+    private bool captureTargetColors = false;
     //确定背景图片颜色
     private static Color[,] targerColor;
     private static Color[] targerColorTop;
@@ -396,9 +396,9 @@ public class BrickGameCol : MonoBehaviour {
     /// Called by Unity after this camera renders.
     /// </summary>
     void OnPostRender() {
-        if (isFirst) {
+        if (captureTargetColors) {
             // The target colours are captured once, on the first rendered frame after LoadLevel
-            // sets isFirst. Capturing in OnPostRender means the frame is already drawn, so
+            // sets captureTargetColors. Capturing in OnPostRender means the frame is already drawn, so
             // ReadPixels sees the final image. This only runs if the script sits on a camera.
             myTex = new Texture2D(Screen.width, Screen.height);
             myTex.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, false);
@@ -419,7 +419,7 @@ public class BrickGameCol : MonoBehaviour {
                 targerColorTop[i] = myTex.GetPixel((int)vTop.x + 5, (int)vTop.y + 8);
             }
             Destroy(myTex);
-            isFirst = false;
+            captureTargetColors = false;
         }
 
 
