@@ -16,7 +16,7 @@ public class BrickGameCol : MonoBehaviour {
     /// <summary>
     /// Counts Hint presses on the current level. It is reported when the level is solved.
     /// </summary>
-    private int sueHintCount = 0;
+    private int hintUseCount = 0;
     public GameObject PassTX;
     public GameObject rawImgPass;
     public GameObject AllGuanPanel;
@@ -232,26 +232,26 @@ public class BrickGameCol : MonoBehaviour {
     /// </summary>
     public void Hint() {
         WSingleton<SoundManager>.Instance.PlaySfx(SoundManager.AudioSourceType.UI, SoundManager.BrickMusic.btnMusic.ToString(), false);
-        int num = GameRank.getSelfGoods(Tools.mode_id, 1002);
+        int hintCount = GameRank.getSelfGoods(Tools.mode_id, 1002);
         // With none left, no piece moves and the panel to get more hints opens instead.
-        if (num > 0) {//还有可用的，则给出提示
+        if (hintCount > 0) {//还有可用的，则给出提示
 
             // Each row of hint[currentLv] is a pair: a spawned piece name, then a grid cell name.
             // Length / 2 is the number of pairs; for level 8, 6 strings give 3 pairs. A missing
             // level key throws KeyNotFoundException.
             for (int i = 1; i <= hint[currentLv].Length / 2; i++) {
-                Transform t1 = GameObject.Find(hint[currentLv][i - 1, 0]).transform;
+                Transform piece = GameObject.Find(hint[currentLv][i - 1, 0]).transform;
 
-                Transform t2 = GameObject.Find("grids").transform.Find(hint[currentLv][i - 1, 1]).transform;
+                Transform cell = GameObject.Find("grids").transform.Find(hint[currentLv][i - 1, 1]).transform;
 
                 // Hint moves pieces in order. The first piece farther than 3 units from its cell
                 // is snapped there, one item is spent, and the loop stops, so each press places at
                 // most one misplaced piece. Pieces already within 3 units are re-snapped for free
                 // as the loop passes them.
                 if (i == 1) {
-                    if (Vector3.Distance(t1.position, t2.position) > 3f) {
-                        t1.position = t2.position;
-                        t1.SetAsLastSibling();
+                    if (Vector3.Distance(piece.position, cell.position) > 3f) {
+                        piece.position = cell.position;
+                        piece.SetAsLastSibling();
 
                         // Spends one unit of goods 1002, the count shown in txtHintCount. The
                         // label shows "+" at zero instead of 0, as it does in LoadLevel.
@@ -264,10 +264,10 @@ public class BrickGameCol : MonoBehaviour {
                         break;
                     }
                 } else {
-                    Transform t3 = GameObject.Find(hint[currentLv][i - 1 - 1, 0]).transform;
-                    if (Vector3.Distance(t1.position, t2.position) > 3f) {
-                        t1.position = t2.position;
-                        t1.SetAsLastSibling();
+                    Transform previousPiece = GameObject.Find(hint[currentLv][i - 1 - 1, 0]).transform;
+                    if (Vector3.Distance(piece.position, cell.position) > 3f) {
+                        piece.position = cell.position;
+                        piece.SetAsLastSibling();
 
                         GameRank.addSelfGoods(Tools.mode_id, 1002, -1);
                         if (GameRank.getSelfGoods(Tools.mode_id, 1002) > 0) {
@@ -279,15 +279,15 @@ public class BrickGameCol : MonoBehaviour {
                     }
                     // This is reached only when piece i was already near its cell. It is snapped
                     // exactly into place, and the loop moves on without spending an item.
-                    t1.position = t2.position;
-                    t1.SetAsLastSibling();
+                    piece.position = cell.position;
+                    piece.SetAsLastSibling();
                 }
             }
 
             // Forces a solve check on the next rendered frame, because a hint may have completed
             // the board.
             isGrab = true;
-            sueHintCount = sueHintCount + 1;
+            hintUseCount = hintUseCount + 1;
         } else {
             HintGetPanel.SetActive(true);
         }
@@ -320,58 +320,58 @@ public class BrickGameCol : MonoBehaviour {
         string path = "SWJM/Prefabs/Birck/Panert/level" + lv;
         // The level prefab is loaded by number from Resources. Each of its child names must also
         // exist as a prefab under Children. Otherwise Instantiate receives null and fails.
-        GameObject cc = Resources.Load(path, typeof(GameObject)) as GameObject;
-        GameObject obj = Instantiate(cc, targerPos, false) as GameObject;
-        obj.transform.position = targerPos.position;
-        for (int i = 0; i < obj.transform.childCount; i++) {
-            string path2 = "SWJM/Prefabs/Birck/Children/" + obj.transform.GetChild(i).name;
-            GameObject aa = Resources.Load(path2, typeof(GameObject)) as GameObject;
-            GameObject obj2 = Instantiate(aa, pos, false) as GameObject;
+        GameObject levelPrefab = Resources.Load(path, typeof(GameObject)) as GameObject;
+        GameObject level = Instantiate(levelPrefab, targerPos, false);
+        level.transform.position = targerPos.position;
+        for (int i = 0; i < level.transform.childCount; i++) {
+            string piecePath = "SWJM/Prefabs/Birck/Children/" + level.transform.GetChild(i).name;
+            GameObject piecePrefab = Resources.Load(piecePath, typeof(GameObject)) as GameObject;
+            GameObject piece = Instantiate(piecePrefab, pos, false);
             // The suffix "_1", "_2", … follows the order of the children in the level prefab.
             // These names are what the hint table looks up with GameObject.Find, so reordering the
             // prefab's children breaks the hints.
-            obj2.name = obj2.name + "_" + (i + 1);
+            piece.name = piece.name + "_" + (i + 1);
             // Each spawned piece is placed at the slot in pos with the same index. pos must
             // therefore have at least as many children as the level prefab.
-            obj2.transform.position = pos.transform.GetChild(i).position;
+            piece.transform.position = pos.transform.GetChild(i).position;
         }
 
         // The target cells must be found and sorted before the cubes are collected, and before the
         // first render sets up the colour arrays.
-        SortTargetGeZi(obj);
+        SortTargetGeZi(level);
         childGeZi = GameObject.FindGameObjectsWithTag("cube");
         // The colour theme cycles every three levels: 1 → blue, 2 → purple, 3 → red. Pieces and
         // targets get the same sprite, because solving is judged by sampled colours matching.
         switch (currentLv % 3) {
             case 0:
-                foreach (GameObject pp in childGeZi) {
-                    pp.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/red", typeof(Sprite)) as Sprite;
+                foreach (GameObject cell in childGeZi) {
+                    cell.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/red", typeof(Sprite)) as Sprite;
                 }
-                foreach (GameObject pp in targetGeZi) {
-                    pp.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/red", typeof(Sprite)) as Sprite;
+                foreach (GameObject cell in targetGeZi) {
+                    cell.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/red", typeof(Sprite)) as Sprite;
                 }
                 break;
             case 1:
-                foreach (GameObject pp in childGeZi) {
-                    pp.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/blue", typeof(Sprite)) as Sprite;
+                foreach (GameObject cell in childGeZi) {
+                    cell.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/blue", typeof(Sprite)) as Sprite;
                 }
-                foreach (GameObject pp in targetGeZi) {
-                    pp.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/blue", typeof(Sprite)) as Sprite;
+                foreach (GameObject cell in targetGeZi) {
+                    cell.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/blue", typeof(Sprite)) as Sprite;
                 }
                 break;
             case 2:
-                foreach (GameObject pp in childGeZi) {
-                    pp.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/purple", typeof(Sprite)) as Sprite;
+                foreach (GameObject cell in childGeZi) {
+                    cell.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/purple", typeof(Sprite)) as Sprite;
                 }
-                foreach (GameObject pp in targetGeZi) {
-                    pp.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/purple", typeof(Sprite)) as Sprite;
+                foreach (GameObject cell in targetGeZi) {
+                    cell.GetComponent<Image>().sprite = Resources.Load("SWJM/Icons/BrickWorld1/purple", typeof(Sprite)) as Sprite;
                 }
                 break;
         }
-        obj.transform.localScale = new Vector3(1f, 1f, 1f);
+        level.transform.localScale = new Vector3(1f, 1f, 1f);
         // Requests the one-time capture of target colours on the next OnPostRender, after the
         // sprites above are applied.
-        isFirst = true;
+        captureTargetColors = true;
     }
     //销毁关卡
     public void DestroyLevel() {
@@ -384,7 +384,7 @@ public class BrickGameCol : MonoBehaviour {
         }
     }
 
-    private bool isFirst = false;
+    private bool captureTargetColors = false;
     //确定背景图片颜色
     private static Color[,] targerColor;
     private static Color[] targerColorTop;
@@ -396,9 +396,9 @@ public class BrickGameCol : MonoBehaviour {
     /// Called by Unity after this camera renders.
     /// </summary>
     void OnPostRender() {
-        if (isFirst) {
+        if (captureTargetColors) {
             // The target colours are captured once, on the first rendered frame after LoadLevel
-            // sets isFirst. Capturing in OnPostRender means the frame is already drawn, so
+            // sets captureTargetColors. Capturing in OnPostRender means the frame is already drawn, so
             // ReadPixels sees the final image. This only runs if the script sits on a camera.
             myTex = new Texture2D(Screen.width, Screen.height);
             myTex.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, false);
@@ -419,7 +419,7 @@ public class BrickGameCol : MonoBehaviour {
                 targerColorTop[i] = myTex.GetPixel((int)vTop.x + 5, (int)vTop.y + 8);
             }
             Destroy(myTex);
-            isFirst = false;
+            captureTargetColors = false;
         }
 
 
@@ -486,7 +486,7 @@ public class BrickGameCol : MonoBehaviour {
                 //上边的距离
                 childColorTop[i] = myTex.GetPixel((int)vTop.x + 6, (int)vTop.y + 12);
             }
-            bool flag = true;
+            bool solved = true;
             if (childrenList.Count == targets.Count) {
                 for (int i = 0; i < childrenList.Count; i++) {
                     // A level counts as solved only when the number of distinct pieces matches the
@@ -495,20 +495,20 @@ public class BrickGameCol : MonoBehaviour {
                     // having been sorted with the same column-then-row rule, so index i refers to
                     // the same board position on both sides.
                     if ((childColor[i, 0] != targerColor[i, 0] || childColor[i, 1] != targerColor[i, 1] || childColorTop[i] != targerColorTop[i]) == true) {
-                        flag = false;
+                        solved = false;
                         break;
                     }
                 }
             } else {
-                flag = false;
+                solved = false;
             }
-            if (flag) {
+            if (solved) {
                 // The hint usage event is sent only for levels where at least one hint was used.
                 // Its value is the number of Hint presses on this level, carried as a string.
-                if (sueHintCount > 0) {
+                if (hintUseCount > 0) {
                     Dictionary<string, string> dic = new Dictionary<string, string>();
                     string key = "level_" + currentLv;//再提示的关卡里面
-                    string value = sueHintCount + string.Empty;// 这样的关卡使用提示的次数
+                    string value = hintUseCount + string.Empty;// 这样的关卡使用提示的次数
                     dic.Add(key, value);
                     LyAnalytics.eventNum("count_block_prompt", dic);
                 }

@@ -35,13 +35,13 @@ public class SkinPageCol : MonoBehaviour
     private void Start()
     {
         // Builds one button per skinDataList entry, in list order, and uses the list index as the
-        // mask id. Every skinID must be a key in skinUnlockDict, or the lookup throws.
+        // skin index. Every skinID must be a key in skinUnlockDict, or the lookup throws.
         for (int i = 0; i < dataSetter.skinDataList.Count; i++)
         {
             GameObject item = Instantiate(skinItem, skinGrids);
             SkinItemBtnClick skin = item.GetComponent<SkinItemBtnClick>();
             skin.SetRepresentedSkin(dataSetter.skinDataList[i].skinID);
-            skin.MaskId(i);
+            skin.SetSkinIndex(i);
             // Expiry is handled before the mask and selection below. An expired skin therefore
             // shows as locked and is never auto-selected.
             if (WSingleton<LimitTimeMgr>.Instance.CheckVideoSkin(dataSetter.skinDataList[i].skinID))
@@ -74,7 +74,7 @@ public class SkinPageCol : MonoBehaviour
         //生成待出皮肤
         skinWait = Resources.Load("SWJM/Prefabs/Birck/skinWait", typeof(GameObject)) as GameObject;
         // The placeholder is added after the loop so that it sits last in the grid.
-        GameObject skinWaitInit = Instantiate(skinWait, skinGrids);
+        Instantiate(skinWait, skinGrids);
         imgLockTips.SetActive(false);
     }
 }
