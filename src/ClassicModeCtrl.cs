@@ -11,10 +11,7 @@ public class ClassicModeCtrl : MonoBehaviour
     private StateMachine m_StateMachine;
 
     public State m_LoadingState;
-    /// <summary>
-    /// Named a controller but used as the start state of the machine.
-    /// </summary>
-    private ClassicStartState m_ClassicStateCtrl;
+    private ClassicStartState m_ClassicStartState;
     private ClassicPlayState m_ClassicPlayState;
     private ClassicEndState m_ClassicEndState;
 
@@ -30,23 +27,23 @@ public class ClassicModeCtrl : MonoBehaviour
         Messenger.AddListener("CLASSIC_PLAY_TO_END", ChangePlayToEnd);
 
         //启用状态
-        m_ClassicStateCtrl = new ClassicStartState("StartState");
+        m_ClassicStartState = new ClassicStartState("StartState");
         m_ClassicPlayState = new ClassicPlayState("PlayState");
         m_ClassicEndState = new ClassicEndState("EndState");
 
         #region 状态机
 
         //状态机
-        m_StateMachine = new StateMachine("ClassicMode", m_ClassicStateCtrl);
+        m_StateMachine = new StateMachine("ClassicMode", m_ClassicStartState);
 
         // The start state passed to the constructor is also added here so the machine knows all
         // three states.
-        m_StateMachine.AddState(m_ClassicStateCtrl);
+        m_StateMachine.AddState(m_ClassicStartState);
         m_StateMachine.AddState(m_ClassicPlayState);
         m_StateMachine.AddState(m_ClassicEndState);
 
         //过渡
-        m_StartToPlay = new Transition("StartToPlay", m_ClassicStateCtrl, m_ClassicPlayState);
+        m_StartToPlay = new Transition("StartToPlay", m_ClassicStartState, m_ClassicPlayState);
         // Transitions poll public flags each update; the flags are set by the Messenger events
         // registered above.
         m_StartToPlay.OnCheck += () =>
@@ -60,14 +57,14 @@ public class ClassicModeCtrl : MonoBehaviour
             return PlayToEnd;
         };
 
-        m_ClassicStateCtrl.AddTransition(m_StartToPlay);
+        m_ClassicStartState.AddTransition(m_StartToPlay);
         m_ClassicPlayState.AddTransition(m_PlayToEnd);
 
         #endregion
 
         // Entered by hand because the constructor only names the initial state; without this the
         // start state's enter logic does not run.
-        m_ClassicStateCtrl.EnterCallback(m_ClassicStateCtrl);
+        m_ClassicStartState.EnterCallback(m_ClassicStartState);
     }
 
     private void Update()
