@@ -12,7 +12,7 @@ public class SingleModeCtrl : MonoBehaviour {
     StateMachine m_StateMachine;
 
     public State m_LoadingState;
-    SingleStartState m_SingleStateCtrl;
+    SingleStartState m_SingleStartState;
     SinglePlayState m_SinglePlayState;
     SingleEndState m_SingleEndState;
 
@@ -26,25 +26,25 @@ public class SingleModeCtrl : MonoBehaviour {
 	void Start () {
         Messenger.AddListener("SINGLE_START_TO_PLAY", ChangeStartToPlay);
         Messenger.AddListener("SINGLE_PLAY_TO_END", ChangePlayToEnd);
-        m_SingleStateCtrl = new SingleStartState("StartState");
+        m_SingleStartState = new SingleStartState("StartState");
         m_SinglePlayState = new SinglePlayState("PlayState");
         m_SingleEndState = new SingleEndState("EndState");
 
         // The start state is both the initial state and entered manually at the end of Start.
-        m_StateMachine = new StateMachine("SingleMode", m_SingleStateCtrl);
-        m_StateMachine.AddState(m_SingleStateCtrl);
+        m_StateMachine = new StateMachine("SingleMode", m_SingleStartState);
+        m_StateMachine.AddState(m_SingleStartState);
         m_StateMachine.AddState(m_SinglePlayState);
         m_StateMachine.AddState(m_SingleEndState);
 
-        m_StartToPlay = new Transition("StartToPlay", m_SingleStateCtrl, m_SinglePlayState);
+        m_StartToPlay = new Transition("StartToPlay", m_SingleStartState, m_SinglePlayState);
         // Flags are never reset, so each transition fires once per component lifetime.
         m_StartToPlay.OnCheck += delegate () { return StartToPlay; };
         m_PlayToEnd = new Transition("PlayToEnd", m_SinglePlayState, m_SingleEndState);
         m_PlayToEnd.OnCheck += delegate () { return PlayToEnd; };
-        m_SingleStateCtrl.AddTransition(m_StartToPlay);
+        m_SingleStartState.AddTransition(m_StartToPlay);
         m_SinglePlayState.AddTransition(m_PlayToEnd);
 
-        m_SingleStateCtrl.EnterCallback(m_SingleStateCtrl);
+        m_SingleStartState.EnterCallback(m_SingleStartState);
     }
 
     void Update () {
