@@ -25,13 +25,13 @@ public class BattleFailEndView : UIWindowBase
     /// Holds this view's mediator; it is built once in OnInit and registered or removed on each
     /// open and close.
     /// </summary>
-    private BattleFailEndViewMediator m_BattlePlayViewMedaitor;
+    private BattleFailEndViewMediator m_BattleFailEndViewMediator;
 
     public override void OnInit()
     {
         // The mediator is registered under its type name, and the commands look it up by that same
         // name.
-        m_BattlePlayViewMedaitor = new BattleFailEndViewMediator(typeof(BattleFailEndViewMediator).Name, this);
+        m_BattleFailEndViewMediator = new BattleFailEndViewMediator(typeof(BattleFailEndViewMediator).Name, this);
         return_Button = transform.Find("return_Button").GetComponent<Button>();
         allcontinue_Button = transform.Find("allcontinue_Button").GetComponent<Button>();
         ShowName = transform.Find("ShowName").GetComponent<Text>();
@@ -42,7 +42,7 @@ public class BattleFailEndView : UIWindowBase
     public override void OnOpen()
     {
         //注册
-        GarvedexGameKernel.Get<AppFacade>().RegisterMediator(m_BattlePlayViewMedaitor);
+        GarvedexGameKernel.Get<AppFacade>().RegisterMediator(m_BattleFailEndViewMediator);
         // The rank and XP names equal the constants in BattleWinEndView, so whichever result view
         // opens last owns these commands.
         GarvedexGameKernel.Get<AppFacade>().RegisterCommand(CHANGEPLAYERRANK, () => new ChangePlayerRankCommand());
@@ -57,9 +57,9 @@ public class BattleFailEndView : UIWindowBase
         public override void Execute(INotification Notification)
         {
             // Expects an int body; any other body type throws InvalidCastException.
-            var m_LoadView = (BattleFailEndViewMediator) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(
+            var mediator = (BattleFailEndViewMediator) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(
                 typeof(BattleFailEndViewMediator).Name);
-            m_LoadView.ChangePlayerRank((int) Notification.Body);
+            mediator.ChangePlayerRank((int) Notification.Body);
         }
     }
 
@@ -67,10 +67,10 @@ public class BattleFailEndView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            var MainMenuViewMedItor =
+            var mediator =
                 (BattleFailEndViewMediator) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(
                     typeof(BattleFailEndViewMediator).Name);
-            MainMenuViewMedItor.ChangePlayerXp((int) Notification.Body);
+            mediator.ChangePlayerXp((int) Notification.Body);
         }
     }
 
@@ -78,10 +78,10 @@ public class BattleFailEndView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            var MainMenuViewMedItor =
+            var mediator =
                 (BattleFailEndViewMediator) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(
                     typeof(BattleFailEndViewMediator).Name);
-            MainMenuViewMedItor.ChangeKillName((string) Notification.Body);
+            mediator.ChangeKillName((string) Notification.Body);
         }
     }
 
