@@ -82,10 +82,10 @@ public class BattlePlayView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            var m_LoadView =
+            var mediator =
                 (BattlePlayViewMedaitor) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(BattlePlayViewMedaitor).Name);
             // Expects an int body holding the kill count.
-            m_LoadView.ChangePlayerKill((int) Notification.Body);
+            mediator.ChangePlayerKill((int) Notification.Body);
         }
     }
 
@@ -93,9 +93,9 @@ public class BattlePlayView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            var MainMenuViewMedItor =
+            var mediator =
                 (BattlePlayViewMedaitor) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(BattlePlayViewMedaitor).Name);
-            MainMenuViewMedItor.ChangeLastHole((int) Notification.Body);
+            mediator.ChangeLastHole((int) Notification.Body);
         }
     }
 
