@@ -45,9 +45,9 @@ public class BattleWinEndView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            var m_LoadView = (BattleWinEndViewMediator) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(
+            var mediator = (BattleWinEndViewMediator) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(
                 typeof(BattleWinEndViewMediator).Name);
-            m_LoadView.ChangePlayerRank((int) Notification.Body);
+            mediator.ChangePlayerRank((int) Notification.Body);
         }
     }
 
@@ -55,10 +55,10 @@ public class BattleWinEndView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            var MainMenuViewMedItor =
+            var mediator =
                 (BattleWinEndViewMediator) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(
                     typeof(BattleWinEndViewMediator).Name);
-            MainMenuViewMedItor.ChangePlayerXp((int) Notification.Body);
+            mediator.ChangePlayerXp((int) Notification.Body);
         }
     }
 
