@@ -46,10 +46,10 @@ public class ClassicalNewEndView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            var m_Medaitor = (ClassicalNewEndViewMediator) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(
+            var mediator = (ClassicalNewEndViewMediator) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(
                 typeof(ClassicalNewEndViewMediator).Name);
             // The body must be a List of PlayerRankData, and a null list is ignored.
-            m_Medaitor.AddRankInfo((List<PlayerRankData>) Notification.Body);
+            mediator.AddRankInfo((List<PlayerRankData>) Notification.Body);
         }
     }
 
