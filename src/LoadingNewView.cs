@@ -61,10 +61,10 @@ public class LoadingNewView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            LoadingNewViewMediator command =
+            LoadingNewViewMediator mediator =
                 (LoadingNewViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(LoadingNewViewMediator).Name);
 
-            command.ChangeLoadingProgress((float)Notification.Body);
+            mediator.ChangeLoadingProgress((float)Notification.Body);
         }
     }
     
