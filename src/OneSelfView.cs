@@ -109,12 +109,12 @@ public class OneSelfView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            OneSelfViewMediator command =
+            OneSelfViewMediator mediator =
                 (OneSelfViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(OneSelfViewMediator).Name);
 
             // Body must be a string for the timer command and a boxed float for the slider
             // command.
-            command.ChangeGameCutDown((string) Notification.Body);
+            mediator.ChangeGameCutDown((string) Notification.Body);
         }
     }
     
@@ -122,10 +122,10 @@ public class OneSelfView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            OneSelfViewMediator command =
+            OneSelfViewMediator mediator =
                 (OneSelfViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(OneSelfViewMediator).Name);
 
-            command.ChangeSliderValue((float) Notification.Body);
+            mediator.ChangeSliderValue((float) Notification.Body);
         }
     }
 }
