@@ -147,17 +147,17 @@ public class PersonalNewView : UIWindowBase
         {
             // The cast fails if the mediator is registered under this name with another type; the
             // body must be a boxed float, not a double or int.
-            PersonalNewViewMediator proxy = (PersonalNewViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(PersonalNewViewMediator).Name);
-            proxy.ChangeSlider((float)Notification.Body);
+            PersonalNewViewMediator mediator = (PersonalNewViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(PersonalNewViewMediator).Name);
+            mediator.ChangeSlider((float)Notification.Body);
         }
     }
     public class ChangeCardCommand : SimpleCommand
     {
         public override void Execute(INotification Notification)
         {
-            PersonalNewViewMediator proxy = (PersonalNewViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(PersonalNewViewMediator).Name);
+            PersonalNewViewMediator mediator = (PersonalNewViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(PersonalNewViewMediator).Name);
             // The body must be a boxed int.
-            proxy.ChangeCard((int)Notification.Body);
+            mediator.ChangeCard((int)Notification.Body);
         }
     }
 }
