@@ -48,19 +48,19 @@ public class ResumeView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            ResumeViewMediator proxy = (ResumeViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ResumeViewMediator).Name);
+            ResumeViewMediator mediator = (ResumeViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ResumeViewMediator).Name);
             // The body must be a boxed int; the mediator must be registered, so notify only while
             // open.
-            proxy.ChangeCutDown((int)Notification.Body);
+            mediator.ChangeCutDown((int)Notification.Body);
         }
     }
     public class ChangeNameCommand : SimpleCommand
     {
         public override void Execute(INotification Notification)
         {
-            ResumeViewMediator proxy = (ResumeViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ResumeViewMediator).Name);
+            ResumeViewMediator mediator = (ResumeViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ResumeViewMediator).Name);
             // The body must be a string.
-            proxy.EatNameChange((string)Notification.Body);
+            mediator.EatNameChange((string)Notification.Body);
         }
     }
 }
