@@ -41,9 +41,9 @@ public class StartGameView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            StartGameViewMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(StartGameViewMediator).Name) as StartGameViewMediator;
+            StartGameViewMediator mediator = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(StartGameViewMediator).Name) as StartGameViewMediator;
             // Body must be a boxed int.
-            temp.ChangCutDown((int)Notification.Body);
+            mediator.ChangCutDown((int)Notification.Body);
         }
     }
 }
