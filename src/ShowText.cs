@@ -294,8 +294,8 @@ public class ShowText : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
-            temp.ShowHoleLevelTitle((int)Notification.Body);
+            ShowTextMediator mediator = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            mediator.ShowHoleLevelTitle((int)Notification.Body);
         }
     }
 
@@ -303,8 +303,8 @@ public class ShowText : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
-            temp.ShowAddScore((int)Notification.Body);
+            ShowTextMediator mediator = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            mediator.ShowAddScore((int)Notification.Body);
         }
     }
 
@@ -312,8 +312,8 @@ public class ShowText : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
-            temp.ShowKillRecord((string)Notification.Body);
+            ShowTextMediator mediator = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            mediator.ShowKillRecord((string)Notification.Body);
         }
     }
 
@@ -321,9 +321,9 @@ public class ShowText : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            ShowTextMediator mediator = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
             // Body must be boxed as EntryptInt. A plain int fails this cast.
-            temp.ShowKillStreakTitle((EntryptInt)Notification.Body);
+            mediator.ShowKillStreakTitle((EntryptInt)Notification.Body);
         }
     }
 
@@ -331,8 +331,8 @@ public class ShowText : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
-            temp.ShowSkinUnLock((string)Notification.Body);
+            ShowTextMediator mediator = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            mediator.ShowSkinUnLock((string)Notification.Body);
         }
     }
 }
