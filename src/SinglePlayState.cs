@@ -37,8 +37,8 @@ public class SinglePlayState : State
         MonoSingleton<SoundManager>.Instance.PlaySfx(SoundManager.HDDZZ_AudioSourceType.BgMusic, SoundManager.Clips.MusicSingleMode.ToString(), true);
         playerData = GameObject.Find("Player").GetComponent<BlackHoleCtrl>().HoleData;
         // Unlike SingleCtrl, the share here is not snapped to 1 near the end.
-        playerData.AddScoreEvent += (a, b, c) => {
-            GarvedexGameKernel.Get<AppFacade>().SendNotification("CHANGESLIDERVALUE", (float)c / (float)Singleton<HDDZZ_DataManager>.Instance.SceneObjsScorCount);
+        playerData.AddScoreEvent += (score, levelScore, totalScore) => {
+            GarvedexGameKernel.Get<AppFacade>().SendNotification("CHANGESLIDERVALUE", (float)totalScore / (float)Singleton<HDDZZ_DataManager>.Instance.SceneObjsScorCount);
         };
         m_TimeTask = TimerTaskManager.CreateTimeTask("PlayerCountDown",
             new UnityAction(() => {
