@@ -68,10 +68,9 @@ namespace BlackHole.Single
             CloseGamePage();
             MonoSingleton<SoundManager>.Instance.PlaySfx(SoundManager.HDDZZ_AudioSourceType.BgMusic, SoundManager.Clips.MusicSingleMode.ToString(), true);
             playerData = GameObject.Find("Player").GetComponent<BlackHoleCtrl>().HoleData;
-            // c is treated as the running total score; share is that over the scene's registered
-            // total.
-            playerData.AddScoreEvent += (a, b, c) => {
-                float sliderValue = (float)c / ((float)Singleton<HDDZZ_DataManager>.Instance.SceneObjsScorCount);
+            // The share is the running total score over the scene's registered total.
+            playerData.AddScoreEvent += (score, levelScore, totalScore) => {
+                float sliderValue = (float)totalScore / ((float)Singleton<HDDZZ_DataManager>.Instance.SceneObjsScorCount);
                 // Values this close to 1 are snapped to full so float error still shows a complete
                 // bar.
                 if (sliderValue >= 0.9999f)
