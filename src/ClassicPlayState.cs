@@ -57,7 +57,7 @@ public class ClassicPlayState : State
         #region 设置玩家属性
         // Requires a GameObject named "Player" with a BlackHoleCtrl whose HoleData is registered.
         playerData = GameObject.Find("Player").GetComponent<BlackHoleCtrl>().HoleData;
-        playerData.AddScoreEvent += (score, count, totalScore) =>
+        playerData.AddScoreEvent += (score, levelScore, totalScore) =>
         {
             // Slider value is the share of all scene object score eaten; example: 250 of 1000
             // gives 0.25.
