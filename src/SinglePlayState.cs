@@ -38,7 +38,7 @@ public class SinglePlayState : State
         playerData = GameObject.Find("Player").GetComponent<BlackHoleCtrl>().HoleData;
         // Unlike SingleCtrl, the share here is not snapped to 1 near the end.
         playerData.AddScoreEvent += (score, levelScore, totalScore) => {
-            GarvedexGameKernel.Get<AppFacade>().SendNotification("CHANGESLIDERVALUE", (float)totalScore / (float)Singleton<HDDZZ_DataManager>.Instance.SceneObjsScorCount);
+            GarvedexGameKernel.Get<AppFacade>().SendNotification("CHANGESLIDERVALUE", (float)totalScore / Singleton<HDDZZ_DataManager>.Instance.SceneObjsScorCount);
         };
         m_TimeTask = TimerTaskManager.CreateTimeTask("PlayerCountDown",
             new UnityAction(() => {
