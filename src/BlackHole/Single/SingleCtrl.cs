@@ -70,14 +70,14 @@ namespace BlackHole.Single
             playerData = GameObject.Find("Player").GetComponent<BlackHoleCtrl>().HoleData;
             // The share is the running total score over the scene's registered total.
             playerData.AddScoreEvent += (score, levelScore, totalScore) => {
-                float sliderValue = (float)totalScore / ((float)Singleton<HDDZZ_DataManager>.Instance.SceneObjsScorCount);
+                float sliderValue = (float)totalScore / Singleton<HDDZZ_DataManager>.Instance.SceneObjsScorCount;
                 // Values this close to 1 are snapped to full so float error still shows a complete
                 // bar.
                 if (sliderValue >= 0.9999f)
                 {
                     sliderValue = 1.0f;
                 }
-                GarvedexGameKernel.Get<AppFacade>().SendNotification("CHANGESLIDERVALUE", (object)sliderValue);
+                GarvedexGameKernel.Get<AppFacade>().SendNotification("CHANGESLIDERVALUE", sliderValue);
             };
             endCount = 300;
             StartCoroutine(CountDownGaming());
@@ -92,7 +92,7 @@ namespace BlackHole.Single
         {
             UIManager.Instance.CloseUIWindow<StartGameView>();
             UIManager.Instance.OpenUIWindow<OneSelfView>();
-            GarvedexGameKernel.Get<AppFacade>().SendNotification("CHANGESLIDERVALUE", (object)0.0f);
+            GarvedexGameKernel.Get<AppFacade>().SendNotification("CHANGESLIDERVALUE", 0.0f);
         }
 
         private IEnumerator CountDownGaming()
@@ -126,8 +126,8 @@ namespace BlackHole.Single
             //Write Results
             UIManager.Instance.OpenUIWindow<PersonalNewView>();
             HoleData data = GameObject.Find("Player").GetComponent<BlackHoleCtrl>().HoleData;
-            // Score is truncated to int before dividing; a zero scene total gives infinity or NaN.
-            float sliderValue = (int)data.CurrentScore_Total / (float)Singleton<HDDZZ_DataManager>.Instance.SceneObjsScorCount;
+            // A zero scene total gives infinity or NaN.
+            float sliderValue = data.CurrentScore_Total / (float)Singleton<HDDZZ_DataManager>.Instance.SceneObjsScorCount;
             
             //Save Results
             if (sliderValue >= 0.9999f)
