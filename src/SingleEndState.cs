@@ -37,7 +37,7 @@ public class SingleEndState : State
         HoleData data = GameObject.Find("Player").GetComponent<BlackHoleCtrl>().HoleData;
         // No snap to 1 here, so a full clear can fall just under 100 percent in the settlement
         // lookup.
-        float sliderValue = (int)data.CurrentScore_Total / (float)Singleton<HDDZZ_DataManager>.Instance.SceneObjsScorCount;
+        float sliderValue = data.CurrentScore_Total / (float)Singleton<HDDZZ_DataManager>.Instance.SceneObjsScorCount;
 
         //Save Results
         GarvedexGameKernel.Get<LocalDataMgr>().RoundEatPercent = sliderValue;
