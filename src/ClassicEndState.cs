@@ -37,12 +37,11 @@ public class ClassicEndState : State
 
         #region 玩家获得的实际积分计算及发放
         HoleData holeData = GameObject.Find("Player").GetComponent<BlackHoleCtrl>().HoleData;//获取玩家吞噬总量
-        // Score is cast to int before the float division, dropping any fraction; example: 300 of
-        // 1200 gives 0.25.
-        float sliderValue = (float)(int)holeData.CurrentScore_Total / Singleton<HDDZZ_DataManager>.Instance.SceneObjsScorCount;
+        // Example: 300 of 1200 gives 0.25.
+        float sliderValue = (float)holeData.CurrentScore_Total / Singleton<HDDZZ_DataManager>.Instance.SceneObjsScorCount;
         GarvedexGameKernel.Get<LocalDataMgr>().RoundEatPercent = sliderValue;//获取吞掉的百分比
         m_AppFacade.SendNotification("CHANGESLIDER", sliderValue);
-        m_AppFacade.SendNotification("CHANGESLIDERVALUE", (float)0);
+        m_AppFacade.SendNotification("CHANGESLIDERVALUE", 0f);
         // Looks up round points from the eaten share; see GetRoundExp.
         int num = GetRoundExp(sliderValue);//根据当前吞掉的占比数据 查表发放对应积分
         m_AppFacade.SendNotification("CHANGRCARD", num);//当局积分
