@@ -40,7 +40,7 @@ namespace BlackHole.Player
 			// With reviveTime 3 this sends 3, 2, 1, one second apart, then closes the view.
 			while (i < (int)this.reviveTime)
 			{
-				GarvedexGameKernel.Get<AppFacade>().SendNotification("CHANGETIME", (int)(this.reviveTime - (float)i));
+				GarvedexGameKernel.Get<AppFacade>().SendNotification("CHANGETIME", (int)(this.reviveTime - i));
 				yield return new WaitForSeconds(1f);
 				i++;
 			}
