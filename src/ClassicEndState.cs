@@ -43,16 +43,16 @@ public class ClassicEndState : State
         m_AppFacade.SendNotification("CHANGESLIDER", sliderValue);
         m_AppFacade.SendNotification("CHANGESLIDERVALUE", 0f);
         // Looks up round points from the eaten share; see GetRoundExp.
-        int num = GetRoundExp(sliderValue);//根据当前吞掉的占比数据 查表发放对应积分
-        m_AppFacade.SendNotification("CHANGRCARD", num);//当局积分
+        int points = GetRoundExp(sliderValue);//根据当前吞掉的占比数据 查表发放对应积分
+        m_AppFacade.SendNotification("CHANGRCARD", points);//当局积分
 
         // Submitted score adds the stored rank score; int.Parse throws if that value is not
         // numeric.
         if (!string.IsNullOrEmpty(GameRank.getSelfRankScore()))
         {
-            num += int.Parse(GameRank.getSelfRankScore());
+            points += int.Parse(GameRank.getSelfRankScore());
         }
-        GameRank.SubmitRankScore(num + string.Empty, delegate (int retcode)
+        GameRank.SubmitRankScore(points + string.Empty, delegate (int retcode)
         {
         });
         #endregion
@@ -70,7 +70,7 @@ public class ClassicEndState : State
     /// </summary>
     private int GetRoundExp(float sliderValue)
     {
-        int num = 0;
+        int points = 0;
         Dictionary<string, GameSettlement_Single> AllData = JsonTools.LoadAllJsonData<GameSettlement_Single>();
         List<GameSettlement_Single> datas = AllData.Values.ToList();
         for (int i = 0; i < datas.Count; i++)
@@ -78,7 +78,7 @@ public class ClassicEndState : State
             // Percent is on a 0-100 scale, so the 0-1 slider value is scaled by 100.
             if (datas[i].Percent <= (sliderValue * 100))
             {
-                num = datas[i].Integral;
+                points = datas[i].Integral;
                 break;
             }
             else
@@ -86,6 +86,6 @@ public class ClassicEndState : State
                 continue;
             }
         }
-        return num;
+        return points;
     }
 }
