@@ -147,15 +147,15 @@ namespace BlackHole.Classic
             CalculateRankData();
 
             // Exp_SingleRound is set inside CalculateRankData, so that call must come first.
-            int count = Singleton<HDDZZ_DataManager>.Instance.Exp_SingleRound;
+            int points = Singleton<HDDZZ_DataManager>.Instance.Exp_SingleRound;
             // The submitted score is the player's existing rank score plus this round's points;
             // int.Parse throws on a non-numeric stored score.
             if (!string.IsNullOrEmpty(GameRank.getSelfRankScore()))
             {
-                count += int.Parse(GameRank.getSelfRankScore());
+                points += int.Parse(GameRank.getSelfRankScore());
             }
 
-            GameRank.SubmitRankScore(count + string.Empty, delegate (int retcode)
+            GameRank.SubmitRankScore(points + string.Empty, delegate (int retcode)
             {
             });
 
