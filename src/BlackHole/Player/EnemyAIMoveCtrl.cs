@@ -10,9 +10,9 @@ namespace BlackHole.Player
 	public class EnemyAIMoveCtrl : MonoBehaviour, IComponent
 	{
 		private BlackHoleCtrl m_BlackHoleCtrl;
-		public void InitComponent(object obj)
+		public void InitComponent(object owner)
 		{
-			this.m_BlackHoleCtrl = (BlackHoleCtrl)obj;
+			this.m_BlackHoleCtrl = (BlackHoleCtrl)owner;
 		}
 	}
 }

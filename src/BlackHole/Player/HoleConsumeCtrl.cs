@@ -113,9 +113,9 @@ namespace BlackHole.Player
 			}
 		}
 
-		public void InitComponent(object obj)
+		public void InitComponent(object owner)
 		{
-			this.m_BlackHoleCtrl = (BlackHoleCtrl)obj;
+			this.m_BlackHoleCtrl = (BlackHoleCtrl)owner;
 		}
 	}
 }

@@ -64,9 +64,9 @@ namespace BlackHole.Player
 			this.m_BlackHoleCtrl.Revive();
 		}
 
-		public void InitComponent(object obj)
+		public void InitComponent(object owner)
 		{
-			this.m_BlackHoleCtrl = (BlackHoleCtrl)obj;
+			this.m_BlackHoleCtrl = (BlackHoleCtrl)owner;
 		}
 	}
 }

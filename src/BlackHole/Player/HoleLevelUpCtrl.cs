@@ -90,9 +90,9 @@ namespace BlackHole.Player
 			}
 		}
 
-		public void InitComponent(object obj)
+		public void InitComponent(object owner)
 		{
-			this.m_BlackHoleCtrl = (BlackHoleCtrl)obj;
+			this.m_BlackHoleCtrl = (BlackHoleCtrl)owner;
 			// The scale has to be captured before subscribing, because SizeGrow uses baseScale and
 			// scaleRadiusRatio.
 			this.InitializeScale();

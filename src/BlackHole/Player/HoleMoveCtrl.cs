@@ -15,9 +15,9 @@ namespace BlackHole.Player
         private Vector3? m_Target;
         private UnityAction m_OnArrived;
 
-        public void InitComponent(object obj)
+        public void InitComponent(object owner)
         {
-            m_BlackHoleCtrl = (BlackHoleCtrl)obj;
+            m_BlackHoleCtrl = (BlackHoleCtrl)owner;
         }
 
         private float Step

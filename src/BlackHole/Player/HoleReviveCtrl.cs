@@ -48,9 +48,9 @@ namespace BlackHole.Player
 			yield break;
 		}
 
-		public virtual void InitComponent(object obj)
+		public virtual void InitComponent(object owner)
 		{
-			this.m_BlackHoleCtrl = (BlackHoleCtrl)obj;
+			this.m_BlackHoleCtrl = (BlackHoleCtrl)owner;
 			// Stops any revive still pending from earlier use of this component.
 			base.StopAllCoroutines();
 		}

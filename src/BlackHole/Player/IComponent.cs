@@ -6,7 +6,7 @@ namespace BlackHole.Player
     /// <summary>A module of a hole, handed its BlackHoleCtrl once the hole starts.</summary>
     public interface IComponent
     {
-        void InitComponent(object obj);
+        void InitComponent(object owner);
     }
 
     public interface IHoleMoveCtrl : IComponent

@@ -13,9 +13,9 @@ namespace BlackHole.Player
         private BlackHoleCtrl m_BlackHoleCtrl;
         private Vector2 m_TouchStart;
 
-        public void InitComponent(object obj)
+        public void InitComponent(object owner)
         {
-            m_BlackHoleCtrl = (BlackHoleCtrl)obj;
+            m_BlackHoleCtrl = (BlackHoleCtrl)owner;
         }
 
         private void Update()

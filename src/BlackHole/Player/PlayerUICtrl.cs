@@ -13,9 +13,9 @@ namespace BlackHole.Player
             get { return m_NameText != null ? m_NameText : (m_NameText = transform.Find("Name").GetComponent<Text>()); }
         }
 
-        public void InitComponent(object obj)
+        public void InitComponent(object owner)
         {
-            NameText.text = ((BlackHoleCtrl)obj).HoleData.PlayerName;
+            NameText.text = ((BlackHoleCtrl)owner).HoleData.PlayerName;
         }
 
         public void SetHoleName(string holeName)
