@@ -31,11 +31,11 @@ public class StopView : UIWindowBase
     /// Adds listeners and does not replace them. Calling twice before a close fires both sets.
     /// OnClose clears all of them.
     /// </summary>
-    public void SetEvent(UnityAction mainEvent, UnityAction continueEvent, UnityAction replayBtn)
+    public void SetEvent(UnityAction mainEvent, UnityAction continueEvent, UnityAction replayEvent)
     {
         MainBtn.onClick.AddListener(mainEvent);
         ContinueBtn.onClick.AddListener(continueEvent);
-        ReplayBtn.onClick.AddListener(replayBtn);
+        ReplayBtn.onClick.AddListener(replayEvent);
     }
 
     public override void OnClose()

@@ -11,12 +11,12 @@ public class StopViewMediator : Mediator
     {
         m_StopView = (StopView)viewComponent;
     }
-    public void SetEvent(UnityAction mainEvent, UnityAction continueEvent, UnityAction replayBtn)
+    public void SetEvent(UnityAction mainEvent, UnityAction continueEvent, UnityAction replayEvent)
     {
         if (m_StopView == null)
         {
             m_StopView = GameObject.Find("UIManager").transform.Find("TopBar/StopView").GetComponent<StopView>();
         }
-        m_StopView.SetEvent(mainEvent, continueEvent, replayBtn);
+        m_StopView.SetEvent(mainEvent, continueEvent, replayEvent);
     }
 }
