@@ -16,14 +16,14 @@ public class SetNewViewMediator : Mediator
     /// <summary>
     /// Pending volumes; they start at the stored volumes and follow the slider events.
     /// </summary>
-    private float Music_Slider;
-    private float Audio_Slider;
+    private float pendingMusicVolume;
+    private float pendingSfxVolume;
     public SetNewViewMediator(string mediatorName, object viewComponent = null) : base(mediatorName, viewComponent)
     {
         gameUserInfo = BlackHole.Global.GameRank.GetSelfInfo();
         m_LocalDataMgr = DalneNor.Base.GarvedexGameKernel.Get<LocalDataMgr>();
-        Music_Slider = m_LocalDataMgr.GlobalMusicVolume;
-        Audio_Slider = m_LocalDataMgr.GlobalSfxVolume;
+        pendingMusicVolume = m_LocalDataMgr.GlobalMusicVolume;
+        pendingSfxVolume = m_LocalDataMgr.GlobalSfxVolume;
 
     }
     public void CloseBtnEvent()
@@ -34,11 +34,11 @@ public class SetNewViewMediator : Mediator
 
     public void ChangeMusicValue(float value)
     {
-        Music_Slider = value;
+        pendingMusicVolume = value;
     }
     public void ChangeAudioValue(float value)
     {
-        Audio_Slider = value;
+        pendingSfxVolume = value;
     }
 
     public void SubmitBtnEvent()
@@ -49,10 +49,10 @@ public class SetNewViewMediator : Mediator
             welvabex.LyGames.showToast("名字中含有非法字符,请重新输入");
             return;
         }
-        MonoSingleton<SoundManager>.Instance.AdjustMusicVolume(Music_Slider);
-        MonoSingleton<SoundManager>.Instance.AdjustSfxVolume(Audio_Slider);
-        m_LocalDataMgr.GlobalMusicVolume = Music_Slider;
-        m_LocalDataMgr.GlobalSfxVolume = Audio_Slider;
+        MonoSingleton<SoundManager>.Instance.AdjustMusicVolume(pendingMusicVolume);
+        MonoSingleton<SoundManager>.Instance.AdjustSfxVolume(pendingSfxVolume);
+        m_LocalDataMgr.GlobalMusicVolume = pendingMusicVolume;
+        m_LocalDataMgr.GlobalSfxVolume = pendingSfxVolume;
         // The request is asynchronous; the window closes below without waiting, so the result only
         // arrives as a toast. Codes other than -1, 0 and 1 show nothing.
         BlackHole.Global.GameRank.SubmitUserInfo(gameUserInfo, retCode => {
