@@ -56,23 +56,23 @@ public class ClassicalNewEndView : UIWindowBase
     public void AddRankInfo(PlayerRankData newValue)
     {
         // Clones the Grid template; the template may be inactive, so each copy is switched on.
-        var tempValue = GameObject.Instantiate(Grid);
-        tempValue.SetActive(true);
-        tempValue.GetComponent<SetGridInfo>().SetInfo(newValue);
-        tempValue.transform.SetParent(GridParent.transform);
+        var row = GameObject.Instantiate(Grid);
+        row.SetActive(true);
+        row.GetComponent<SetGridInfo>().SetInfo(newValue);
+        row.transform.SetParent(GridParent.transform);
         // The scale is reset after reparenting, so the parent's scale does not change the row's
         // size.
-        tempValue.transform.localScale = Vector3.one;
+        row.transform.localScale = Vector3.one;
         // Rows are matched to the local player by name only, so another player with the same name
         // is highlighted too.
         if (newValue.playerName.Equals(GameRank.GetSelfInfo().userName))
         {
-            tempValue.GetComponent<Image>().color = Color.white;
+            row.GetComponent<Image>().color = Color.white;
             // This overwrites the white set on the line above.
-            tempValue.GetComponent<Image>().color = ColorFormat.HexToRGB("f8eb5e");
+            row.GetComponent<Image>().color = ColorFormat.HexToRGB("f8eb5e");
         }
 
-        GoList.Add(tempValue);
+        GoList.Add(row);
     }
 
 
