@@ -33,13 +33,13 @@ public class SkinNewView : UIWindowBase
         // after init, ListSkinSet[i] goes out of range there.
         foreach (var item in m_SkinNewViewMediator.ServerDataMgr.SkinData)
         {
-            GameObject temp = Instantiate(skinbackground);
-            temp.transform.SetParent(Skin);
+            GameObject cell = Instantiate(skinbackground);
+            cell.transform.SetParent(Skin);
             // Sets a local position of (1,1,1), which matters only if no layout group places the
             // cells.
-            temp.transform.localPosition = Vector3.one;
-            temp.SetActive(true);
-            SkinSet skinSet = temp.GetComponent<SkinSet>();
+            cell.transform.localPosition = Vector3.one;
+            cell.SetActive(true);
+            SkinSet skinSet = cell.GetComponent<SkinSet>();
             skinSet.SetValue(item.Value, this);
             if (item.Value.ID == m_SkinNewViewMediator.ServerDataMgr.CurrentSkinID)
             {
