@@ -38,7 +38,7 @@ public class FindObjToEat : Action
         // hole level, then picks one at random as m_TargetEat.
         if (m_EnemyAIHoleCtrl.sharedObjBases.Count > 0)
         {
-            List<Transform> temp = new List<Transform>();
+            List<Transform> edible = new List<Transform>();
             for (int j = 0; j < m_EnemyAIHoleCtrl.sharedObjBases.Count; j++)
             {
                 // The ObjBase check comes first so that objects without the component are skipped
@@ -49,16 +49,16 @@ public class FindObjToEat : Action
                     && m_EnemyAIHoleCtrl.sharedObjBases[j].gameObject.activeSelf
                     && m_EnemyAIHoleCtrl.sharedObjBases[j].tag == "Consumable")
                 {
-                    temp.Add(m_EnemyAIHoleCtrl.sharedObjBases[j]);
+                    edible.Add(m_EnemyAIHoleCtrl.sharedObjBases[j]);
                 }
             }
 
-            if (temp.Count > 0)
+            if (edible.Count > 0)
             {      
                 // The int overload of Random.Range excludes the upper bound, so the index stays
                 // within 0..Count-1.
-                int index = Random.Range(0, temp.Count);
-                m_EnemyAIHoleCtrl.m_TargetEat = temp[index];
+                int index = Random.Range(0, edible.Count);
+                m_EnemyAIHoleCtrl.m_TargetEat = edible[index];
                 return true;
             }
         }
