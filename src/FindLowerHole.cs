@@ -36,7 +36,7 @@ public class FindLowerHole : Action
 
     private BlackHoleCtrl GetLowerHole()
     {
-        BlackHoleCtrl eat = null;
+        BlackHoleCtrl lowerHole = null;
         if (m_EnemyAIHoleCtrl.sharedBlackHoles.Count > 0)
         {
             // Later matches overwrite earlier ones, so the last lower-level hole in the list wins,
@@ -45,11 +45,11 @@ public class FindLowerHole : Action
             {
                 if (m_EnemyAIHoleCtrl.sharedBlackHoles[i].HoleData.CurrentHoleLevel < m_EnemyAIHoleCtrl.HoleData.CurrentHoleLevel)
                 {
-                    eat = m_EnemyAIHoleCtrl.sharedBlackHoles[i].GetComponent<BlackHoleCtrl>();
+                    lowerHole = m_EnemyAIHoleCtrl.sharedBlackHoles[i].GetComponent<BlackHoleCtrl>();
                 }
             }
         }
 
-        return eat;
+        return lowerHole;
     }
 }
