@@ -33,8 +33,6 @@ public class FindHighHole : Action
 
     private BlackHoleCtrl GetHighHole()
     {
-        BlackHoleCtrl eat = null;
-
-        return eat;
+        return null;
     }
 }
