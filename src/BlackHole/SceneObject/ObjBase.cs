@@ -71,8 +71,8 @@ namespace BlackHole.SceneObject
             // without an underscore is used whole.
             if (gameObject.name.Contains("_"))
             {
-                string[] str = gameObject.name.Split('_');
-                objectID = str[str.GetUpperBound(0)];
+                string[] nameParts = gameObject.name.Split('_');
+                objectID = nameParts[nameParts.GetUpperBound(0)];
             }
             else
             {
