@@ -43,7 +43,7 @@ public class ShowText : UIWindowBase
     public GameObject deep;
     public GameObject noend;
     public GameObject king;
-    List<GameObject> TestList = new List<GameObject>();
+    List<GameObject> scoreLabels = new List<GameObject>();
 
     public override void OnInit()
     {
@@ -144,30 +144,30 @@ public class ShowText : UIWindowBase
     /// </summary>
     public void ShowAddScore(int value)
     {
-        GameObject temp = null;
-        if (TestList.Count > 0)
+        GameObject label = null;
+        if (scoreLabels.Count > 0)
         {
-            for (int i = 0; i < TestList.Count; i++)
+            for (int i = 0; i < scoreLabels.Count; i++)
             {
-                if (!TestList[i].activeSelf)
+                if (!scoreLabels[i].activeSelf)
                 {
-                    temp = TestList[i];
+                    label = scoreLabels[i];
                     break;
                 }
             }
         }
 
-        if (temp != null)
+        if (label != null)
         {
-            temp.SetActive(true);
+            label.SetActive(true);
         }
         else
         {
-            temp = UITools.CreateGameObject(Text, this.gameObject);
-            temp.SetActive(true);
-            TestList.Add(temp);
+            label = UITools.CreateGameObject(Text, this.gameObject);
+            label.SetActive(true);
+            scoreLabels.Add(label);
         }
-        Text txt = temp.GetComponent<Text>();
+        Text txt = label.GetComponent<Text>();
         // Formats as a plus sign and the number. A value of 30 shows "+30", and a negative value
         // shows "+-5".
         txt.text = "+" + value + string.Empty;
@@ -175,11 +175,11 @@ public class ShowText : UIWindowBase
         // Position and scale are reset on every use because a reused label still holds where its
         // last tween ended. Each label rises from y 200 to y 600 in 0.5 s and then hides, which
         // returns it to the pool.
-        temp.transform.localPosition = new Vector3(0, 200, 0);
-        temp.transform.localScale = Vector3.one;
-        temp.transform.DOLocalMoveY(600, 0.5f).OnComplete(() =>
+        label.transform.localPosition = new Vector3(0, 200, 0);
+        label.transform.localScale = Vector3.one;
+        label.transform.DOLocalMoveY(600, 0.5f).OnComplete(() =>
         {
-            temp.SetActive(false);
+            label.SetActive(false);
         });
 
     }
