@@ -108,32 +108,32 @@ public class ShowText : UIWindowBase
     /// </summary>
     public void ShowHoleLevelTitle(int value)
     {
-        GameObject temp = null;
+        GameObject title = null;
         switch (value)
         {
             case 5:
-                temp = super;
+                title = super;
                 break;
             case 6:
-                temp = deep;
+                title = deep;
                 break;
             case 7:
-                temp = noend;
+                title = noend;
                 break;
             case 8:
-                temp = king;
+                title = king;
                 break;
             default:
                 break;
         }
 
-        if (temp != null)
+        if (title != null)
         {
-            temp.SetActive(true);
-            temp.transform.DOKill();
-            temp.transform.DOScale(1, 0.5f).OnComplete(() =>
+            title.SetActive(true);
+            title.transform.DOKill();
+            title.transform.DOScale(1, 0.5f).OnComplete(() =>
                  {
-                     temp.SetActive(false);
+                     title.SetActive(false);
                  });
         }
     }
@@ -204,37 +204,37 @@ public class ShowText : UIWindowBase
     /// </summary>
     public void ShowKillStreakTitle(EntryptInt value)
     {
-        GameObject temp = null;
+        GameObject title = null;
         switch ((int)value)
         {
             case 1:
-                temp = One;
+                title = One;
                 break;
             case 2:
-                temp = Two;
+                title = Two;
                 break;
             case 3:
-                temp = Three;
+                title = Three;
                 break;
             case 4:
-                temp = Four;
+                title = Four;
                 break;
             case 5:
-                temp = Five;
+                title = Five;
                 break;
             case 6:
-                temp = Six;
+                title = Six;
                 break;
             default:
                 break;
         }
 
-        if (temp != null)
+        if (title != null)
         {
-            temp.SetActive(true);
-            temp.transform.DOScale(1, 0.5f).OnComplete(() =>
+            title.SetActive(true);
+            title.transform.DOScale(1, 0.5f).OnComplete(() =>
             {
-                temp.SetActive(false);
+                title.SetActive(false);
             });
         }
     }
@@ -245,34 +245,34 @@ public class ShowText : UIWindowBase
     /// </summary>
     public void ShowSkinUnLock(string value)
     {
-        GameObject tempGo = null;
+        GameObject icon = null;
         switch (value)
         {
             case "felix_icon":
-                tempGo = felix_icon;
+                icon = felix_icon;
                 break;
             case "frog_icon":
-                tempGo = frog_icon;
+                icon = frog_icon;
                 break;
             case "cat_icon":
-                tempGo = cat_icon;
+                icon = cat_icon;
                 break;
             case "bear_icon":
-                tempGo = bear_icon;
+                icon = bear_icon;
                 break;
             case "big-eye_icon":
-                tempGo = bigeye_icon;
+                icon = bigeye_icon;
                 break;
             default:
                 break;
         }
 
-        if (tempGo != null)
+        if (icon != null)
         {
-            tempGo.SetActive(true);
-            tempGo.transform.DOScale(1, 2f).OnComplete(() =>
+            icon.SetActive(true);
+            icon.transform.DOScale(1, 2f).OnComplete(() =>
             {
-                tempGo.SetActive(false);
+                icon.SetActive(false);
             });
         }
     }
