@@ -103,12 +103,12 @@ public class PersonalNewView : UIWindowBase
     /// </summary>
     void SetColor(int value)
     {
-        show1.GetComponent<Image>().color = new Color(1, 1, 1, 1);
-        show1.transform.GetChild(0).GetComponent<Text>().color = new Color(1, 1, 1, 1);
-        show2.GetComponent<Image>().color = new Color(1, 1, 1, 1);
-        show2.transform.GetChild(0).GetComponent<Text>().color = new Color(1, 1, 1, 1);
-        show3.GetComponent<Image>().color = new Color(1, 1, 1, 1);
-        show3.transform.GetChild(0).GetComponent<Text>().color = new Color(1, 1, 1, 1);
+        show1.GetComponent<Image>().color = Color.white;
+        show1.transform.GetChild(0).GetComponent<Text>().color = Color.white;
+        show2.GetComponent<Image>().color = Color.white;
+        show2.transform.GetChild(0).GetComponent<Text>().color = Color.white;
+        show3.GetComponent<Image>().color = Color.white;
+        show3.transform.GetChild(0).GetComponent<Text>().color = Color.white;
         if (value >= 25)
         {
             show1.GetComponent<Image>().color = TextColor;
