@@ -17,16 +17,16 @@ public class ListNewViewMediator : Mediator
     /// <summary>
     /// A null list adds no rows; order of rows follows list order.
     /// </summary>
-    public void SetRankValue(List<RankItem> gameRankUserInfo)
+    public void SetRankValue(List<RankItem> rankItems)
     {
-        if (gameRankUserInfo == null)
+        if (rankItems == null)
         {
             return;
         }
         
-        for (int i = 0; i < gameRankUserInfo.Count; i++)
+        for (int i = 0; i < rankItems.Count; i++)
         {
-            m_ListNewView.OnValueAdd(gameRankUserInfo[i]);
+            m_ListNewView.OnValueAdd(rankItems[i]);
         }
         
     }
