@@ -122,10 +122,10 @@ public class ClassicalPlayView : UIWindowBase
         // StopView must be open first so that its mediator is registered and can be retrieved on
         // the next line.
         UIManager.Instance.OpenUIWindow<StopView>();
-        var v_StopViewMediator = (StopViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(StopViewMediator).Name);
+        var stopViewMediator = (StopViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(StopViewMediator).Name);
         // The three callbacks are, in order: back to the main menu, resume (only closes the pause
         // menu), and restart the classic level.
-        v_StopViewMediator.SetEvent(() =>
+        stopViewMediator.SetEvent(() =>
         {
             MonoSingleton<SceneChangeManager>.Instance.BackToMainView(null);
             UIManager.Instance.CloseUIWindow<StopView>();
@@ -143,8 +143,8 @@ public class ClassicalPlayView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            ClassicalPlayViewMediator v_ClassicalPlayViewMediator = (ClassicalPlayViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ClassicalPlayViewMediator).Name);
-            v_ClassicalPlayViewMediator.ChangGameCutDown((string)Notification.Body);
+            ClassicalPlayViewMediator mediator = (ClassicalPlayViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ClassicalPlayViewMediator).Name);
+            mediator.ChangGameCutDown((string)Notification.Body);
         }
     }
 
@@ -152,17 +152,17 @@ public class ClassicalPlayView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            ClassicalPlayViewMediator v_ClassicalPlayViewMediator = (ClassicalPlayViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ClassicalPlayViewMediator).Name);
-            v_ClassicalPlayViewMediator.ChangRankInfo((List<PlayerRankData>)Notification.Body);
+            ClassicalPlayViewMediator mediator = (ClassicalPlayViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ClassicalPlayViewMediator).Name);
+            mediator.ChangRankInfo((List<PlayerRankData>)Notification.Body);
         }
     }
     public class ChangeEatOtherCommand : SimpleCommand
     {
         public override void Execute(INotification Notification)
         {
-            ClassicalPlayViewMediator v_ClassicalPlayViewMediator = (ClassicalPlayViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ClassicalPlayViewMediator).Name);
+            ClassicalPlayViewMediator mediator = (ClassicalPlayViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ClassicalPlayViewMediator).Name);
             // The body must be an EntryptInt. Any other type makes this cast throw.
-            v_ClassicalPlayViewMediator.ChangEatOther((EntryptInt)Notification.Body);
+            mediator.ChangEatOther((EntryptInt)Notification.Body);
         }
     }
 
