@@ -54,10 +54,10 @@ public class BattlePlayView : UIWindowBase
         LyAds.openAd("pause", callback);
 
         UIManager.Instance.OpenUIWindow<StopView>();
-        StopViewMediator m_StopViewMediator = (StopViewMediator) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(
+        StopViewMediator stopViewMediator = (StopViewMediator) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(
             typeof(StopViewMediator).Name);
         // The three actions here are return to main menu, resume, and restart, in that order.
-        m_StopViewMediator.SetEvent(() =>
+        stopViewMediator.SetEvent(() =>
         {
             //Actions Return(回到主界面）
             SceneChangeManager.Instance.BackToMainView();
