@@ -70,7 +70,7 @@ public class VideoBuffView : UIWindowBase
             case SceneType.Single:
                 {
                     GameController.Instance.OnStartGame(SceneType.Single);
-                    OpenAdResultCallback callback1 = (bool isSuccess) =>
+                    OpenAdResultCallback singleBannerCallback = (bool isSuccess) =>
                     {
                         if (isSuccess)
                         {
@@ -78,13 +78,13 @@ public class VideoBuffView : UIWindowBase
                             LyAnalytics.eventNum("ad_person_baner");
                         }
                     };
-                    LyAds.openAd("banner", callback1);
+                    LyAds.openAd("banner", singleBannerCallback);
                     break;
                 }
             case SceneType.Classic:
                 {
                     GameController.Instance.OnStartGame(SceneType.Classic);
-                    OpenAdResultCallback callback2 = (bool isSuccess) =>
+                    OpenAdResultCallback classicBannerCallback = (bool isSuccess) =>
                     {
                         if (isSuccess)
                         {
@@ -92,13 +92,13 @@ public class VideoBuffView : UIWindowBase
                             LyAnalytics.eventNum("ad_classic_baner");
                         }
                     };
-                    LyAds.openAd("banner", callback2);                   
+                    LyAds.openAd("banner", classicBannerCallback);                   
                     break;
                 }
             case SceneType.Battle:
                 {
                     GameController.Instance.OnStartGame(SceneType.Battle);
-                    OpenAdResultCallback callback3 = (bool isSuccess) =>
+                    OpenAdResultCallback battleBannerCallback = (bool isSuccess) =>
                     {
                         if (isSuccess)
                         {
@@ -106,7 +106,7 @@ public class VideoBuffView : UIWindowBase
                             LyAnalytics.eventNum("ad_seek_baner");
                         }
                     };
-                    LyAds.openAd("banner", callback3);
+                    LyAds.openAd("banner", battleBannerCallback);
                     break;
                 }
         }
