@@ -302,7 +302,7 @@ public class CoverNewView : UIWindowBase
                 Singleton<GameController>.Instance.OnStartGame(SceneType.Single);
                 // In every mode the game starts before the banner is requested. The mode counters
                 // are recorded only when the banner succeeds.
-                OpenAdResultCallback resultCallback = delegate (bool isSuccess)
+                OpenAdResultCallback singleBannerCallback = delegate (bool isSuccess)
                 {
                     if (isSuccess)
                     {
@@ -311,11 +311,11 @@ public class CoverNewView : UIWindowBase
                     }
 
                 };
-                welvabex.LyAds.openAd("banner", resultCallback);
+                welvabex.LyAds.openAd("banner", singleBannerCallback);
                 break;
             case SceneType.Classic:
                 Singleton<GameController>.Instance.OnStartGame(SceneType.Classic);
-                OpenAdResultCallback callback = delegate (bool isSuccess)
+                OpenAdResultCallback classicBannerCallback = delegate (bool isSuccess)
                 {
                     if (isSuccess)
                     {
@@ -324,11 +324,11 @@ public class CoverNewView : UIWindowBase
                     }
 
                 };
-                welvabex.LyAds.openAd("banner", callback);
+                welvabex.LyAds.openAd("banner", classicBannerCallback);
                 break;
             case SceneType.Battle:
                 Singleton<GameController>.Instance.OnStartGame(SceneType.Battle);
-                OpenAdResultCallback resultCallback1 = delegate (bool isSuccess)
+                OpenAdResultCallback battleBannerCallback = delegate (bool isSuccess)
                 {
                     if (isSuccess)
                     {
@@ -337,7 +337,7 @@ public class CoverNewView : UIWindowBase
                     }
 
                 };
-                welvabex.LyAds.openAd("banner", resultCallback1);
+                welvabex.LyAds.openAd("banner", battleBannerCallback);
                 break;
         }
     }
