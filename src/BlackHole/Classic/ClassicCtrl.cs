@@ -218,10 +218,10 @@ namespace BlackHole.Classic
             // Copies the HoleData of every registered player for this round; SingleRoundPlayers
             // must be non-null here.
             holeDatas.Clear();
-            List<BlackHoleCtrl> tempPlayerList = ClassicRankData.SingleRoundPlayers;
-            for (int i = 0; i < tempPlayerList.Count; i++)
+            List<BlackHoleCtrl> roundPlayers = ClassicRankData.SingleRoundPlayers;
+            for (int i = 0; i < roundPlayers.Count; i++)
             {
-                holeDatas.Add(tempPlayerList[i].HoleData);
+                holeDatas.Add(roundPlayers[i].HoleData);
             }
             //对积分进行排序
             for (int i = 0; i < holeDatas.Count - 1; i++)
