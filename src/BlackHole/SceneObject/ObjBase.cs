@@ -244,14 +244,14 @@ namespace BlackHole.SceneObject
             {
                 for (int i = 0; i < m_childCount; i++)
                 {
-                    Renderer tmpRenderer = transform.GetChild(i).GetComponent<Renderer>();
+                    Renderer childRenderer = transform.GetChild(i).GetComponent<Renderer>();
                     // Children are skipped when there is no transparent material, so without one
                     // the lists stay empty and SetTransparent returns early.
-                    if (null == tmpRenderer || null == m_transMat)
+                    if (null == childRenderer || null == m_transMat)
                         continue;
                     // Renderer.material returns a per-renderer instance, which is kept to restore
                     // later.
-                    m_tempMat = tmpRenderer.material;
+                    m_tempMat = childRenderer.material;
                     m_mats.Add(m_tempMat);
                     m_matObjs.Add(transform.GetChild(i));
                 }
