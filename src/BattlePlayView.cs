@@ -54,10 +54,10 @@ public class BattlePlayView : UIWindowBase
         LyAds.openAd("pause", callback);
 
         UIManager.Instance.OpenUIWindow<StopView>();
-        StopViewMediator m_StopViewMediator = (StopViewMediator) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(
+        StopViewMediator stopViewMediator = (StopViewMediator) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(
             typeof(StopViewMediator).Name);
         // The three actions here are return to main menu, resume, and restart, in that order.
-        m_StopViewMediator.SetEvent(() =>
+        stopViewMediator.SetEvent(() =>
         {
             //Actions Return(回到主界面）
             SceneChangeManager.Instance.BackToMainView();
@@ -82,10 +82,10 @@ public class BattlePlayView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            var m_LoadView =
+            var mediator =
                 (BattlePlayViewMedaitor) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(BattlePlayViewMedaitor).Name);
             // Expects an int body holding the kill count.
-            m_LoadView.ChangePlayerKill((int) Notification.Body);
+            mediator.ChangePlayerKill((int) Notification.Body);
         }
     }
 
@@ -93,9 +93,9 @@ public class BattlePlayView : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            var MainMenuViewMedItor =
+            var mediator =
                 (BattlePlayViewMedaitor) GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(BattlePlayViewMedaitor).Name);
-            MainMenuViewMedItor.ChangeLastHole((int) Notification.Body);
+            mediator.ChangeLastHole((int) Notification.Body);
         }
     }
 

@@ -103,12 +103,12 @@ public class PersonalNewView : UIWindowBase
     /// </summary>
     void SetColor(int value)
     {
-        show1.GetComponent<Image>().color = new Color(1, 1, 1, 1);
-        show1.transform.GetChild(0).GetComponent<Text>().color = new Color(1, 1, 1, 1);
-        show2.GetComponent<Image>().color = new Color(1, 1, 1, 1);
-        show2.transform.GetChild(0).GetComponent<Text>().color = new Color(1, 1, 1, 1);
-        show3.GetComponent<Image>().color = new Color(1, 1, 1, 1);
-        show3.transform.GetChild(0).GetComponent<Text>().color = new Color(1, 1, 1, 1);
+        show1.GetComponent<Image>().color = Color.white;
+        show1.transform.GetChild(0).GetComponent<Text>().color = Color.white;
+        show2.GetComponent<Image>().color = Color.white;
+        show2.transform.GetChild(0).GetComponent<Text>().color = Color.white;
+        show3.GetComponent<Image>().color = Color.white;
+        show3.transform.GetChild(0).GetComponent<Text>().color = Color.white;
         if (value >= 25)
         {
             show1.GetComponent<Image>().color = TextColor;
@@ -147,17 +147,17 @@ public class PersonalNewView : UIWindowBase
         {
             // The cast fails if the mediator is registered under this name with another type; the
             // body must be a boxed float, not a double or int.
-            PersonalNewViewMediator proxy = (PersonalNewViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(PersonalNewViewMediator).Name);
-            proxy.ChangeSlider((float)Notification.Body);
+            PersonalNewViewMediator mediator = (PersonalNewViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(PersonalNewViewMediator).Name);
+            mediator.ChangeSlider((float)Notification.Body);
         }
     }
     public class ChangeCardCommand : SimpleCommand
     {
         public override void Execute(INotification Notification)
         {
-            PersonalNewViewMediator proxy = (PersonalNewViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(PersonalNewViewMediator).Name);
+            PersonalNewViewMediator mediator = (PersonalNewViewMediator)GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(PersonalNewViewMediator).Name);
             // The body must be a boxed int.
-            proxy.ChangeCard((int)Notification.Body);
+            mediator.ChangeCard((int)Notification.Body);
         }
     }
 }

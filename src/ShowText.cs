@@ -43,7 +43,7 @@ public class ShowText : UIWindowBase
     public GameObject deep;
     public GameObject noend;
     public GameObject king;
-    List<GameObject> TestList = new List<GameObject>();
+    List<GameObject> scoreLabels = new List<GameObject>();
 
     public override void OnInit()
     {
@@ -108,32 +108,32 @@ public class ShowText : UIWindowBase
     /// </summary>
     public void ShowHoleLevelTitle(int value)
     {
-        GameObject temp = null;
+        GameObject title = null;
         switch (value)
         {
             case 5:
-                temp = super;
+                title = super;
                 break;
             case 6:
-                temp = deep;
+                title = deep;
                 break;
             case 7:
-                temp = noend;
+                title = noend;
                 break;
             case 8:
-                temp = king;
+                title = king;
                 break;
             default:
                 break;
         }
 
-        if (temp != null)
+        if (title != null)
         {
-            temp.SetActive(true);
-            temp.transform.DOKill();
-            temp.transform.DOScale(1, 0.5f).OnComplete(() =>
+            title.SetActive(true);
+            title.transform.DOKill();
+            title.transform.DOScale(1, 0.5f).OnComplete(() =>
                  {
-                     temp.SetActive(false);
+                     title.SetActive(false);
                  });
         }
     }
@@ -144,30 +144,30 @@ public class ShowText : UIWindowBase
     /// </summary>
     public void ShowAddScore(int value)
     {
-        GameObject temp = null;
-        if (TestList.Count > 0)
+        GameObject label = null;
+        if (scoreLabels.Count > 0)
         {
-            for (int i = 0; i < TestList.Count; i++)
+            for (int i = 0; i < scoreLabels.Count; i++)
             {
-                if (!TestList[i].activeSelf)
+                if (!scoreLabels[i].activeSelf)
                 {
-                    temp = TestList[i];
+                    label = scoreLabels[i];
                     break;
                 }
             }
         }
 
-        if (temp != null)
+        if (label != null)
         {
-            temp.SetActive(true);
+            label.SetActive(true);
         }
         else
         {
-            temp = UITools.CreateGameObject(Text, this.gameObject);
-            temp.SetActive(true);
-            TestList.Add(temp);
+            label = UITools.CreateGameObject(Text, this.gameObject);
+            label.SetActive(true);
+            scoreLabels.Add(label);
         }
-        Text txt = temp.GetComponent<Text>();
+        Text txt = label.GetComponent<Text>();
         // Formats as a plus sign and the number. A value of 30 shows "+30", and a negative value
         // shows "+-5".
         txt.text = "+" + value + string.Empty;
@@ -175,11 +175,11 @@ public class ShowText : UIWindowBase
         // Position and scale are reset on every use because a reused label still holds where its
         // last tween ended. Each label rises from y 200 to y 600 in 0.5 s and then hides, which
         // returns it to the pool.
-        temp.transform.localPosition = new Vector3(0, 200, 0);
-        temp.transform.localScale = Vector3.one;
-        temp.transform.DOLocalMoveY(600, 0.5f).OnComplete(() =>
+        label.transform.localPosition = new Vector3(0, 200, 0);
+        label.transform.localScale = Vector3.one;
+        label.transform.DOLocalMoveY(600, 0.5f).OnComplete(() =>
         {
-            temp.SetActive(false);
+            label.SetActive(false);
         });
 
     }
@@ -204,37 +204,37 @@ public class ShowText : UIWindowBase
     /// </summary>
     public void ShowKillStreakTitle(EntryptInt value)
     {
-        GameObject temp = null;
+        GameObject title = null;
         switch ((int)value)
         {
             case 1:
-                temp = One;
+                title = One;
                 break;
             case 2:
-                temp = Two;
+                title = Two;
                 break;
             case 3:
-                temp = Three;
+                title = Three;
                 break;
             case 4:
-                temp = Four;
+                title = Four;
                 break;
             case 5:
-                temp = Five;
+                title = Five;
                 break;
             case 6:
-                temp = Six;
+                title = Six;
                 break;
             default:
                 break;
         }
 
-        if (temp != null)
+        if (title != null)
         {
-            temp.SetActive(true);
-            temp.transform.DOScale(1, 0.5f).OnComplete(() =>
+            title.SetActive(true);
+            title.transform.DOScale(1, 0.5f).OnComplete(() =>
             {
-                temp.SetActive(false);
+                title.SetActive(false);
             });
         }
     }
@@ -245,34 +245,34 @@ public class ShowText : UIWindowBase
     /// </summary>
     public void ShowSkinUnLock(string value)
     {
-        GameObject tempGo = null;
+        GameObject icon = null;
         switch (value)
         {
             case "felix_icon":
-                tempGo = felix_icon;
+                icon = felix_icon;
                 break;
             case "frog_icon":
-                tempGo = frog_icon;
+                icon = frog_icon;
                 break;
             case "cat_icon":
-                tempGo = cat_icon;
+                icon = cat_icon;
                 break;
             case "bear_icon":
-                tempGo = bear_icon;
+                icon = bear_icon;
                 break;
             case "big-eye_icon":
-                tempGo = bigeye_icon;
+                icon = bigeye_icon;
                 break;
             default:
                 break;
         }
 
-        if (tempGo != null)
+        if (icon != null)
         {
-            tempGo.SetActive(true);
-            tempGo.transform.DOScale(1, 2f).OnComplete(() =>
+            icon.SetActive(true);
+            icon.transform.DOScale(1, 2f).OnComplete(() =>
             {
-                tempGo.SetActive(false);
+                icon.SetActive(false);
             });
         }
     }
@@ -294,8 +294,8 @@ public class ShowText : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
-            temp.ShowHoleLevelTitle((int)Notification.Body);
+            ShowTextMediator mediator = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            mediator.ShowHoleLevelTitle((int)Notification.Body);
         }
     }
 
@@ -303,8 +303,8 @@ public class ShowText : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
-            temp.ShowAddScore((int)Notification.Body);
+            ShowTextMediator mediator = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            mediator.ShowAddScore((int)Notification.Body);
         }
     }
 
@@ -312,8 +312,8 @@ public class ShowText : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
-            temp.ShowKillRecord((string)Notification.Body);
+            ShowTextMediator mediator = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            mediator.ShowKillRecord((string)Notification.Body);
         }
     }
 
@@ -321,9 +321,9 @@ public class ShowText : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            ShowTextMediator mediator = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
             // Body must be boxed as EntryptInt. A plain int fails this cast.
-            temp.ShowKillStreakTitle((EntryptInt)Notification.Body);
+            mediator.ShowKillStreakTitle((EntryptInt)Notification.Body);
         }
     }
 
@@ -331,8 +331,8 @@ public class ShowText : UIWindowBase
     {
         public override void Execute(INotification Notification)
         {
-            ShowTextMediator temp = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
-            temp.ShowSkinUnLock((string)Notification.Body);
+            ShowTextMediator mediator = GarvedexGameKernel.Get<AppFacade>().RetrieveMediator(typeof(ShowTextMediator).Name) as ShowTextMediator;
+            mediator.ShowSkinUnLock((string)Notification.Body);
         }
     }
 }

@@ -147,15 +147,15 @@ namespace BlackHole.Classic
             CalculateRankData();
 
             // Exp_SingleRound is set inside CalculateRankData, so that call must come first.
-            int count = Singleton<HDDZZ_DataManager>.Instance.Exp_SingleRound;
+            int points = Singleton<HDDZZ_DataManager>.Instance.Exp_SingleRound;
             // The submitted score is the player's existing rank score plus this round's points;
             // int.Parse throws on a non-numeric stored score.
             if (!string.IsNullOrEmpty(GameRank.getSelfRankScore()))
             {
-                count += int.Parse(GameRank.getSelfRankScore());
+                points += int.Parse(GameRank.getSelfRankScore());
             }
 
-            GameRank.SubmitRankScore(count + string.Empty, delegate (int retcode)
+            GameRank.SubmitRankScore(points + string.Empty, delegate (int retcode)
             {
             });
 
@@ -218,10 +218,10 @@ namespace BlackHole.Classic
             // Copies the HoleData of every registered player for this round; SingleRoundPlayers
             // must be non-null here.
             holeDatas.Clear();
-            List<BlackHoleCtrl> tempPlayerList = ClassicRankData.SingleRoundPlayers;
-            for (int i = 0; i < tempPlayerList.Count; i++)
+            List<BlackHoleCtrl> roundPlayers = ClassicRankData.SingleRoundPlayers;
+            for (int i = 0; i < roundPlayers.Count; i++)
             {
-                holeDatas.Add(tempPlayerList[i].HoleData);
+                holeDatas.Add(roundPlayers[i].HoleData);
             }
             //对积分进行排序
             for (int i = 0; i < holeDatas.Count - 1; i++)
