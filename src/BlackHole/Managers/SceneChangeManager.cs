@@ -180,7 +180,7 @@ namespace BlackHole.Managers
         /// <param name="progress"></param>
         public void ChangeLoadProgress(float progress)
         {
-            GarvedexGameKernel.Get<AppFacade>().SendNotification("LOADINGP_ROGRESS", progress);
+            GarvedexGameKernel.Get<AppFacade>().SendNotification(LoadingNewView.LOADING_PROGRESS, progress);
         }
 
         /// <summary>
