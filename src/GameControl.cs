@@ -501,7 +501,7 @@ public class GameControl : NORNEREN_MonoSingleton<GameControl>, NORNEREN_IInitia
     {
         // Each hit outside the cooldown counts toward the combo checked once per second in
         // RushShowTip.
-        if (Equals(false, m_isWiat))
+        if (!m_isWiat)
         {
             m_addZAWCount++;
         }
@@ -515,7 +515,7 @@ public class GameControl : NORNEREN_MonoSingleton<GameControl>, NORNEREN_IInitia
     public void AddClick()
     {
         // Clicks are ignored during the cooldown, so they cannot carry over into the next window.
-        if (Equals(false, m_isWiat))
+        if (!m_isWiat)
         {
             m_click++;
         }
@@ -535,7 +535,7 @@ public class GameControl : NORNEREN_MonoSingleton<GameControl>, NORNEREN_IInitia
     /// </summary>
     private void RushShowTip()
     {
-        if (Equals(false, m_isWiat))
+        if (!m_isWiat)
         {
             m_rushZAWTime += Time.deltaTime;
             if (m_rushZAWTime >= 1f)
