@@ -67,12 +67,12 @@ public class NORNEREN_CameraFade
     public void CameraFadein(float time)
     {
         // Completing the running tween first stops two fades writing innerStrength at once.
-        TweenExtensions.Complete(tween);
+        tween.Complete();
         tween = DOTween.To(() => m_glow11.settings.innerStrength, value => { m_glow11.settings.innerStrength = value; }, 1, time);
     }
     public void CameraFadeout(float time)
     {
-        TweenExtensions.Complete(tween);
+        tween.Complete();
         tween = DOTween.To(() => m_glow11.settings.innerStrength, value => { m_glow11.settings.innerStrength = value; }, 0, time);
     }
 }

@@ -45,7 +45,7 @@ public class NORNEREN_OVRScreenFade : NORNEREN_UIBase
             m_camerMask.color = new Color(1, 1, 1, 1);
             myCollider.enabled = true;
             showCB();
-            TweenSettingsExtensions.SetDelay<Tweener>(DOTween.To(() => m_camerMask.color, value => { m_camerMask.color = value; }, new Color(1, 1, 1, 0f), 1), 0.2f);
+            DOTween.To(() => m_camerMask.color, value => { m_camerMask.color = value; }, new Color(1, 1, 1, 0f), 1).SetDelay(0.2f);
         };
     }
     
@@ -60,7 +60,7 @@ public class NORNEREN_OVRScreenFade : NORNEREN_UIBase
         m_camerMask.color = new Color(1, 1, 1, 1f);
         myCollider.enabled = true;
         show = true;
-        TweenSettingsExtensions.SetDelay<Tweener>(DOTween.To(() => m_camerMask.color, value => { m_camerMask.color = value; }, new Color(1, 1, 1, 0f), 1), 1f);
+        DOTween.To(() => m_camerMask.color, value => { m_camerMask.color = value; }, new Color(1, 1, 1, 0f), 1).SetDelay(1f);
     }
 
     public override void UnInitialize()
