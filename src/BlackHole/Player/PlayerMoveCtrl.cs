@@ -29,8 +29,8 @@ namespace BlackHole.Player
             }
             if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
             {
-                Vector2 stick = (touch.position - m_TouchStart) / StickRadius;
-                m_BlackHoleCtrl.Move(stick.magnitude > 1f ? stick.normalized : stick);
+                // HoleMoveCtrl caps the stick at length 1, full speed.
+                m_BlackHoleCtrl.Move((touch.position - m_TouchStart) / StickRadius);
             }
         }
     }
