@@ -151,14 +151,7 @@ public class CoverNewView : UIWindowBase
             CheckSDKButtonStatus(i);
         }
         // The limited-time button shows only when its ad is ready as the menu opens.
-        if (!LyAds.isAdReady("home_mfpi"))
-        {
-            LimitTime_Button.gameObject.SetActive(false);
-        }
-        else
-        {
-            LimitTime_Button.gameObject.SetActive(true);
-        }
+        LimitTime_Button.gameObject.SetActive(LyAds.isAdReady("home_mfpi"));
         GarvedexGameKernel.Get<LocalDataMgr>().CheckVideoSkin();
     }
 
